@@ -17,3 +17,12 @@ namespace bririlin.unity.util
 namespace bririlin.unity.view
 {
 }
+
+namespace bririlin.unity.ui
+{
+	/// <summary>The framework's bririlin name of the app base: forwards to kairo.unity.ui.IApplication.</summary>
+	public static class IApplication
+	{
+		public static kairo.unity.ui.IApplication GetCurrentApp() { return kairo.unity.ui.IApplication.GetCurrentApp(); }
+	}
+}
