@@ -1,0 +1,9 @@
+namespace game
+{
+	/// <summary>
+	/// ヒューマン
+	/// </summary>
+	public class Human
+	{
+	}
+}
