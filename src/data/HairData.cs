@@ -1,0 +1,36 @@
+using System;
+using java;
+using java.lang;
+using java.util;
+using java.io;
+using bririlin.unity.util;
+using main;
+
+namespace data
+{
+/// <summary>
+/// 服装（髪）
+/// </summary>
+public class HairData
+{
+	public int seb_;
+
+	/// <summary>
+	/// Constructor
+	/// </summary>
+	public HairData(string src){
+		Load(src);
+	}
+
+	/// <summary>
+	/// ロードする
+	/// </summary>
+	public void Load(string src)
+	{
+		int count = 0;
+		string[] param = StringUtil.Split(src, "\t");
+		seb_ = JInteger.ParseInt(param[count++]);
+	}
+}
+
+}
