@@ -86,7 +86,7 @@ public class RUDPManager {
 				continue;
 			}
 			// Bit position of this command's sequence within the peer's ack window.
-			int bitIndex = (packet.Ack - command.Sequence) - (sequence_ - command.Sequence);
+			int bitIndex = packet.Ack - command.Sequence;
 			if( bitIndex >= Packet.BIT_FIELD_LENGTH ){
 				UpdateAckBiffield( packet );
 				throw new Exception ( "ACKのビット数オーバー:" + command.Sequence + " " + reliable_buffer_.Size() + " " + packet.Sequence + " " + packet.Ack + " " + bitIndex);
@@ -128,7 +128,7 @@ public class RUDPManager {
 			//シーケンス番号とACKの差分
 			int diff = packet.Sequence - ack_;
 			//ACKビットフィールド更新
-			ack_bitfield_ = ack_bitfield_ << diff;
+			ack_bitfield_ = diff < Packet.BIT_FIELD_LENGTH ? ack_bitfield_ << diff : 0;
 			ack_bitfield_ |= 1;
 			//ACKの更新
 			ack_ = packet.Sequence;
