@@ -7,7 +7,6 @@ namespace data
 
 	using kairo.unity.util;
 
-	using Character = game.Character;
 	using Human = game.Human;
 	using SkillInfo = game.SkillInfo;
 
@@ -970,7 +969,7 @@ namespace data
 					afterTmp = (int)afterTmp * (afterLv - 1);
 				}
 				// Worked example: base power 100, bonusValue_ 3, bonusLevelMax_ 5, level 4. That
-				// gives 100+9 = 109 before. After is 109 - 9 + 15 = 124.
+				// gives 100+9 = 109 before. After is 109 - 9 + 15 = 115.
 				int afterIryoku = beforeIryoku - (int)beforeTmp + (int)afterTmp;
 				ret = StringUtil.Replace("<co=25,85,255>威力</co>がアップします。\n<co=25,85,255><0>　⇒　<1></co>", beforeIryoku + "\t" + afterIryoku);
 			} else if (bonusType_ == BONUS_TYPE_FRAME) {

@@ -311,7 +311,7 @@ public class ZissekiData:BaseData
 			temp = StringUtil.Replace("<0>匹", JInteger.ToString(Character.GetZitenNum()));
 			break;
 		case 52:
-			temp = StringUtil.Replace("<0>匹", JInteger.ToString(EquipData.GetZitenNum()));
+			temp = StringUtil.Replace("<0>個", JInteger.ToString(EquipData.GetZitenNum()));
 			break;
 		case 53:
 			temp = StringUtil.Replace("<0>回", JInteger.ToString((int)apdat_.save_.ints[58]));
@@ -320,7 +320,7 @@ public class ZissekiData:BaseData
 			temp = StringUtil.Replace("<0>回", JInteger.ToString((int)apdat_.save_.ints[59]));
 			break;
 		case 55:
-			temp = StringUtil.Replace("<0>回", JInteger.ToString((int)apdat_.save_.ints[60]));
+			temp = StringUtil.Replace("<0>", JInteger.ToString((int)apdat_.save_.ints[60]));
 			break;
 		case 56:
 			temp = StringUtil.Replace("<0>回", JInteger.ToString((int)apdat_.save_.ints[61]));

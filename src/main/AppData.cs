@@ -23,6 +23,236 @@ namespace main
 
 		// ---- データテーブル ----
 
+		// 表（行の ID を添字に、ID の抜けは null）
+		public data.JobData[] jobData_;
+		public data.Character[] characters_;
+		public data.EquipData[] equipData_;
+		public data.ChipModel[] chipModels_;
+		public data.SkillData[] skillData_;
+		public data.SkillKaizouData[] skillKaizouData_;
+		public data.TokutyouData[] tokutyouData_;
+		public data.UranaiData[] uranaiData_;
+		public data.ZissekiData[] zissekiData_;
+		public data.YuudouTextData[] yuudouTextData_;
+		public data.VisitAnimeData[] visitAnimeData_;
+		public data.TakarabakoEquipData[] takarabakoEquipData_;
+
+		// ゲームのセーブ
+		public SaveData save_;
+		// 町
+		public TownScene scene_;
+		// プレイヤーのヒューマン
+		private game.Human myHuman_;
+
+		/// <summary>
+		/// 表を読む（レコード 1 のアーカイブの res/*.txt、タブ区切りで一行一件）
+		/// </summary>
+		public void LoadTables()
+		{
+			kairo.unity.util.JarInflater inflater = new kairo.unity.util.JarInflater(kairo.unity.io.RecordStore.ReadRecord(1, 0));
+			try {
+				jobData_ = LoadTable(inflater, "job.txt", (i, row) => new data.JobData(row));
+				characters_ = LoadTable(inflater, "character.txt", (i, row) => new data.Character(row));
+				equipData_ = LoadTable(inflater, "equip.txt", (i, row) => new data.EquipData(row));
+				chipModels_ = LoadTable(inflater, "chip_model.txt", (i, row) => new data.ChipModel(row));
+				skillData_ = LoadTable(inflater, "skill.txt", (i, row) => new data.SkillData(i, row));
+				skillKaizouData_ = LoadTable(inflater, "skill_kaizou.txt", (i, row) => new data.SkillKaizouData(row));
+				tokutyouData_ = LoadTable(inflater, "tokutyou.txt", (i, row) => new data.TokutyouData(i, row));
+				uranaiData_ = LoadTable(inflater, "uranai.txt", (i, row) => new data.UranaiData(i, row));
+				zissekiData_ = LoadTable(inflater, "zisseki.txt", (i, row) => new data.ZissekiData(i, row));
+				yuudouTextData_ = LoadTable(inflater, "yuudou_text.txt", (i, row) => new data.YuudouTextData(row));
+				visitAnimeData_ = LoadTable(inflater, "visit_anime.txt", (i, row) => new data.VisitAnimeData(i, row));
+				takarabakoEquipData_ = LoadTable(inflater, "takarabako_equip.txt", (i, row) => new data.TakarabakoEquipData(i, row));
+			} finally {
+				inflater.Close();
+			}
+		}
+
+		/// <summary>
+		/// 一つの表を読む（create は行番号と行から一件を作る）
+		/// </summary>
+		private static T[] LoadTable<T>(kairo.unity.util.JarInflater inflater, string name, Func<int, string, T> create) where T : data.BaseData
+		{
+			string[] rows = kairo.unity.util.StringUtil.LoadStringArray(inflater, name);
+			T[] datas = new T[rows.Length];
+			int num = 0;
+			for (int i = 0; i < rows.Length; i++) {
+				datas[i] = create(i, rows[i]);
+				num = Math.Max(num, datas[i].id_ + 1);
+			}
+			T[] table = new T[num];
+			for (int i = 0; i < datas.Length; i++) {
+				table[datas[i].id_] = datas[i];
+			}
+			return table;
+		}
+
+		private static void ForEachData<T>(T[] table, Action<T> action) where T : data.BaseData
+		{
+			for (int i = 0; i < table.Length; i++) {
+				if (table[i] != null) {
+					action(table[i]);
+				}
+			}
+		}
+
+		/// <summary>
+		/// ニューゲーム
+		/// </summary>
+		public void NewGame()
+		{
+			save_ = new SaveData(68, 1);
+			scene_ = new TownScene();
+			myHuman_ = new game.Human();
+			ForEachData(characters_, d => d.NewGame());
+			ForEachData(equipData_, d => d.NewGame());
+			ForEachData(skillData_, d => d.NewGame());
+			ForEachData(skillKaizouData_, d => d.NewGame());
+			ForEachData(tokutyouData_, d => d.NewGame());
+			ForEachData(uranaiData_, d => d.NewGame());
+			ForEachData(zissekiData_, d => d.NewGame());
+			ForEachData(yuudouTextData_, d => d.NewGame());
+			ForEachData(visitAnimeData_, d => d.NewGame());
+			ForEachData(takarabakoEquipData_, d => d.NewGame());
+		}
+
+		/// <summary>
+		/// 表の状態を書く（ReadTables と同じ順）
+		/// </summary>
+		public void WriteTables(java.io.OutputStream os)
+		{
+			ForEachData(characters_, d => d.Serialize(os));
+			ForEachData(equipData_, d => d.Serialize(os));
+			ForEachData(skillData_, d => d.Serialize(os));
+			ForEachData(tokutyouData_, d => d.Serialize(os));
+			ForEachData(uranaiData_, d => d.Serialize(os));
+			ForEachData(zissekiData_, d => d.Serialize(os));
+			ForEachData(yuudouTextData_, d => d.Serialize(os));
+			ForEachData(visitAnimeData_, d => d.Serialize(os));
+			ForEachData(takarabakoEquipData_, d => d.Serialize(os));
+		}
+
+		/// <summary>
+		/// 表の状態を読む
+		/// </summary>
+		public void ReadTables(java.io.InputStream stream)
+		{
+			ForEachData(characters_, d => d.Deserialize(stream));
+			ForEachData(equipData_, d => d.Deserialize(stream));
+			ForEachData(skillData_, d => d.Deserialize(stream));
+			ForEachData(tokutyouData_, d => d.Deserialize(stream));
+			ForEachData(uranaiData_, d => d.Deserialize(stream));
+			ForEachData(zissekiData_, d => d.Deserialize(stream));
+			ForEachData(yuudouTextData_, d => d.Deserialize(stream));
+			ForEachData(visitAnimeData_, d => d.Deserialize(stream));
+			ForEachData(takarabakoEquipData_, d => d.Deserialize(stream));
+		}
+
+		public game.Human GetMyHuman()
+		{
+			return myHuman_;
+		}
+
+		/// <summary>
+		/// 数値の並び（"1,2,3"、空なら長さ 0）
+		/// </summary>
+		public static int[] GetIntArray(string src)
+		{
+			if (src.Length == 0) {
+				return new int[0];
+			}
+			string[] param = kairo.unity.util.StringUtil.Split(src, ",");
+			int[] ret = new int[param.Length];
+			for (int i = 0; i < param.Length; i++) {
+				ret[i] = java.lang.JInteger.ParseInt(param[i]);
+			}
+			return ret;
+		}
+
+		/// <summary>
+		/// 数値の並びの並び（"0,3/4,4"、空なら長さ 0）
+		/// </summary>
+		public static int[][] GetInt2Array(string src)
+		{
+			if (src.Length == 0) {
+				return new int[0][];
+			}
+			string[] rows = kairo.unity.util.StringUtil.Split(src, "/");
+			int[][] ret = new int[rows.Length][];
+			for (int i = 0; i < rows.Length; i++) {
+				ret[i] = GetIntArray(rows[i]);
+			}
+			return ret;
+		}
+
+		/// <summary>
+		/// 3 桁ごとにカンマ（12345 → "12,345"）
+		/// </summary>
+		public static string CommaSeparate(int value)
+		{
+			return value.ToString("#,0", System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// 条件スクリプトの行がすべて満たされているか
+		/// 行は [コマンド, 条件コード, 目標, …]。2 は実績 [2] の達成、50 は職業 [2] のレベル [3] 以上、
+		/// 他は数（倒した敵、施設、人口、自然、フレンド、ログイン日数、図鑑、記録 53..62）が目標以上。
+		/// </summary>
+		public bool CheckTermScript(int[][] script)
+		{
+			for (int i = 0; i < script.Length; i++) {
+				int[] term = script[i];
+				int value;
+				switch (term[1]) {
+				case 2:
+					if (zissekiData_[term[2]].state_ < data.ZissekiData.STATE_CLEAR) {
+						return false;
+					}
+					continue;
+				case 40:
+					value = save_.ints[38];
+					break;
+				case 41:
+					value = scene_.GetBuildingNum();
+					break;
+				case 42:
+					value = scene_.GetBuildParamAll(2);
+					break;
+				case 43:
+					value = scene_.GetBuildParamAll(3);
+					break;
+				case 44:
+					value = system.friend.MyFriend.GetInstance().GetFriendNum();
+					break;
+				case 45:
+					value = sysSave_.ints[22];
+					break;
+				case 50:
+					if (GetMyHuman().GetJobLevel(term[2]) < term[3]) {
+						return false;
+					}
+					continue;
+				case 51:
+					value = data.Character.GetZitenNum();
+					break;
+				case 52:
+					value = data.EquipData.GetZitenNum();
+					break;
+				default:
+					// 53..62 は記録 save_.ints[58..67]
+					if (term[1] < 53 || term[1] > 62) {
+						return false;
+					}
+					value = save_.ints[term[1] + 5];
+					break;
+				}
+				if (value < term[2]) {
+					return false;
+				}
+			}
+			return true;
+		}
+
 		// ---- 起動とセーブ ----
 
 		// ---- リソース ----
