@@ -26,6 +26,9 @@ namespace main
 		// ---- 起動とセーブ ----
 
 		// ---- リソース ----
+		public ResourceManager resCom_ = new ResourceManager("com", 256, 16);
+		public ResourceManager resInterface_ = new ResourceManager("interface", 160, 32);
+		public ResourceManager resFormEditor_ = new ResourceManager("formeditor", 8, 16);
 
 		// ---- 描画と数値 ----
 	}
