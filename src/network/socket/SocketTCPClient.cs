@@ -32,12 +32,12 @@ namespace network.socket{
 		public override void Connect(string ipOrHost , int port)
 		{
 			socket_ = new Socket(AddressFamily.InterNetwork , SocketType.Stream , ProtocolType.Tcp);
-			// In non-blocking mode, Connect and Receive throw instead of waiting, so the two
-			// timeouts set below have no effect on those calls.
-			socket_.Blocking = false;
+			// Non-blocking from after Connect on, so Receive throws instead of waiting and the two
+			// timeouts set below have no effect on it.
 			socket_.ReceiveTimeout = TIMEOUT_MILLSECOND;
 			socket_.SendTimeout = TIMEOUT_MILLSECOND;
 			socket_.Connect(ipOrHost , port);
+			socket_.Blocking = false;
 			ChangeState(1);
 		}
 		

@@ -186,7 +186,13 @@ namespace network.socket{
 			IPEndPoint endpoint = state.endpoint_;
 			
 			//---データの終端まで受信したデータを取得---
-			byte[] receive_bytes = client.EndReceive(async_result , ref endpoint);
+			byte[] receive_bytes;
+			try {
+				receive_bytes = client.EndReceive(async_result , ref endpoint);
+			} catch (Exception) {
+				// Close などで受信待ちが終わった（受信をやめる）
+				return;
+			}
 
 			AddReceiveDataSize(receive_bytes.Length);
 			receive_buffer_.AddElement(receive_bytes);
