@@ -109,7 +109,7 @@ namespace Game.Tests
 
 			// No receive pass yet: the command is still queued and went out in both packets.
 			Assert.True(net_.rudp_.reliable_buffer_.Contains(command));
-			Thread.Sleep(50);
+			for (int i = 0; i < 200 && Ids().Count(id => id == NetCommand.H_UPDATE_STATE) < 2; i++) Thread.Sleep(10);
 			var sent = server_.GetReceived().Where(r => r.Id == NetCommand.H_UPDATE_STATE).ToList();
 			Assert.Equal(2, sent.Count);
 			Assert.Equal(sent[0].Payload.Sequence, sent[1].Payload.Sequence);
