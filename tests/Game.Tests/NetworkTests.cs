@@ -214,7 +214,7 @@ namespace Game.Tests
 		[Fact]
 		public void ChatMessage_Update_counts_frames()
 		{
-			ChatMessage message = new ChatMessage(new game.Human(), "hi", 1, 2);
+			ChatMessage message = new ChatMessage(null, "hi", 1, 2);
 			message.Update();
 			message.Update();
 			Assert.Equal(2, message.frame_);
