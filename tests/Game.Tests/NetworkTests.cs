@@ -146,6 +146,8 @@ namespace Game.Tests
 			Assert.Equal(NetCommand.GetErrorMessage(117), net_.GetException().Message);
 			Assert.Contains(NetCommand.SYS_H_REQUEST_LOGOUT, Ids());
 			Assert.IsType<SubForm>(FormManager.GetInstance().GetCurrentForm());
+			FormManager.GetInstance().OnDraw();
+			Assert.Contains(kairo.unity.ui.Canvas.GetInstance().GetGraphics().Texts(), t => t.StartsWith(NetCommand.GetErrorMessage(117)));
 		}
 
 		[Fact]
