@@ -1,21 +1,14 @@
-using System;
-using java;
 using java.lang;
-using java.util;
-using java.io;
 using bririlin.unity.util;
-using main;
 
 namespace data
 {
 /// <summary>
 /// ガチャ（服装の組み合わせ）
 /// </summary>
-public class GatyaData
+public class GatyaData:BaseData
 {
-	/// <summary>
-	/// AppData の各服装テーブルの添字。-1 はなし
-	/// </summary>
+	// AppData の各服装の表の添字（-1 はなし）
 	public int body_;
 	public int head_;
 	public int hair_;
@@ -23,19 +16,12 @@ public class GatyaData
 	public int shippo_;
 
 	/// <summary>
-	/// Constructor
+	/// Constructor（列: ID, 服, 顔, 髪, 帽子, しっぽ）
 	/// </summary>
 	public GatyaData(string src){
-		Load(src);
-	}
-
-	/// <summary>
-	/// ロードする
-	/// </summary>
-	public void Load(string src)
-	{
 		int count = 0;
 		string[] param = StringUtil.Split(src, "\t");
+		id_ = JInteger.ParseInt(param[count++]);
 		body_ = JInteger.ParseInt(param[count++]);
 		head_ = JInteger.ParseInt(param[count++]);
 		hair_ = JInteger.ParseInt(param[count++]);

@@ -1,35 +1,19 @@
-using System;
-using java;
 using java.lang;
-using java.util;
-using java.io;
 using bririlin.unity.util;
-using main;
 
 namespace data
 {
 /// <summary>
-/// 服装（顔）
+/// 服装（顔）。絵は ID で決まる
 /// </summary>
-public class HeadData
+public class HeadData:BaseData
 {
-	public int seb_;
-
 	/// <summary>
-	/// Constructor
+	/// Constructor（列: ID）
 	/// </summary>
 	public HeadData(string src){
-		Load(src);
-	}
-
-	/// <summary>
-	/// ロードする
-	/// </summary>
-	public void Load(string src)
-	{
-		int count = 0;
 		string[] param = StringUtil.Split(src, "\t");
-		seb_ = JInteger.ParseInt(param[count++]);
+		id_ = JInteger.ParseInt(param[0]);
 	}
 }
 

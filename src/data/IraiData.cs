@@ -1,8 +1,4 @@
-using System;
-using java;
 using java.lang;
-using java.util;
-using java.io;
 using bririlin.unity.util;
 using main;
 
@@ -13,8 +9,6 @@ namespace data
 /// </summary>
 public class IraiData:BaseData
 {
-	public static AppData apdat_;
-
 	/// <summary>
 	/// 依頼一覧のタブ名。0 と 1 と 2 にはアイコンがつく
 	/// </summary>
@@ -38,37 +32,20 @@ public class IraiData:BaseData
 	public int[] num_;
 
 	/// <summary>
-	/// 条件の種類（clearTermScript_[i][1]）
+	/// 条件の種類（clearTermScript_[i][1]、SubForm の MENU_ZOKUSEI4, MENU_ZOKUSEI5 と同じ値）。
+	/// 他は AppData.CheckTermScript の条件
 	/// </summary>
-	public const int TERM_ITEM				= 0;	// アイテム納品 [2] アイテム [3] 数
-	public const int TERM_MONSTER			= 0;	// モンスター討伐 [2] キャラ [3] レベル [4] 数
+	public const int TERM_ITEM				= 40;	// アイテム納品 [2] アイテム [3] 数
+	public const int TERM_MONSTER			= 60;	// モンスター討伐 [2] キャラ [3] レベル [4] 数
 	public const int TERM_MONSTER_LEVEL		= 67;	// Lv以上のモンスター討伐 [2] レベル [3] 数
 
 	// 同時に受けられる依頼の数
 	public const int JUTYUU_MAX = 5;
 
 	/// <summary>
-	/// Constructor
+	/// Constructor（列: ID, 名前, キャラ, 条件スクリプト, 報酬 "種類,ID/…", フラグ）
 	/// </summary>
-	public IraiData(){}
-
-	/// <summary>
-	/// Constructor
-	/// </summary>
-	public IraiData(int id, string src){
-		id_ = id;
-		Load(src);
-	}
-
-	/// <summary>
-	/// ロードする
-	/// </summary>
-	public void Load(string src)
-	{
-		if(apdat_ == null){
-			apdat_ = AppData.GetInstance();
-		}
-
+	public IraiData(string src){
 		int count = 0;
 		string[] param = StringUtil.Split(src, "\t");
 		id_ = JInteger.ParseInt(param[count++]);
@@ -100,13 +77,13 @@ public class IraiData:BaseData
 	{
 		switch(term[1]){
 		case TERM_ITEM:
-			return apdat_.itemData_[term[2]].GetStock() >= term[3];
+			return AppData.GetInstance().itemData_[term[2]].GetStock() >= term[3];
 		case TERM_MONSTER:
 			return num_[index] >= term[4];
 		case TERM_MONSTER_LEVEL:
 			return num_[index] >= term[3];
 		default:
-			return apdat_.CheckTermScript(new int[][] { term });
+			return AppData.GetInstance().CheckTermScript(new int[][] { term });
 		}
 	}
 
@@ -118,7 +95,7 @@ public class IraiData:BaseData
 		int num = 0;
 		IraiData[] irai = AppData.GetInstance().iraiData_;
 		for(int i = 0; i < irai.Length; i++){
-			if(irai[i].jutaku_){
+			if(irai[i] != null && irai[i].jutaku_){
 				num++;
 			}
 		}

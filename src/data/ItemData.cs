@@ -1,10 +1,5 @@
-using System;
-using java;
 using java.lang;
-using java.util;
-using java.io;
 using bririlin.unity.util;
-using main;
 using kairo.unity.ui;
 
 namespace data
@@ -14,51 +9,35 @@ namespace data
 /// </summary>
 public class ItemData:BaseData
 {
-	public static AppData apdat_;
+	// アイコンの大きさ
+	public const int SIZE = 36;
+
 	public string name_;
+	// 2 なら設置できる数を増やすもの
 	public int type_;
 	public string explain_;
-	public int seb_;
+	// 値段（お金、チケット、ハート）
 	public int price_;
 	public int priceTicket_;
 	public int priceResearchPoint_;
+	// 1 回で買える数
 	public int kounyuuKosuu_;
+	// 持てる上限
 	public int haveMax_;
 	public bool new_;
+	// 持っている数
 	public int stock_;
 
-	// アイテム画像のスプライト（resCom_）
-	public const int SEB_ITEM = 0;
-
 	/// <summary>
-	/// Constructor
+	/// Constructor（列: ID, 名前, 種類, 説明, 値段, チケットの値段, ハートの値段, 購入個数, 所持上限, フラグ）
 	/// </summary>
-	public ItemData(){}
-
-	/// <summary>
-	/// Constructor
-	/// </summary>
-	public ItemData(int id, string src){
-		id_ = id;
-		Load(src);
-	}
-
-	/// <summary>
-	/// ロードする
-	/// </summary>
-	public void Load(string src)
-	{
-		if(apdat_ == null){
-			apdat_ = AppData.GetInstance();
-		}
-
+	public ItemData(string src){
 		int count = 0;
 		string[] param = StringUtil.Split(src, "\t");
 		id_ = JInteger.ParseInt(param[count++]);
 		name_ = param[count++];
 		type_ = JInteger.ParseInt(param[count++]);
 		explain_ = param[count++];
-		seb_ = JInteger.ParseInt(param[count++]);
 		price_ = JInteger.ParseInt(param[count++]);
 		priceTicket_ = JInteger.ParseInt(param[count++]);
 		priceResearchPoint_ = JInteger.ParseInt(param[count++]);
@@ -68,11 +47,11 @@ public class ItemData:BaseData
 	}
 
 	/// <summary>
-	/// アイテム画像を描画
+	/// アイコンを描画（左上が x, y）
 	/// </summary>
 	public void Draw(Graphics g, int x, int y, bool panel, bool enable)
 	{
-		apdat_.resCom_.seb[SEB_ITEM].DrawFrame(g, x, y, apdat_.resCom_.img, seb_, -1);
+		g.DrawSprite("item" + id_, x, y, SIZE, SIZE);
 	}
 
 	/// <summary>

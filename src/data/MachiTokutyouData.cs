@@ -1,35 +1,22 @@
-using System;
-using java;
 using java.lang;
-using java.util;
-using java.io;
 using bririlin.unity.util;
-using main;
 
 namespace data
 {
 /// <summary>
 /// 町の特徴
 /// </summary>
-public class MachiTokutyouData
+public class MachiTokutyouData:BaseData
 {
 	public string name_;
 
 	/// <summary>
-	/// Constructor
+	/// Constructor（列: ID, 名前）
 	/// </summary>
 	public MachiTokutyouData(string src){
-		Load(src);
-	}
-
-	/// <summary>
-	/// ロードする
-	/// </summary>
-	public void Load(string src)
-	{
-		int count = 0;
 		string[] param = StringUtil.Split(src, "\t");
-		name_ = param[count++];
+		id_ = JInteger.ParseInt(param[0]);
+		name_ = param[1];
 	}
 }
 

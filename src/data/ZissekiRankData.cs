@@ -1,8 +1,4 @@
-using System;
-using java;
 using java.lang;
-using java.util;
-using java.io;
 using bririlin.unity.util;
 using main;
 
@@ -11,7 +7,7 @@ namespace data
 /// <summary>
 /// 実績ランク
 /// </summary>
-public class ZissekiRankData
+public class ZissekiRankData:BaseData
 {
 	public int rank_;
 	// このランクになるのに必要な達成数
@@ -20,19 +16,12 @@ public class ZissekiRankData
 	public string explain_;
 
 	/// <summary>
-	/// Constructor
+	/// Constructor（列: ID, ランク, 必要な達成数, 達成報酬。ID の順にランクが上がる）
 	/// </summary>
 	public ZissekiRankData(string src){
-		Load(src);
-	}
-
-	/// <summary>
-	/// ロードする
-	/// </summary>
-	public void Load(string src)
-	{
 		int count = 0;
 		string[] param = StringUtil.Split(src, "\t");
+		id_ = JInteger.ParseInt(param[count++]);
 		rank_ = JInteger.ParseInt(param[count++]);
 		num_ = JInteger.ParseInt(param[count++]);
 		explain_ = param[count++];
@@ -46,7 +35,7 @@ public class ZissekiRankData
 		int num = 0;
 		ZissekiData[] zisseki = AppData.GetInstance().zissekiData_;
 		for(int i = 0; i < zisseki.Length; i++){
-			if(zisseki[i].state_ >= ZissekiData.STATE_CLEAR){
+			if(zisseki[i] != null && zisseki[i].state_ >= ZissekiData.STATE_CLEAR){
 				num++;
 			}
 		}
@@ -113,7 +102,7 @@ public class ZissekiRankData
 		int num = 0;
 		ZissekiData[] zisseki = AppData.GetInstance().zissekiData_;
 		for(int i = 0; i < zisseki.Length; i++){
-			if(zisseki[i].type_ == category && zisseki[i].state_ >= state){
+			if(zisseki[i] != null && zisseki[i].type_ == category && zisseki[i].state_ >= state){
 				num++;
 			}
 		}

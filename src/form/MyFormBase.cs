@@ -66,9 +66,12 @@ namespace form
 			return true;
 		}
 
-		// テキスト（<0>, <1>… をタブ区切りの values で埋める）
+		// テキスト（<0>, <1>… をタブ区切りの values で埋める。values が空ならそのまま）
 		protected string LT(string text, string values = "")
 		{
+			if (values.Length == 0) {
+				return text;
+			}
 			return kairo.unity.util.StringUtil.Replace(text, values);
 		}
 

@@ -84,6 +84,14 @@ namespace form
 		public int select_;
 		protected int frame_;			// 開いてからのフレーム
 		protected int update_;			// 更新の回数
+		public data.ChipModel chipModel_;	// 新しい施設・土地を広げる費用
+		public game.MapChip mapchip_;		// 置いてあるチップ（なければ null）
+
+		// 窓のタイトルバーの高さ
+		public const int WINDOW_TITLE_H = 24;
+		// 窓のページ送りのタッチID
+		public const int WNDTOUCH_PAGE_PREV = 0xf0001;
+		public const int WNDTOUCH_PAGE_NEXT = 0xf0002;
 
 		public SubForm(TYPE type)
 		{
@@ -119,6 +127,231 @@ namespace form
 				Close();
 			}
 			return true;
+		}
+
+		public override bool Init()
+		{
+			// 一覧の並び（列の数と見える行の数）
+			if (type_ == TYPE.ZISSEKI_LIST) {
+				numMaxViewW_ = 1;
+				numMaxViewH_ = 4;
+			} else if (type_ == TYPE.IRAI_LIST) {
+				numMaxViewW_ = 1;
+				numMaxViewH_ = 7;
+			} else if (type_ == TYPE.IRAI_DETAIL) {
+				numMaxViewW_ = 5;
+				numMaxViewH_ = 1;
+			} else if (type_ == TYPE.SHOP_ITEM || type_ == TYPE.SHOP_SPECIAL) {
+				numMaxViewW_ = 1;
+				numMaxViewH_ = 4;
+			} else if (type_ == TYPE.SHOP_BUKI || type_ == TYPE.SHOP_BOUGU) {
+				numMaxViewW_ = 2;
+				numMaxViewH_ = 4;
+			}
+			return base.Init();
+		}
+
+		/// <summary>
+		/// 演出の段のフレーム（phase 段目は period フレーム遅れて 0 から数え始める）
+		/// </summary>
+		protected int GetAnimationFrame(int frame, int period, int phase)
+		{
+			return main.AppData.ClampMin(frame - period * phase, 0);
+		}
+
+		/// <summary>
+		/// 一覧の要素の数（種類ごとの ary1_ から）
+		/// </summary>
+		private int GetListElementsNum()
+		{
+			java.util.Vector v = (java.util.Vector)ary1_;
+			if (type_ == TYPE.ZISSEKI_LIST || type_ == TYPE.IRAI_LIST) {
+				return ((java.util.Vector)v.ElementAt(page_)).Size();
+			}
+			if (type_ == TYPE.IRAI_DETAIL) {
+				return ((data.IraiData)v.ElementAt(page_)).housyuu_.Length;
+			}
+			return v.Size();
+		}
+
+		/// <summary>
+		/// 一覧の行の数
+		/// </summary>
+		protected int GetLinesNum()
+		{
+			return (numElements_ + numMaxViewW_ - 1) / numMaxViewW_;
+		}
+
+		/// <summary>
+		/// スクロール一覧を更新する（要素の高さ elemH、間 gap）。
+		/// 見える高さを決め、スクロールを一覧の先頭から末尾までに収め、先頭に見える行を求める。
+		/// </summary>
+		protected void ScrollList(int elemH, int gap, bool flag1, bool flag2)
+		{
+			numElements_ = GetListElementsNum();
+			int step = elemH + gap;
+			listViewH_ = numMaxViewH_ * step - gap;
+			int allH = GetLinesNum() * step - gap;
+			int min = main.AppData.ClampMin(allH - listViewH_, 0);
+			if (touchScroll_ < -min) {
+				touchScroll_ = -min;
+			}
+			if (touchScroll_ > 0) {
+				touchScroll_ = 0;
+			}
+			scrollValue_ = -touchScroll_ / step;
+		}
+
+		/// <summary>
+		/// 一覧の要素のタッチ（一覧に見えている部分だけ）。ID は (p << 16) | index
+		/// </summary>
+		protected void AddScrollListTouch(Graphics g, int x, int y, int w, int h, int listTop, int viewH, int index, int p)
+		{
+			AddScrollListTouch(g, x, y, w, h, listTop, viewH, index, p, 0);
+		}
+
+		protected void AddScrollListTouch(Graphics g, int x, int y, int w, int h, int listTop, int viewH, int index, int p, int flag)
+		{
+			int top = System.Math.Max(y, listTop);
+			int bottom = System.Math.Min(y + h, listTop + viewH);
+			if (bottom <= top) {
+				return;
+			}
+			surface.GameView.AddTouch(g, Key.STATE.KEYCLICK, x, top, w, bottom - top, (p << 16) | index,
+				kairo.unity.surface.TouchOption.Create().Flag(flag));
+		}
+
+		/// <summary>
+		/// 画面の中央に窓を描く
+		/// </summary>
+		protected int[] DrawWindow(Graphics g, int w, int h, string title)
+		{
+			return DrawWindow(g, w, h, title, 16, 5, 5, 0);
+		}
+
+		/// <summary>
+		/// 画面の中央に窓を描く。箱はタイトルバーの boxTop 下から、WNDFLAG_BOX なら下端の boxMargin 上まで描く。
+		/// 戻り値は MyFormBase.WNDRET_* を添字に
+		/// </summary>
+		protected int[] DrawWindow(Graphics g, int w, int h, string title, int font, int boxTop, int boxMargin, int flags)
+		{
+			int x = VIEW_X + (VIEW_W - w) / 2;
+			int y = VIEW_Y + (VIEW_H - h) / 2;
+			main.AppData.FillRect2(g, x, y, w, h, Graphics.GetColorOfRGB(180, 141, 84), Graphics.GetColorOfRGB(254, 242, 213));
+			main.AppData.FillRect2(g, x, y, w, WINDOW_TITLE_H, Graphics.GetColorOfRGB(180, 141, 84), Graphics.GetColorOfRGB(9, 40, 30));
+			g.PushFont(font);
+			g.SetColor(main.AppData.COLOR_WHITE);
+			g.DrawString(title, x + w / 2, y + WINDOW_TITLE_H / 2, 2 | 32);
+			g.PopFont();
+
+			int[] ret = new int[7];
+			ret[MyFormBase.WNDRET_LEFT] = x;
+			ret[MyFormBase.WNDRET_TOP] = y;
+			ret[MyFormBase.WNDRET_WIDTH] = w;
+			ret[MyFormBase.WNDRET_BOTTOM] = y + h;
+			ret[MyFormBase.WNDRET_BOX_LEFT] = x + 2;
+			ret[MyFormBase.WNDRET_BOX_TOP] = y + WINDOW_TITLE_H + boxTop;
+			ret[MyFormBase.WNDRET_BOX_WIDTH] = w - 4;
+			if ((flags & WNDFLAG_BOX) != 0) {
+				apdat_.DrawBox2UVWH(g, ret[MyFormBase.WNDRET_BOX_LEFT], ret[MyFormBase.WNDRET_BOX_TOP],
+					ret[MyFormBase.WNDRET_BOX_WIDTH], y + h - boxMargin - ret[MyFormBase.WNDRET_BOX_TOP], 0);
+			}
+			return ret;
+		}
+
+		/// <summary>
+		/// ページ送りつきの窓（selMax 件の selNo 件目）
+		/// </summary>
+		protected int[] DrawWindow(Graphics g, int w, int h, string title, int font, int boxTop, int boxMargin, int flags, int selNo, int selMax)
+		{
+			int[] ret = DrawWindow(g, w, h, title, font, boxTop, boxMargin, flags);
+			if (selMax > 1) {
+				int y = ret[MyFormBase.WNDRET_TOP] + WINDOW_TITLE_H + 2;
+				int right = ret[MyFormBase.WNDRET_LEFT] + w - 4;
+				g.PushFont(10);
+				g.SetColor(main.AppData.COLOR_BLACK);
+				g.DrawString((selNo + 1) + "/" + selMax, right - 20, y, 2 | 16);
+				g.PopFont();
+				apdat_.resCom_.seb[9].DrawFrame(g, right - 40, y, apdat_.resCom_.img, 1, -1);
+				apdat_.resCom_.seb[9].DrawFrame(g, right, y, apdat_.resCom_.img, 3, -1);
+				surface.GameView.AddTouch(g, Key.STATE.DLGPAGE2, right - 40, y, apdat_.resCom_.seb[9], 1, WNDTOUCH_PAGE_PREV, null);
+				surface.GameView.AddTouch(g, Key.STATE.DLGPAGE2, right, y, apdat_.resCom_.seb[9], 3, WNDTOUCH_PAGE_NEXT, null);
+			}
+			return ret;
+		}
+
+		/// <summary>
+		/// 画面いっぱいの窓（title が null ならタイトルなし）
+		/// </summary>
+		protected void DrawWindowFull(Graphics g, string title)
+		{
+			g.SetColor(254, 242, 213);
+			g.FillRect(VIEW_X, VIEW_Y, VIEW_W, VIEW_H);
+			if (title != null) {
+				apdat_.DrawTitleBar01(g, VIEW_X + VIEW_W / 2, VIEW_Y + 16, title);
+			}
+		}
+
+		protected void DrawWindowFull(Graphics g, string title, int x, int y)
+		{
+			g.SetColor(254, 242, 213);
+			g.FillRect(VIEW_X + x, VIEW_Y + y, VIEW_W, VIEW_H);
+			if (title != null) {
+				apdat_.DrawTitleBar01(g, VIEW_X + x + VIEW_W / 2, VIEW_Y + y + 16, title);
+			}
+		}
+
+		/// <summary>
+		/// 絵を入れる枠。x, y, w, h を返す
+		/// </summary>
+		protected int[] DrawPanel(Graphics g, int x, int y, int w, int h)
+		{
+			return main.AppData.FillRect2(g, x, y, w, h, Graphics.GetColorOfRGB(193, 170, 142), Graphics.GetColorOfRGB(255, 248, 232));
+		}
+
+		/// <summary>
+		/// 施設の絵を、背景のグラデーションの中央に描く。x, y, w, h を返す
+		/// </summary>
+		protected int[] DrawChipModelPanel(Graphics g, int x, int y, int w, int h, data.ChipModel chipModel, int frame, bool flag)
+		{
+			int[] ret = apdat_.DrawBuildBackGradation2(g, x, y, w, h);
+			ResourceManager res = chipModel.GetResourceManager();
+			res.seb[chipModel.seb_].DrawFrame(g, x + w / 2, y + h / 2, res.img, frame, -1);
+			return ret;
+		}
+
+		/// <summary>
+		/// 装備の説明の箱（equipData が null なら箱だけ）
+		/// </summary>
+		protected void DrawEquipDetail(Graphics g, int x, int y, data.EquipData equipData, int zokusei)
+		{
+			int[] box = apdat_.DrawBox2UVWH(g, x, y, 220, MENU_SHOP_HIROBA, 0);
+			if (equipData == null) {
+				return;
+			}
+			// ランク、属性、名前
+			apdat_.resCom_.seb[MENU_SHIPPO_HENKOU].DrawFrame(g, box[0] + 3, box[1] + 2, apdat_.resCom_.img, equipData.rank_);
+			apdat_.resCom_.seb[236].DrawFrame(g, box[0] + 19, box[1] + 2, apdat_.resCom_.img, zokusei);
+			g.PushFont(10);
+			g.SetColor(main.AppData.COLOR_BLACK);
+			g.DrawString(equipData.name_, box[0] + 36, box[1] + box[3] / 2, 1 | 32);
+			g.PopFont();
+		}
+
+		/// <summary>
+		/// 無料チケットのボタン（cx が中央）。x, y, w, h を返す
+		/// </summary>
+		protected int[] DrawMuryouTicketGet(Graphics g, int cx, int y)
+		{
+			int w = 142;
+			int h = 32;
+			int x = cx - w / 2;
+			apdat_.resInterface_.seb[12].DrawFrame(g, x, y, apdat_.resInterface_.img, 5);
+			g.PushFont(10);
+			g.SetColor(main.AppData.COLOR_BLACK);
+			g.DrawString("無料チケット", cx, y + h / 2, 2 | 32);
+			g.PopFont();
+			return new int[] { x, y, w, h };
 		}
 
 		/// <summary>

@@ -63,6 +63,16 @@ namespace main
 				yuudouTextData_ = LoadTable(inflater, "yuudou_text.txt", (i, row) => new data.YuudouTextData(row));
 				visitAnimeData_ = LoadTable(inflater, "visit_anime.txt", (i, row) => new data.VisitAnimeData(i, row));
 				takarabakoEquipData_ = LoadTable(inflater, "takarabako_equip.txt", (i, row) => new data.TakarabakoEquipData(i, row));
+				itemData_ = LoadTable(inflater, "item.txt", (i, row) => new data.ItemData(row));
+				gatyaData_ = LoadTable(inflater, "gatya.txt", (i, row) => new data.GatyaData(row));
+				bodyData_ = LoadTable(inflater, "body.txt", (i, row) => new data.BodyData(row));
+				headData_ = LoadTable(inflater, "head.txt", (i, row) => new data.HeadData(row));
+				hairData_ = LoadTable(inflater, "hair.txt", (i, row) => new data.HairData(row));
+				boushiData_ = LoadTable(inflater, "boushi.txt", (i, row) => new data.BoushiData(row));
+				shippoData_ = LoadTable(inflater, "shippo.txt", (i, row) => new data.ShippoData(row));
+				machiTokutyouData_ = LoadTable(inflater, "machi_tokutyou.txt", (i, row) => new data.MachiTokutyouData(row));
+				zissekiRankData_ = LoadTable(inflater, "zisseki_rank.txt", (i, row) => new data.ZissekiRankData(row));
+				iraiData_ = LoadTable(inflater, "irai.txt", (i, row) => new data.IraiData(row));
 			} finally {
 				inflater.Close();
 			}
@@ -273,16 +283,42 @@ namespace main
 		public const string NUM_MUL = "×";
 		public const string NUM_PLUS = "+";
 
-		// 体のスプライト: [動き] と影、服装の各部位
-		public ResourceManager resBody_ = new ResourceManager("body", 70, 1);
-		public const int BODY_SEB_SHADOW = 64;
-		public const int BODY_SEB_PARTS = 65;	// 服、顔、髪、帽子、しっぽの順
-		// 数字フォントのスプライト: [フォント]、コマ 0-9 が数字、10 から記号
+		// 体のスプライト（[動き]）
+		public ResourceManager resBody_ = new ResourceManager("body", 64, 1);
+		// 数字フォントのスプライト（[フォント]、コマ 0-9 が数字、10 から記号）
 		public ResourceManager resNum_ = new ResourceManager("num", 64, 1);
 		private const int NUM_FRAME_MONEY = 10;
 		private const int NUM_FRAME_TICKET = 11;
 		private const int NUM_FRAME_FRIEND_POINT = 12;
 		private const int NUM_FRAME_RESEARCH_POINT = 14;
+
+		// ダイアログの表（行の ID を添字に）
+		public data.ItemData[] itemData_;
+		public data.GatyaData[] gatyaData_;
+		public data.BodyData[] bodyData_;
+		public data.HeadData[] headData_;
+		public data.HairData[] hairData_;
+		public data.BoushiData[] boushiData_;
+		public data.ShippoData[] shippoData_;
+		public data.MachiTokutyouData[] machiTokutyouData_;
+		public data.ZissekiRankData[] zissekiRankData_;
+		public data.IraiData[] iraiData_;
+
+		// お金、メダル（チケット）、ハート（研究ポイント）は save_.ints[20..22]
+		public int GetMoney()
+		{
+			return save_.ints[20];
+		}
+
+		public int GetMedal()
+		{
+			return save_.ints[21];
+		}
+
+		public int GetResearchPoint()
+		{
+			return save_.ints[22];
+		}
 
 		// 今いる店の属性
 		public int shopZokusei_;
@@ -468,7 +504,25 @@ namespace main
 		/// </summary>
 		public void DrawShadow(Graphics g, int charaIdx, int x, int y, int motion, int frame, int dir, int scale, object p1, object p2)
 		{
-			resBody_.seb[BODY_SEB_SHADOW].DrawFrame(g, x, y, resBody_.img, 0, -1);
+			resCom_.seb[214].DrawFrame(g, x, y, resCom_.img, 0, -1);
+		}
+
+		/// <summary>
+		/// 服装を着たキャラクター（足元中央が x, y、dir が 0 以外で左右反転）。なしの部位は null
+		/// </summary>
+		public void DrawCharacter(Graphics g, int charaIdx, int x, int y, int motion, int frame, int dir,
+			data.BodyData body, data.HeadData head, data.HairData hair, data.BoushiData boushi, data.ShippoData shippo,
+			object p1, object p2, int scale)
+		{
+			characters_[charaIdx].Draw(g, x, y, motion, frame, scale, dir != 0);
+			int size = data.Character.SIZE * scale / 100;
+			data.BaseData[] parts = { shippo, body, head, hair, boushi };
+			string[] names = { "shippo", "body", "head", "hair", "boushi" };
+			for (int i = 0; i < parts.Length; i++) {
+				if (parts[i] != null) {
+					g.DrawSprite(names[i] + parts[i].id_ + ":" + motion + ":" + frame, x - size / 2, y - size, size, size);
+				}
+			}
 		}
 	}
 }
