@@ -7,22 +7,19 @@ using form;
 using kairo.unity.ui;
 using main;
 using Xunit;
-using Xunit.Abstractions;
 using TYPE = form.SubForm.TYPE;
 
 namespace Game.Tests
 {
-	/// <summary>The pop-up dialogs (SubForm._draw2): each type, given the data its caller sets, drawn through the form stack.</summary>
+	/// <summary>The pop-up dialogs (SubForm._draw2): each type, given the data its caller sets, pushed and drawn through the form stack.</summary>
 	[Collection("app")]
 	public class DialogTests
 	{
 		private readonly AppData app_;
 		private readonly FormManager fm_ = FormManager.GetInstance();
-		private readonly ITestOutputHelper out_;
 
-		public DialogTests(ITestOutputHelper output)
+		public DialogTests()
 		{
-			out_ = output;
 			kairo.unity.io.RecordStore.Folder = Path.Combine(AppContext.BaseDirectory, "records");
 			app_ = AppData.GetInstance();
 			app_.LoadTables();
@@ -39,17 +36,33 @@ namespace Game.Tests
 			return v;
 		}
 
-		private List<string> Show(SubForm form, int frames)
+		/// <summary>Pushes the dialog and runs the app's frame loop; returns the texts of the last frame.</summary>
+		private List<string> Show(SubForm form, int frames = 70)
 		{
 			fm_.Push(form);
 			for (int i = 0; i < frames; i++) {
 				fm_.Execute();
 				fm_.OnDraw();
 			}
-			foreach (Graphics.Drawn d in G.drawn_) out_.WriteLine(d.ToString() + " h=" + d.h_);
 			return G.Texts();
 		}
 
+		private static int FontOf(string text)
+		{
+			return G.drawn_.Last(d => d.kind_ == "text" && d.text_ == text).h_;
+		}
+
+		private static bool Drew(string sprite)
+		{
+			return G.drawn_.Any(d => d.kind_ == "sprite" && d.text_ == sprite);
+		}
+
+		private static bool Touch(int id)
+		{
+			return G.drawn_.Any(d => d.kind_ == "touch" && d.text_ == "" + id);
+		}
+
+		/// <summary>A dialog of a type with the fields its caller sets.</summary>
 		private SubForm Make(TYPE type)
 		{
 			SubForm f = new SubForm(type);
@@ -58,53 +71,221 @@ namespace Game.Tests
 			switch (type) {
 			case TYPE.NEW_BUILDING: f.chipModel_ = app_.chipModels_[3]; break;
 			case TYPE.GET_MONEY: f.value1_ = 500; break;
-			case TYPE.GET_TICKET: case TYPE.QUEST_CLEAR_BONUS: case TYPE.GET_FRIEND_POINT: case TYPE.GET_RESEARCH_POINT: f.value0_ = 7; break;
 			case TYPE.TOCHI_HIROGERU: f.chipModel_ = app_.chipModels_[11]; break;
 			case TYPE.GET_ITEM: f.value1_ = 1; f.value2_ = 3; break;
 			case TYPE.GET_HUKUSOU: f.value1_ = 1; break;
 			case TYPE.NEW_MACHI_TOKUTYOU: f.value1_ = 2; break;
-			case TYPE.ZISSEKI_LIST:
-				f.value0_ = 2;
-				f.ary1_ = Vec(Vec(app_.zissekiData_[2]), Vec(), Vec(app_.zissekiData_[2]));
-				break;
-			case TYPE.IRAI_LIST:
-				f.ary1_ = Vec(Vec(app_.iraiData_[0], app_.iraiData_[2]), Vec(app_.iraiData_[1]), Vec(), Vec());
-				f.select_ = 1;
-				break;
-			case TYPE.IRAI_DETAIL: f.ary1_ = Vec(app_.iraiData_[0], app_.iraiData_[1], app_.iraiData_[2]); f.page_ = 2; break;
+			case TYPE.HOUCHI_SOUKO_TAMATTA: app_.save_.strs[0] = "お金 300"; break;
+			case TYPE.ZISSEKI_LIST: f.value0_ = 2; f.ary1_ = Vec(Vec(app_.zissekiData_[2]), Vec(), Vec(app_.zissekiData_[2])); break;
+			case TYPE.IRAI_LIST: f.ary1_ = Vec(Vec(app_.iraiData_[0], app_.iraiData_[2]), Vec(app_.iraiData_[1]), Vec(), Vec()); break;
+			case TYPE.IRAI_DETAIL: f.ary1_ = Vec(app_.iraiData_[0], app_.iraiData_[1], app_.iraiData_[2]); break;
 			case TYPE.SHOP_ITEM: f.ary1_ = Vec(app_.itemData_[0], app_.itemData_[1]); f.list1_ = new int[] { 2, 0 }; f.select_ = 1; break;
-			case TYPE.SHOP_SPECIAL: f.ary1_ = Vec(app_.itemData_[2], app_.itemData_[3], app_.itemData_[4]); f.select_ = 0; break;
+			case TYPE.SHOP_SPECIAL: f.ary1_ = Vec(app_.itemData_[2], app_.itemData_[3], app_.itemData_[4]); break;
 			case TYPE.SHOP_BUKI: f.ary1_ = Vec(app_.equipData_[0], app_.equipData_[1]); f.select_ = 1; break;
-			case TYPE.SHOP_BOUGU: f.ary1_ = Vec(app_.equipData_[3]); f.value1_ = 1; f.select_ = 0; break;
+			case TYPE.SHOP_BOUGU: f.ary1_ = Vec(app_.equipData_[3]); f.value1_ = 1; break;
+			default: f.value0_ = 7; break;
 			}
 			return f;
 		}
 
 		[Theory]
-		[InlineData(TYPE.NEW_BUILDING)]
-		[InlineData(TYPE.GET_MONEY)]
-		[InlineData(TYPE.GET_TICKET)]
-		[InlineData(TYPE.QUEST_CLEAR_BONUS)]
-		[InlineData(TYPE.GET_FRIEND_POINT)]
-		[InlineData(TYPE.GET_RESEARCH_POINT)]
-		[InlineData(TYPE.GET_SOUKO)]
-		[InlineData(TYPE.HOUCHI_SOUKO_TAMATTA)]
-		[InlineData(TYPE.TOCHI_HIROGERU)]
-		[InlineData(TYPE.ZISSEKI)]
-		[InlineData(TYPE.ZISSEKI_LIST)]
-		[InlineData(TYPE.GET_ITEM)]
-		[InlineData(TYPE.GET_HUKUSOU)]
-		[InlineData(TYPE.NEW_MACHI_TOKUTYOU)]
-		[InlineData(TYPE.IRAI_LIST)]
-		[InlineData(TYPE.IRAI_DETAIL)]
-		[InlineData(TYPE.SHOP_ITEM)]
-		[InlineData(TYPE.SHOP_SPECIAL)]
-		[InlineData(TYPE.SHOP_BUKI)]
-		[InlineData(TYPE.SHOP_BOUGU)]
-		public void Probe(TYPE type)
+		[InlineData(TYPE.NEW_BUILDING, "新しい施設", "<co=003CFF>『き』</co>が\n設置可能になりました!!")]
+		[InlineData(TYPE.GET_MONEY, "お金GET!!", "500", "お金を手にいれました!!")]
+		[InlineData(TYPE.GET_TICKET, "7", "チケットを手に入れた!!")]
+		[InlineData(TYPE.QUEST_CLEAR_BONUS, "7", "Sランククリアボーナス", "チケットを手に入れた!!")]
+		[InlineData(TYPE.GET_FRIEND_POINT, "7", "フレンドポイントを\n手に入れた!!")]
+		[InlineData(TYPE.GET_RESEARCH_POINT, "7", "ハートを<co=25,85,255>7</co>\n手に入れた!!")]
+		[InlineData(TYPE.GET_SOUKO, "報告", "倉庫の中身をGET!")]
+		[InlineData(TYPE.HOUCHI_SOUKO_TAMATTA, "おしらせ", "お金 300", "放置中にお金とアイテムが\n倉庫にたまっていますよ!!")]
+		[InlineData(TYPE.TOCHI_HIROGERU, "確認", "1200", "開拓しますか？？", "開拓する", "戻る")]
+		[InlineData(TYPE.GET_ITEM, "アイテムGET!!", "毒消し草", "3個手に入れました!!")]
+		[InlineData(TYPE.GET_HUKUSOU, "服装GET!!", "服装を手に入れました!!")]
+		[InlineData(TYPE.NEW_MACHI_TOKUTYOU, "報告", "町の特徴に\n<co=25,85,255>『学園都市』</co>\nを設定できるようになりました!!")]
+		[InlineData(TYPE.ZISSEKI, "実績", "達成した実績の数", "0コ", "次のランクまで", "2コ", "達成報酬", "なし", "戦い", "0/1コ", "その他", "0/2コ")]
+		[InlineData(TYPE.ZISSEKI_LIST, "実績 フレンド", "未達成", "達成", "すべて", "フレンド数", "5人", "現在", "0人")]
+		[InlineData(TYPE.IRAI_LIST, "ギルド依頼一覧", "納品", "討伐", "受注中", "その他", "薬草をください", "町を大きく", "報酬：毒消し草")]
+		[InlineData(TYPE.IRAI_DETAIL, "依頼を確認する", "1/3", "薬草をください", "依頼内容", "アイテムをください", "報酬", "毒消し草", "依頼を受ける", "受託 0/5件")]
+		[InlineData(TYPE.SHOP_ITEM, "アイテムショップ", "薬草", "50", "×2", "2コ", "毒消し草", "80", "毒を治す", "100", "購入する")]
+		[InlineData(TYPE.SHOP_SPECIAL, "スペシャルショップ", "設置許可証1コ", "+1", "福引券", "+5コ", "20", "竜のうろこ", "×0", "5", "10", "施設を置ける数が増える", "無料チケット")]
+		[InlineData(TYPE.SHOP_BUKI, "武器ショップ", "100", "120", "Lv1", "きのゆみ")]
+		[InlineData(TYPE.SHOP_BOUGU, "防具ショップ", "80", "かわのたて")]
+		public void EachDialogDrawsItsTitleAndFigures(TYPE type, params string[] expected)
 		{
-			List<string> texts = Show(Make(type), 70);
-			Assert.NotEmpty(texts);
+			List<string> texts = Show(Make(type));
+
+			foreach (string s in expected) Assert.Contains(s, texts);
+		}
+
+		[Fact]
+		public void NewBuildingTellsOfARaisedCountForAModelWithThatFlag()
+		{
+			SubForm f = Make(TYPE.NEW_BUILDING);
+			f.chipModel_ = new ChipModel("3\tき\t3\t0\t400\t" + SubForm.MENU_ZOKUSEI4);
+			f.value1_ = 1;
+			List<string> texts = Show(f);
+
+			Assert.Contains("<co=003CFF>『き』</co>の\n設置できる数が\n増えました!!", texts);
+			Assert.True(Drew("com.seb88:0"));
+			Assert.DoesNotContain(G.drawn_, d => d.kind_ == "sprite" && d.text_.StartsWith("com.seb89:"));
+		}
+
+		[Theory]
+		[InlineData(0, SubForm.MENU_SHOP_TICKET)]
+		[InlineData(1200, 20)]
+		public void LandExpansionShowsThePriceInTheCantAffordFontWhenShort(int money, int font)
+		{
+			app_.save_.ints[20] = money;
+			Show(Make(TYPE.TOCHI_HIROGERU));
+
+			Assert.Equal(font, FontOf("1200"));
+		}
+
+		[Fact]
+		public void OutfitGetDrawsTheCharacterInTheOutfitAndShadowsForMissingParts()
+		{
+			Show(Make(TYPE.GET_HUKUSOU));
+			Assert.True(Drew("character0:10:0") && Drew("body1:10:0") && Drew("head0:10:0") && Drew("hair0:10:0"));
+			Assert.False(Drew("com.seb214:1"));
+
+			fm_.RemoveAllForms();
+			SubForm f = Make(TYPE.GET_HUKUSOU);
+			f.value1_ = 2;	// 帽子としっぽだけ
+			Show(f);
+			Assert.True(Drew("boushi0:10:0") && Drew("shippo0:10:0") && Drew("com.seb214:1") && Drew("com.seb214:0"));
+		}
+
+		[Fact]
+		public void AchievementPopupFollowsTheRankAndTheCountsByCategory()
+		{
+			app_.zissekiData_[0].ChangeState(ZissekiData.STATE_CLEAR);
+			app_.zissekiData_[3].ChangeState(ZissekiData.STATE_GETTED);
+			List<string> texts = Show(Make(TYPE.ZISSEKI));
+			Assert.Contains("2", texts);			// ランク
+			Assert.Contains("2コ", texts);			// 達成数、次のランクまで 4 - 2
+			Assert.Contains("チケット1枚", texts);
+			Assert.Contains("1/1コ", texts);		// 戦い
+			Assert.Contains("1/2コ", texts);		// その他
+			Assert.False(Drew("num.seb22:13"));
+
+			fm_.RemoveAllForms();
+			foreach (ZissekiData z in app_.zissekiData_) z.ChangeState(ZissekiData.STATE_CLEAR);
+			texts = Show(Make(TYPE.ZISSEKI));
+			Assert.Contains("チケット10枚", texts);
+			Assert.True(Drew("num.seb22:13"));	// 最高ランクは残りの数の代わりの印
+		}
+
+		[Fact]
+		public void RequestListShowsTheSelectedRewardsAndAnEmptyTab()
+		{
+			SubForm f = Make(TYPE.IRAI_LIST);
+			f.select_ = 1;
+			List<string> texts = Show(f);
+			Assert.Contains("報酬：新しい服装", texts);
+			Assert.Contains("他2種類", texts);
+			Assert.DoesNotContain("現在ありません", texts);
+
+			fm_.RemoveAllForms();
+			f = Make(TYPE.IRAI_LIST);
+			f.page_ = 2;
+			f.select_ = -1;
+			texts = Show(f);
+			Assert.Contains("現在ありません", texts);
+			Assert.DoesNotContain(texts, t => t.StartsWith("報酬："));
+		}
+
+		[Theory]
+		[InlineData(3, "依頼を報告する")]
+		[InlineData(1, "破棄する")]
+		public void AcceptedDeliveryRequestOffersReportOnlyWithTheItemsInStock(int stock, string button)
+		{
+			app_.itemData_[0].stock_ = stock;
+			app_.iraiData_[0].jutaku_ = true;
+			List<string> texts = Show(Make(TYPE.IRAI_DETAIL), 20);
+
+			Assert.Contains(button, texts);
+			Assert.Contains("" + (3 - stock < 0 ? 0 : 3 - stock), texts);	// 残りの数
+			Assert.Contains("受託 1/5件", texts);
+		}
+
+		[Fact]
+		public void HuntRequestDetailShowsLevelRemainingKillsAndRewards()
+		{
+			SubForm f = Make(TYPE.IRAI_DETAIL);
+			f.page_ = 1;
+			IraiData irai = app_.iraiData_[1];
+			List<string> texts = Show(f);
+			Assert.Contains("モンスター討伐", texts);
+			Assert.Contains("Lv.1～", texts);
+			Assert.Contains("×5", texts);
+			Assert.Contains("1度だけ", texts);
+			Assert.Contains("下記のなかから1個", texts);
+			Assert.True(Drew("equip0") && Drew("character1:10:0"));
+
+			fm_.RemoveAllForms();
+			irai.jutaku_ = true;
+			irai.num_[0] = 2;
+			f = Make(TYPE.IRAI_DETAIL);
+			f.page_ = 1;
+			texts = Show(f);
+			Assert.Contains("3", texts);
+			Assert.Contains("受注済", texts);
+			Assert.Contains("破棄する", texts);
+		}
+
+		[Fact]
+		public void ItemShopPricesFollowTheRunningTotalAndShowTheMaxHeldMark()
+		{
+			app_.save_.ints[20] = 160;
+			app_.itemData_[0].stock_ = 97;
+			Show(Make(TYPE.SHOP_ITEM), 20);
+
+			Assert.Equal(20, FontOf("50"));	// 100 + 50 <= 160
+			Assert.Equal(SubForm.MENU_SHOP_TICKET, FontOf("80"));	// 100 + 80 > 160
+			Assert.Equal(20, FontOf("100"));	// 合計
+			Assert.Contains("×99", G.Texts());
+			Assert.True(Drew("com.seb121:2"));	// 持てる上限
+		}
+
+		[Fact]
+		public void SpecialShopPricesInTicketsAndHeartsShowWhatCannotBeAfforded()
+		{
+			app_.save_.ints[21] = 4;
+			app_.save_.ints[22] = 15;
+			app_.itemData_[4].stock_ = 10;
+			Show(Make(TYPE.SHOP_SPECIAL), 20);
+
+			Assert.Equal(SubForm.MENU_SHOP_GOUSEI, FontOf("3"));
+			Assert.Equal(SubForm.MENU_SHOP_TICKET, FontOf("5"));
+			Assert.Equal(SubForm.MENU_SHOP_TICKET, FontOf("20"));
+			Assert.Equal(20, FontOf("10"));
+			Assert.Contains("×10", G.Texts());
+			Assert.True(Drew("com.seb121:2"));
+		}
+
+		[Fact]
+		public void WeaponShopThanksAfterAPurchaseAndThenTakesTheTap()
+		{
+			SubForm f = Make(TYPE.SHOP_BUKI);
+			f.value2_ = 1;
+			List<string> texts = Show(f, 5);
+			Assert.Contains("お買い上げありがとうございました。", texts);
+			Assert.True(Drew("com.seb34:1"));	// ランク
+			Assert.False(Touch((int)MyFormEditor.Key.STATE.DLGCMD));
+			Assert.False(Touch(22 << 16 | 0));	// 一覧は止まっている
+
+			Show(f, 10);
+			Assert.True(Touch((int)MyFormEditor.Key.STATE.DLGCMD));
+		}
+
+		[Fact]
+		public void LongShopListTakesTouchesOnlyOnTheRowsInView()
+		{
+			SubForm f = Make(TYPE.SHOP_ITEM);
+			f.ary1_ = Vec(app_.itemData_[0], app_.itemData_[1], app_.itemData_[2], app_.itemData_[3], app_.itemData_[4], app_.itemData_[0]);
+			f.list1_ = new int[6];
+			Show(f, 1);
+
+			for (int i = 0; i < 6; i++) Assert.Equal(i < 4, Touch(5 << 16 | i));
 		}
 	}
 }
