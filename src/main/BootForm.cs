@@ -19,14 +19,13 @@ namespace main
 				appData.sysSave_ = AppData.ReadSaveData(new System.IO.MemoryStream(sys));
 			}
 
-			// ゲームセーブ（なければ新規）
+			// ゲームセーブ（新規の状態をセーブがあれば上書き：町とヒューマンはセーブにない）
+			appData.NewGame();
 			byte[] game = RecordStore.ReadRecord(AppData.RECORD_GAME, 0);
 			if (game != null) {
 				System.IO.MemoryStream ms = new System.IO.MemoryStream(game);
 				appData.save_ = AppData.ReadSaveData(ms);
 				appData.ReadTables(new java.io.InputStream(ms));
-			} else {
-				appData.NewGame();
 			}
 			return true;
 		}

@@ -65,6 +65,7 @@ namespace Game.Tests
 			AppData appData = AppData.GetInstance();
 			Assert.False(app.IsTerminated());
 			Assert.Same(appData.frmBoot_, form.FormManager.GetInstance().GetCurrentForm());
+			Assert.NotEmpty(appData.skillData_);
 			Assert.NotNull(appData.save_);
 			Assert.Equal("エラー", Language.LT("ｴﾗｰ", ""));
 			Assert.Equal("エラーが発生しました。\nアプリを終了します。", Language.LT("エラーが発生しました。", ""));
@@ -81,7 +82,11 @@ namespace Game.Tests
 			Main app = Start(1);
 			AppData appData = AppData.GetInstance();
 			if (!loaded) appData.save_ = null;
-			else appData.save_.ints[10] = 7;
+			else
+			{
+				appData.save_.ints[10] = 7;
+				appData.zissekiData_[0].ChangeState(data.ZissekiData.STATE_CLEAR);
+			}
 			appData.sysSave_.strs[2] = new string('x', 1024);
 			Canvas.GetInstance().keypadState_ = keypad;
 			form.FormManager formManager = form.FormManager.GetInstance();
@@ -122,6 +127,8 @@ namespace Game.Tests
 			Start(1);
 			Assert.Equal(log, appData.sysSave_.strs[2]);
 			Assert.Equal(7, appData.save_.ints[10]);
+			Assert.Equal(data.ZissekiData.STATE_CLEAR, appData.zissekiData_[0].state_);
+			Assert.NotNull(appData.GetMyHuman());
 		}
 
 		[Fact]
