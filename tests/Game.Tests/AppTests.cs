@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 using kairo.common.cfg;
 using kairo.unity.form;
@@ -7,6 +8,7 @@ using kairo.unity.io;
 using kairo.unity.ui;
 using kairo.unity.util;
 using main;
+using network;
 using system.form;
 
 namespace Game.Tests
@@ -170,21 +172,38 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void PauseResumeQuit_ReachTrackerSignInAndPlugin()
+		public void PauseResumeQuit_ReachTrackerServerSignInAndPlugin()
 		{
 			Main app = Start(1);
 			int dispatched = analytics.AnalyticsTracker.dispatched_;
 			int finished = native.AppPlugin.finishCount_;
 			LoginForm.openLoginPage_ = true;
 			LoginForm.key_ = "key1";
+			server.GameServer server = new server.GameServer(true, 0);
+			NetController net = NetController.GetInstance();
+			try
+			{
+				net.StartUDP("127.0.0.1", server.Port, "pw");
 
-			app.Pause();
-			app.Resume();
-			app.Quit();
+				app.Pause();
+				Assert.True(net.Suspend);
+				app.Resume();
+				Assert.False(net.Suspend);
+				app.Quit();
 
-			Assert.Equal(dispatched + 1, analytics.AnalyticsTracker.dispatched_);
-			Assert.Contains("key1", LoginForm.asked_);
-			Assert.Equal(finished + 1, native.AppPlugin.finishCount_);
+				Assert.Equal(dispatched + 1, analytics.AnalyticsTracker.dispatched_);
+				Assert.Contains("key1", LoginForm.asked_);
+				Assert.Equal(finished + 1, native.AppPlugin.finishCount_);
+				Assert.False(net.IsConnectionActive());
+				short[] ids = server.GetReceived().Select(r => r.Id)
+					.Where(id => id == NetCommand.H_SUSPEND || id == NetCommand.H_RESUME || id == NetCommand.SYS_H_REQUEST_LOGOUT).ToArray();
+				Assert.Equal(new[] { NetCommand.H_SUSPEND, NetCommand.H_RESUME, NetCommand.SYS_H_REQUEST_LOGOUT }, ids);
+			}
+			finally
+			{
+				net.Stop();
+				server.Close();
+			}
 		}
 	}
 }

@@ -1,11 +1,16 @@
 namespace system.friend
 {
 	/// <summary>
-	/// フレンド（ネットワークの担当が書くまでの仮）
+	/// 自分のフレンド情報
 	/// </summary>
 	public class MyFriend
 	{
 		private static MyFriend instance_;
+
+		/* 自分のフレンドID */
+		public long myFriendId_;
+		/* フレンドの数 */
+		public int friendNum_;
 
 		public static MyFriend GetInstance()
 		{
@@ -15,9 +20,14 @@ namespace system.friend
 			return instance_;
 		}
 
+		public long GetMyFriendID()
+		{
+			return myFriendId_;
+		}
+
 		public int GetFriendNum()
 		{
-			return 0;
+			return friendNum_;
 		}
 	}
 }
