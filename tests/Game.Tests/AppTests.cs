@@ -46,6 +46,7 @@ namespace Game.Tests
 			Config.FPS_UNLIMITED = false;
 			Canvas.GetInstance().keypadState_ = 0;
 			LoginForm.openLoginPage_ = false;
+			LoginForm.key_ = "";
 		}
 
 		private static Main Start(int frames)
