@@ -66,10 +66,10 @@ namespace form
 			return true;
 		}
 
-		// テキスト（<0>, <1>… をタブ区切りの values で埋める）
+		// テキスト（テキストテーブルで翻訳し、<0>, <1>… をタブ区切りの values で埋める）
 		protected string LT(string text, string values = "")
 		{
-			return kairo.unity.util.StringUtil.Replace(text, values);
+			return kairo.unity.util.Language.LT(text, values);
 		}
 
 		public bool IsFeedIn() { return feedInFrame_ < FEED_FRAME && !IsFeedOut(); }
