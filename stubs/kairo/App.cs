@@ -14,8 +14,6 @@ namespace kairo.unity.ui
 		public static IApplication GetCurrentApp() { return current_; }
 
 		public void SetViewport(int width, int height) { viewWidth_ = width; viewHeight_ = height; }
-		public int GetViewWidth() { return viewWidth_; }
-		public int GetViewHeight() { return viewHeight_; }
 		public string GetPackageName() { return packageName_; }
 
 		public void Terminate() { terminated_ = true; }

@@ -99,7 +99,6 @@ namespace kairo.unity.ui
 		public Graphics GetGraphics() { return graphics_; }
 		public void SetBackground(int color) { background_ = color; }
 		public void SetDisplayCurrent(object app) { display_ = app; }
-		public object GetDisplayCurrent() { return display_; }
 		public bool CheckKeyState(int key) { return (keyState_ & key) != 0; }
 		public int GetKeypadState() { return keypadState_; }
 	}

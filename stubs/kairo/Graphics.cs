@@ -41,11 +41,6 @@ namespace kairo.unity.ui
 			drawn_.Add(new Drawn() { kind_ = kind, text_ = text, x_ = x + originX_, y_ = y + originY_, w_ = w, h_ = h, color_ = color_ });
 		}
 
-		public int GetColor() { return color_; }
-		public int GetFont() { return font_; }
-		public int GetAlpha() { return alpha_; }
-		public int[] GetClip() { return clip_; }
-
 		public void ClipRect(int x, int y, int w, int h, bool push)
 		{
 			if (push) clips_.Push(clip_);
