@@ -317,7 +317,7 @@ public class ZissekiData:BaseData
 			temp = StringUtil.Replace("<0>回", JInteger.ToString((int)apdat_.save_.ints[58]));
 			break;
 		case 54:
-			temp = StringUtil.Replace("<0>回", JInteger.ToString((int)apdat_.save_.ints[59]));
+			temp = StringUtil.Replace("<0>個", JInteger.ToString((int)apdat_.save_.ints[59]));
 			break;
 		case 55:
 			temp = StringUtil.Replace("<0>", JInteger.ToString((int)apdat_.save_.ints[60]));

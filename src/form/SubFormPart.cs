@@ -40,7 +40,7 @@ namespace form
 		public const int VIEW_W = 240;
 		public const int VIEW_H = 280;
 		// 窓
-		public const int WINDOW_WIDTH = 220;
+		public const int WINDOW_WIDTH = 240;
 		public const int WINDOW_HEIGHT = 260;
 		public const int WNDFLAG_BOX = 1;
 		// メッセージの窓

@@ -135,6 +135,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ShortSave_ShowsErrorAndEndsWithoutOverwriting()
+		{
+			byte[] cut = { 68, 0 };
+			File.WriteAllBytes(Path.Combine(folder_, "3"), cut);
+
+			Main app = Start(1);
+
+			Dialog dialog = Assert.Single(Dialog.shown_);
+			Assert.Equal("エラーが発生しました。\nアプリを終了します。", dialog.text_);
+			Assert.True(app.IsTerminated());
+			Assert.Equal(cut, File.ReadAllBytes(Path.Combine(folder_, "3")));
+		}
+
+		[Fact]
 		public void NotPermit_ShowsCannotStartAndEnds()
 		{
 			Main app = Start(1);
