@@ -121,12 +121,149 @@ namespace form
 			_draw2(g);
 		}
 
+		/// <summary>
+		/// 一覧のドラッグ：縦の移動だけスクロールする（ScrollList が一覧の中に収める）
+		/// </summary>
+		public override bool OnTouchEvent(kairo.unity.surface.TouchEvent e)
+		{
+			touchScroll_ += e.moveY_;
+			return true;
+		}
+
+		/// <summary>
+		/// _draw2 が登録したタッチ領域のタップ
+		/// </summary>
 		public override bool OnTouch(Key.ID keyId)
 		{
-			if (type_ == TYPE.DIALOG) {
+			int id = (int)keyId;
+			int index = id & 0xffff;
+			java.util.Vector v = ary1_ as java.util.Vector;
+			if (id == (int)Key.STATE.DLGCMD) {
+				// 店のお礼は閉じて一覧に戻る。ほかは閉じる
+				if (type_ == TYPE.SHOP_ITEM || type_ == TYPE.SHOP_SPECIAL || type_ == TYPE.SHOP_BUKI || type_ == TYPE.SHOP_BOUGU) {
+					value2_ = 0;
+				} else {
+					Close();
+				}
+			} else if (id >> 16 == 14) {
+				// タブ：一覧の先頭から、選択なし
+				page_ = index;
+				select_ = -1;
+				touchScroll_ = 0;
+			} else if (id >> 16 == 5 || id >> 16 == MENU_SHOP_GOUSEI) {
+				select_ = index;
+			} else if (id >> 16 == 2) {
+				// 土地を広げる（0 開拓する 1 戻る）、実績の分類：選んだものを開いた画面に渡して閉じる
+				select_ = index;
 				Close();
+			} else if (id == WNDTOUCH_PAGE_PREV) {
+				page_ = System.Math.Max(page_ - 1, 0);
+			} else if (id == WNDTOUCH_PAGE_NEXT) {
+				page_ = System.Math.Min(page_ + 1, v.Size() - 1);
+			} else if (id == 16) {
+				// プラス：持てる数に空きがあるとき
+				data.ItemData item = (data.ItemData)v.ElementAt(select_);
+				if (item.haveMax_ - item.GetStock() - list1_[select_] > 0) {
+					list1_[select_]++;
+				}
+			} else if (id == 18) {
+				// マイナス
+				if (list1_[select_] > 0) {
+					list1_[select_]--;
+				}
+			} else if (id == 786433) {
+				BuyItems(v);
+			} else if (id == 787432) {
+				BuySpecial(v);
+			} else if (id == 0xf00c8) {
+				OnIraiButton((data.IraiData)v.ElementAt(page_));
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// アイテムショップの購入：合計をお金で払えれば、選んだ数だけ持ち物に加えてお礼を出す
+		/// </summary>
+		private void BuyItems(java.util.Vector v)
+		{
+			int total = 0;
+			for (int i = 0; i < v.Size(); i++) {
+				total += list1_[i] * ((data.ItemData)v.ElementAt(i)).GetPrice();
+			}
+			if (total <= 0 || apdat_.GetMoney() < total) {
+				return;
+			}
+			apdat_.save_.ints[20] -= total;
+			for (int i = 0; i < v.Size(); i++) {
+				((data.ItemData)v.ElementAt(i)).stock_ += list1_[i];
+				list1_[i] = 0;
+			}
+			ShowThanks();
+		}
+
+		/// <summary>
+		/// スペシャルショップの購入：選んだ品をチケットとハートで払えて、持てる数に空きがあれば買う
+		/// </summary>
+		private void BuySpecial(java.util.Vector v)
+		{
+			if (select_ < 0 || select_ >= v.Size()) {
+				return;
+			}
+			data.ItemData item = (data.ItemData)v.ElementAt(select_);
+			if (apdat_.GetMedal() < item.GetPriceTicket() || apdat_.GetResearchPoint() < item.GetPriceResearchPoint()
+				|| item.GetStock() >= item.haveMax_) {
+				return;
+			}
+			apdat_.save_.ints[21] -= item.GetPriceTicket();
+			apdat_.save_.ints[22] -= item.GetPriceResearchPoint();
+			item.stock_ += System.Math.Max(item.kounyuuKosuu_, 1);
+			ShowThanks();
+		}
+
+		// お礼を始めから出す
+		private void ShowThanks()
+		{
+			value2_ = 1;
+			frame_ = 0;
+		}
+
+		/// <summary>
+		/// 依頼のボタン：受ける（受託数が上限でなければ）、条件を満たしていれば報告、でなければ破棄
+		/// </summary>
+		private void OnIraiButton(data.IraiData irai)
+		{
+			if (irai.state_ == 2) {
+				return;
+			}
+			if (!irai.jutaku_) {
+				if (data.IraiData.GetIraiJutyuuKensuu() < data.IraiData.GetIraiJutyuuKensuuMax()) {
+					irai.jutaku_ = true;
+				}
+			} else if (!irai.CheckTermScript(null)) {
+				irai.jutaku_ = false;
+			} else {
+				// 報告：納品のアイテムを渡し、報酬をもらう
+				irai.state_ = 2;
+				irai.jutaku_ = false;
+				foreach (int[] term in irai.clearTermScript_) {
+					if (term[1] == data.IraiData.TERM_ITEM) {
+						apdat_.itemData_[term[2]].stock_ -= term[3];
+					}
+				}
+				foreach (int[] housyuu in irai.housyuu_) {
+					if (housyuu[0] == 0) {
+						// 17, 18, 19 は 10 個（詳細の表示と同じ）
+						data.ItemData item = apdat_.itemData_[housyuu[1]];
+						item.stock_ += item.id_ == 17 || item.id_ == 18 || item.id_ == 19 ? 10 : 1;
+					} else if (housyuu[0] == 1) {
+						apdat_.equipData_[housyuu[1]].zukan_ = true;
+					} else if (housyuu[0] == 3) {
+						apdat_.save_.ints[21] += housyuu[1];
+					} else if (housyuu[0] == 4) {
+						apdat_.save_.ints[22] += housyuu[1];
+					}
+				}
+			}
 		}
 
 		public override bool Init()

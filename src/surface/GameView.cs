@@ -8,7 +8,7 @@ namespace surface
 {
 	/// <summary>
 	/// ゲーム画面（240x280）。フレームごとに描画と一緒にタッチ領域を登録し、
-	/// タッチが領域に入れば今のフォームの OnTouchEvent と OnTouch に渡す。
+	/// タッチが今のフォームの領域に入れば OnTouchEvent に、タップなら OnTouch にも渡す。
 	/// </summary>
 	public class GameView
 	{
@@ -23,6 +23,7 @@ namespace surface
 			public Key.STATE state_;
 			public int id_;
 			public TouchOption option_;
+			public FormBase form_;			// 登録したフォーム
 
 			public bool Contains(int x, int y)
 			{
@@ -77,7 +78,8 @@ namespace surface
 
 		public static void AddTouch(Graphics g, Key.STATE state, int x, int y, int w, int h, int id, TouchOption option)
 		{
-			g.drawn_.Add(new TouchArea() { kind_ = "touch", text_ = "" + id, x_ = x, y_ = y, w_ = w, h_ = h, state_ = state, id_ = id, option_ = option });
+			g.drawn_.Add(new TouchArea() { kind_ = "touch", text_ = "" + id, x_ = x, y_ = y, w_ = w, h_ = h, state_ = state, id_ = id, option_ = option,
+				form_ = FormManager.GetInstance().GetDrawingForm() });
 		}
 
 		// スプライトの当たり矩形
@@ -88,26 +90,33 @@ namespace surface
 		}
 
 		/// <summary>
-		/// タッチを、最後に登録された（上にある）領域から探して今のフォームに渡す。
+		/// タッチを、今のフォームが最後に登録した（上にある）領域から探して渡す。
+		/// ドラッグ（縦の移動あり）はドラッグの領域だけに、タップはそれ以外の領域だけに入る。
 		/// 入った領域のID、どこにも入らなければ -1 を返す。
 		/// </summary>
 		public static int DispatchTouch(TouchEvent e)
 		{
 			System.Collections.Generic.List<Graphics.Drawn> drawn = Canvas.GetInstance().GetGraphics().drawn_;
+			FormBase form = FormManager.GetInstance().GetCurrentForm();
+			bool drag = e.moveY_ != 0;
 			for (int i = drawn.Count - 1; i >= 0; i--) {
 				TouchArea area = drawn[i] as TouchArea;
-				if (area != null && area.Contains(e.x_, e.y_)) {
+				if (area != null && area.form_ == form && IsDrag(area) == drag && area.Contains(e.x_, e.y_)) {
 					firstTouch_ = true;
 					firstTouchState_ = area.state_;
-					FormBase form = FormManager.GetInstance().GetCurrentForm();
 					FormManager.GetInstance().OnTouchEvent(e);
-					if (form is MyFormBase) {
+					if (!drag && form is MyFormBase) {
 						((MyFormBase)form).OnTouch((Key.ID)area.id_);
 					}
 					return area.id_;
 				}
 			}
 			return -1;
+		}
+
+		private static bool IsDrag(TouchArea area)
+		{
+			return area.option_ != null && (area.option_.dragX_ != 0 || area.option_.dragY_ != 0);
 		}
 	}
 }

@@ -26,6 +26,7 @@ namespace kairo.unity.form
 	{
 		protected readonly List<FormBase> forms_ = new List<FormBase>();
 		private int targetFps_ = 20;
+		private FormBase drawing_;
 
 		public void Push(FormBase form)
 		{
@@ -58,8 +59,15 @@ namespace kairo.unity.form
 		{
 			Graphics g = Canvas.GetInstance().GetGraphics();
 			g.Clear();
-			foreach (FormBase form in forms_.ToArray()) form.Draw(g);
+			foreach (FormBase form in forms_.ToArray()) {
+				drawing_ = form;
+				form.Draw(g);
+			}
+			drawing_ = null;
 		}
+
+		/// <summary>The form whose Draw is running (null outside OnDraw).</summary>
+		public FormBase GetDrawingForm() { return drawing_; }
 
 		/// <summary>Hands a touch to the form on top.</summary>
 		public void OnTouchEvent(kairo.unity.surface.TouchEvent e)
@@ -75,11 +83,13 @@ namespace kairo.unity.form
 
 namespace kairo.unity.surface
 {
-	/// <summary>A touch on the screen at a point of the view.</summary>
+	/// <summary>A touch on the screen at a point of the view; a drag carries its vertical move.</summary>
 	public class TouchEvent
 	{
 		public int x_, y_;
+		public int moveY_;
 		public TouchEvent(int x, int y) { x_ = x; y_ = y; }
+		public TouchEvent(int x, int y, int moveY) : this(x, y) { moveY_ = moveY; }
 	}
 }
 

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using data;
 using form;
+using kairo.unity.surface;
 using kairo.unity.ui;
 using main;
 using Xunit;
@@ -60,6 +61,15 @@ namespace Game.Tests
 		private static bool Touch(int id)
 		{
 			return G.drawn_.Any(d => d.kind_ == "touch" && d.text_ == "" + id);
+		}
+
+		/// <summary>Taps the middle of the touch area with this id, as the engine does, then runs a frame.</summary>
+		private void Tap(int id)
+		{
+			Graphics.Drawn a = G.drawn_.Last(d => d.kind_ == "touch" && d.text_ == "" + id);
+			Assert.Equal(id, surface.GameView.DispatchTouch(new TouchEvent(a.x_ + a.w_ / 2, a.y_ + a.h_ / 2)));
+			fm_.Execute();
+			fm_.OnDraw();
 		}
 
 		/// <summary>A dialog of a type with the fields its caller sets.</summary>
@@ -277,15 +287,150 @@ namespace Game.Tests
 			Assert.True(Touch((int)MyFormEditor.Key.STATE.DLGCMD));
 		}
 
-		[Fact]
-		public void LongShopListTakesTouchesOnlyOnTheRowsInView()
+		/// <summary>An item shop of six rows, two more than its view, shown for a frame.</summary>
+		private SubForm LongShop()
 		{
 			SubForm f = Make(TYPE.SHOP_ITEM);
 			f.ary1_ = Vec(app_.itemData_[0], app_.itemData_[1], app_.itemData_[2], app_.itemData_[3], app_.itemData_[4], app_.itemData_[0]);
 			f.list1_ = new int[6];
 			Show(f, 1);
+			return f;
+		}
+
+		[Fact]
+		public void LongShopListTakesTouchesOnlyOnTheRowsInView()
+		{
+			SubForm f = LongShop();
 
 			for (int i = 0; i < 6; i++) Assert.Equal(i < 4, Touch(5 << 16 | i));
+		}
+
+		[Fact]
+		public void NoticeAndLandExpansionCloseOnTheirTouch()
+		{
+			SubForm notice = Make(TYPE.GET_ITEM);
+			Show(notice);
+			Tap((int)MyFormEditor.Key.STATE.DLGCMD);
+			Show(notice, MyFormBase.FEED_FRAME);
+			Assert.Equal(0, fm_.GetFormsNum());
+
+			SubForm land = Make(TYPE.TOCHI_HIROGERU);
+			Show(land, 10);
+			Tap(0x20000 | 1);
+			Assert.Equal(1, land.select_);
+			Assert.True(land.IsFeedOut());
+		}
+
+		[Fact]
+		public void TabsRowsAndPageArrowsMoveTheList()
+		{
+			SubForm list = Make(TYPE.IRAI_LIST);
+			Show(list, 1);
+			Tap(SubForm.MENU_SHOP_GOUSEI << 16 | 1);
+			Assert.Equal(1, list.select_);
+			Assert.Contains("町を大きく", G.Texts());
+			Tap(14 << 16 | 1);
+			Assert.Equal((1, -1), (list.page_, list.select_));
+			Assert.Contains("スライム退治", G.Texts());
+			Assert.DoesNotContain("薬草をください", G.Texts());
+
+			fm_.RemoveAllForms();
+			SubForm detail = Make(TYPE.IRAI_DETAIL);
+			Show(detail, 1);
+			Tap(SubForm.WNDTOUCH_PAGE_PREV);
+			Assert.Equal(0, detail.page_);
+			for (int i = 0; i < 3; i++) Tap(SubForm.WNDTOUCH_PAGE_NEXT);
+			Assert.Equal(2, detail.page_);
+			Assert.Contains("3/3", G.Texts());
+			Tap(5 << 16 | 1);
+			Assert.Equal(1, detail.select_);
+		}
+
+		[Fact]
+		public void ItemShopCountsPurchasesWhatTheMoneyCoversAndThanks()
+		{
+			app_.save_.ints[20] = 150;
+			app_.itemData_[1].stock_ = 98;
+			SubForm shop = Make(TYPE.SHOP_ITEM);	// 薬草 2 (100), 毒消し草 selected
+			Show(shop, 1);
+			Tap(16);
+			Tap(16);	// 99 held: no more room
+			Assert.Equal(new[] { 2, 1 }, shop.list1_);
+			Tap(786433);	// 180 > 150: nothing changes
+			Assert.Equal((150, 0), (app_.GetMoney(), shop.value2_));
+			Tap(18);
+			Tap(18);
+			Assert.Equal(new[] { 2, 0 }, shop.list1_);
+
+			Tap(786433);
+			Assert.Equal((50, 2, 98), (app_.GetMoney(), app_.itemData_[0].GetStock(), app_.itemData_[1].GetStock()));
+			Assert.Equal(new[] { 0, 0 }, shop.list1_);
+			Assert.Contains("お買い上げありがとうございました。", G.Texts());
+			Show(shop, 10);
+			Tap((int)MyFormEditor.Key.STATE.DLGCMD);
+			Assert.Equal(0, shop.value2_);
+			Assert.True(Touch(5 << 16 | 0));
+		}
+
+		[Fact]
+		public void SpecialShopSellsTheSelectedRowForTicketsAndHearts()
+		{
+			app_.save_.ints[21] = 5;
+			app_.save_.ints[22] = 20;
+			SubForm shop = Make(TYPE.SHOP_SPECIAL);
+			Show(shop, 1);
+			Tap(SubForm.MENU_SHOP_GOUSEI << 16 | 1);	// 福引券: 20 hearts
+			Tap(787432);
+			Assert.Equal((5, 0, 1, 1), (app_.GetMedal(), app_.GetResearchPoint(), app_.itemData_[3].GetStock(), shop.value2_));
+
+			Show(shop, 10);
+			Tap((int)MyFormEditor.Key.STATE.DLGCMD);
+			Tap(787432);	// no hearts left
+			Assert.Equal((1, 0), (app_.itemData_[3].GetStock(), shop.value2_));
+		}
+
+		[Fact]
+		public void RequestIsAcceptedReportedOrAbandoned()
+		{
+			app_.itemData_[0].stock_ = 3;
+			SubForm detail = Make(TYPE.IRAI_DETAIL);	// 薬草 3 → 毒消し草
+			Show(detail, 1);
+			Tap(0xf00c8);
+			Assert.True(app_.iraiData_[0].jutaku_);
+			Tap(0xf00c8);
+			Assert.Equal((2, false), (app_.iraiData_[0].state_, app_.iraiData_[0].jutaku_));
+			Assert.Equal((0, 1), (app_.itemData_[0].GetStock(), app_.itemData_[1].GetStock()));
+			Tap(0xf00c8);	// cleared: the button does nothing
+			Assert.False(app_.iraiData_[0].jutaku_);
+
+			IraiData hunt = app_.iraiData_[1];	// 5 kills → equipment 0 and 5 tickets
+			Tap(SubForm.WNDTOUCH_PAGE_NEXT);
+			Tap(0xf00c8);
+			Tap(0xf00c8);
+			Assert.False(hunt.jutaku_);
+			Assert.Equal(0, hunt.state_);
+			Tap(0xf00c8);
+			hunt.num_[0] = 5;
+			Tap(0xf00c8);
+			Assert.Equal(2, hunt.state_);
+			Assert.True(app_.equipData_[0].zukan_);
+			Assert.Equal(5, app_.GetMedal());
+		}
+
+		[Fact]
+		public void DragScrollsTheListWithinItsLength()
+		{
+			SubForm f = LongShop();
+
+			Assert.Equal(0, surface.GameView.DispatchTouch(new TouchEvent(100, 60, -40)));
+			Show(f, 1);
+			Assert.False(Touch(5 << 16 | 0));
+			Assert.True(Touch(5 << 16 | 4));
+			// the drag goes on off the list, and stops at the list's end
+			Assert.Equal(0, surface.GameView.DispatchTouch(new TouchEvent(5, 275, -1000)));
+			Show(f, 1);
+			Assert.False(Touch(5 << 16 | 1));
+			Assert.True(Touch(5 << 16 | 5));
 		}
 	}
 }

@@ -52,19 +52,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void DialogOverAFormTakesTheTapOnThatFormsButton()
+		public void TouchReachesOnlyTheFormOnTop()
 		{
 			SubFormItemippai box = new SubFormItemippai();
 			fm_.Push(box);
-			fm_.Push(SubForm.MakeDialog("確認"));
+			FormBase top = new FormBase();
+			fm_.Push(top);
 			Frames(1);
 			Graphics.Drawn button = Touch(65555);
 
-			int id = surface.GameView.DispatchTouch(new TouchEvent(button.x_ + 1, button.y_ + 1));
+			Assert.Equal(-1, surface.GameView.DispatchTouch(new TouchEvent(button.x_ + 1, button.y_ + 1)));
 
-			Assert.NotEqual(65555, id);
-			Frames(MyFormBase.FEED_FRAME);
-			Assert.Same(box, fm_.GetCurrentForm());
+			fm_.Remove(top);
+			Frames(1);
+			Assert.Equal(65555, surface.GameView.DispatchTouch(new TouchEvent(button.x_ + 1, button.y_ + 1)));
 		}
 
 		[Fact]
