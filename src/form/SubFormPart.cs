@@ -216,7 +216,8 @@ namespace form
 			}
 			apdat_.save_.ints[21] -= item.GetPriceTicket();
 			apdat_.save_.ints[22] -= item.GetPriceResearchPoint();
-			item.stock_ += System.Math.Max(item.kounyuuKosuu_, 1);
+			// Check(512) の品は一覧に出る +5 の束
+			item.stock_ += item.Check(512) ? 5 : System.Math.Max(item.kounyuuKosuu_, 1);
 			ShowThanks();
 		}
 
@@ -226,6 +227,8 @@ namespace form
 			value2_ = 1;
 			frame_ = 0;
 		}
+
+		private static readonly System.Random random_ = new System.Random();
 
 		/// <summary>
 		/// 依頼のボタン：受ける（受託数が上限でなければ）、条件を満たしていれば報告、でなければ破棄
@@ -250,7 +253,12 @@ namespace form
 						apdat_.itemData_[term[2]].stock_ -= term[3];
 					}
 				}
-				foreach (int[] housyuu in irai.housyuu_) {
+				// 報酬が複数なら、そのなかから1個
+				int[][] housyuus = irai.housyuu_;
+				if (housyuus.Length > 1) {
+					housyuus = new int[][] { housyuus[random_.Next(housyuus.Length)] };
+				}
+				foreach (int[] housyuu in housyuus) {
 					if (housyuu[0] == 0) {
 						// 17, 18, 19 は 10 個（詳細の表示と同じ）
 						data.ItemData item = apdat_.itemData_[housyuu[1]];

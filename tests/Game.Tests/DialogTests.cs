@@ -381,12 +381,16 @@ namespace Game.Tests
 			Show(shop, 1);
 			Tap(SubForm.MENU_SHOP_GOUSEI << 16 | 1);	// 福引券: 20 hearts
 			Tap(787432);
-			Assert.Equal((5, 0, 1, 1), (app_.GetMedal(), app_.GetResearchPoint(), app_.itemData_[3].GetStock(), shop.value2_));
+			Assert.Equal((5, 0, 5, 1), (app_.GetMedal(), app_.GetResearchPoint(), app_.itemData_[3].GetStock(), shop.value2_));
 
 			Show(shop, 10);
 			Tap((int)MyFormEditor.Key.STATE.DLGCMD);
 			Tap(787432);	// no hearts left
-			Assert.Equal((1, 0), (app_.itemData_[3].GetStock(), shop.value2_));
+			Assert.Equal((5, 0), (app_.itemData_[3].GetStock(), shop.value2_));
+
+			Tap(SubForm.MENU_SHOP_GOUSEI << 16 | 0);	// 設置許可証: 3 tickets, +1
+			Tap(787432);
+			Assert.Equal((2, 1), (app_.GetMedal(), app_.itemData_[2].GetStock()));
 		}
 
 		[Fact]
@@ -403,18 +407,26 @@ namespace Game.Tests
 			Tap(0xf00c8);	// cleared: the button does nothing
 			Assert.False(app_.iraiData_[0].jutaku_);
 
-			IraiData hunt = app_.iraiData_[1];	// 5 kills → equipment 0 and 5 tickets
+			IraiData hunt = app_.iraiData_[1];	// 5 kills → equipment 0 or 5 tickets
 			Tap(SubForm.WNDTOUCH_PAGE_NEXT);
 			Tap(0xf00c8);
 			Tap(0xf00c8);
 			Assert.False(hunt.jutaku_);
 			Assert.Equal(0, hunt.state_);
-			Tap(0xf00c8);
 			hunt.num_[0] = 5;
-			Tap(0xf00c8);
-			Assert.Equal(2, hunt.state_);
-			Assert.True(app_.equipData_[0].zukan_);
-			Assert.Equal(5, app_.GetMedal());
+			bool book = false, tickets = false;
+			for (int i = 0; i < 100 && !(book && tickets); i++) {
+				hunt.state_ = 0;
+				app_.equipData_[0].zukan_ = false;
+				app_.save_.ints[21] = 0;
+				Tap(0xf00c8);
+				Tap(0xf00c8);
+				Assert.Equal(2, hunt.state_);
+				Assert.NotEqual(app_.equipData_[0].zukan_, app_.GetMedal() == 5);	// one reward, never both
+				book |= app_.equipData_[0].zukan_;
+				tickets |= app_.GetMedal() == 5;
+			}
+			Assert.True(book && tickets);
 		}
 
 		[Fact]
