@@ -135,7 +135,7 @@ namespace data
 		public const int TAISYOU_MIKATA_ZENIN = 5;
 		public const int TAISYOU_MIKATA_SYUUI = 6;
 		public const int TAISYOU_ZIBUN_PET = 7;
-		public const int TAISYOU_ZIBUN_PET_FRINED = 87;
+		public const int TAISYOU_ZIBUN_PET_FRINED = 8;
 
 		public const int SYUUI_DISTANCE_DEFAULT = 48;
 
@@ -661,31 +661,31 @@ namespace data
 					}
 				}
 			}
-			if (CheckKoukaType(human, SkillData.KOUKATYPE_OBIERU)) {
+			if (CheckKoukaType(null, SkillData.KOUKATYPE_OBIERU)) {
 				return true;
 			}
-			if (CheckKoukaType(human, SkillData.KOUKATYPE_YARUKI_DOWN)) {
+			if (CheckKoukaType(null, SkillData.KOUKATYPE_YARUKI_DOWN)) {
 				return true;
 			}
-			if (CheckKoukaType(human, SkillData.KOUKATYPE_SYOUTEN)) {
+			if (CheckKoukaType(null, SkillData.KOUKATYPE_SYOUTEN)) {
 				return true;
 			}
-			if (CheckKoukaType(human, SkillData.KOUKATYPE_TOUKETSU)) {
+			if (CheckKoukaType(null, SkillData.KOUKATYPE_TOUKETSU)) {
 				return true;
 			}
-			if (CheckKoukaType(human, SkillData.KOUKATYPE_MAHI)) {
+			if (CheckKoukaType(null, SkillData.KOUKATYPE_MAHI)) {
 				return true;
 			}
-			if (CheckKoukaType(human, SkillData.KOUKATYPE_DOKU)) {
+			if (CheckKoukaType(null, SkillData.KOUKATYPE_DOKU)) {
 				return true;
 			}
-			if (CheckKoukaType(human, SkillData.KOUKATYPE_KURAYAMI)) {
+			if (CheckKoukaType(null, SkillData.KOUKATYPE_KURAYAMI)) {
 				return true;
 			}
-			if (CheckKoukaType(human, SkillData.KOUKATYPE_IKARI)) {
+			if (CheckKoukaType(null, SkillData.KOUKATYPE_IKARI)) {
 				return true;
 			}
-			if (CheckKoukaType(human, SkillData.KOUKATYPE_YAKEDO)) {
+			if (CheckKoukaType(null, SkillData.KOUKATYPE_YAKEDO)) {
 				return true;
 			}
 			return false;

@@ -172,14 +172,14 @@ namespace network {
          * サーバへ接続する
          */
         public void StartUDP(String ipOrHost, int udpport, String passwd = "") {
-            // Init runs before the IsConnectionActive check and clears connectionActive_, so the
-            // Stop below never runs from here.
-            Init();
-            this.rudp_=new RUDPManager();
-
+            // An active connection is stopped (logged out and closed) before Init clears
+            // connectionActive_.
             if (IsConnectionActive()) {
                 Stop();
             }
+            Init();
+            this.rudp_=new RUDPManager();
+
             startMillsecond_=JSystem.CurrentTimeMillis();
 
             try {
@@ -234,12 +234,11 @@ namespace network {
          * サーバへ接続する
          */
         public void StartTCP(String ipOrHost, int tcpport, String passwd = "") {
-            Init();
-            this.rudp_=new RUDPManager();
-
             if (IsConnectionActive()) {
                 Stop();
             }
+            Init();
+            this.rudp_=new RUDPManager();
 
             startMillsecond_=JSystem.CurrentTimeMillis();
 
@@ -502,7 +501,9 @@ namespace network {
             new JThread(delegate () {
                 try {
                     NetController netCon=NetController.GetInstance();
-                    netCon.ConnectRequestSuspend();
+                    lock (netCon) {
+                        netCon.ConnectRequestSuspend();
+                    }
                 } catch (System.Exception) {
                 } finally {
                 }
@@ -858,7 +859,16 @@ namespace network {
          *
          */
         public void Update() {
-            Update(false);
+            // A suspend sequence on ReadyInputText's thread holds the lock; this frame's update is
+            // skipped until it ends.
+            if (!System.Threading.Monitor.TryEnter(this)) {
+                return;
+            }
+            try {
+                Update(false);
+            } finally {
+                System.Threading.Monitor.Exit(this);
+            }
         }
         /// <summary>
         /// While a blocking sequence runs, only its own Update(true) calls proceed; the regular

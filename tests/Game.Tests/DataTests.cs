@@ -105,6 +105,8 @@ namespace Game.Tests
 			Assert.Equal(9, slash.GetSp(me));
 			Assert.Equal(5, slash.GetSp(me, false));
 			Assert.Equal(SkillData.TAISYOU_SYUUI, slash.GetKougekiTaisyou(me));
+			slashInfo.custmizedKougekiTaisyou_ = SkillData.TAISYOU_ZIBUN_PET_FRINED;
+			Assert.Equal("自分と自分のペットとフレンド", SkillData.TAISYOU_NAME[slash.GetKougekiTaisyou(me)]);
 			Assert.Equal(2, slash.GetKougekiKaisuu(me));
 			Assert.Equal(3, slash.GetZokusei(me));
 			Assert.Equal(0, slash.GetZokusei(me, false));

@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using form;
@@ -39,11 +41,11 @@ namespace Game.Tests
 			FormManager.GetInstance().RemoveAllForms();
 		}
 
-		private void Start(bool udp)
+		private void Start(bool udp, string host = "127.0.0.1")
 		{
 			server_ = new GameServer(udp, 0);
-			if (udp) net_.StartUDP("127.0.0.1", server_.Port, "pw");
-			else net_.StartTCP("127.0.0.1", server_.Port, "pw");
+			if (udp) net_.StartUDP(host, server_.Port, "pw");
+			else net_.StartTCP(host, server_.Port, "pw");
 		}
 
 		private short[] Ids() { return server_.GetReceived().Select(r => r.Id).ToArray(); }
@@ -59,11 +61,12 @@ namespace Game.Tests
 		}
 
 		[Theory]
-		[InlineData(false)]
-		[InlineData(true)]
-		public void Start_logs_in_with_the_login_fields_in_order(bool udp)
+		[InlineData(false, "127.0.0.1")]
+		[InlineData(true, "127.0.0.1")]
+		[InlineData(true, "localhost")]
+		public void Start_logs_in_with_the_login_fields_in_order(bool udp, string host)
 		{
-			Start(udp);
+			Start(udp, host);
 
 			Assert.True(net_.IsConnectionActive());
 			Assert.Equal(1001, net_.GetConnectionId());
@@ -78,6 +81,62 @@ namespace Game.Tests
 			Assert.Equal("pw", c.ReadString());
 			Assert.Equal(101, c.ReadShort());
 			Assert.Equal(0, c.Available());
+		}
+
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void Start_again_logs_the_earlier_connection_out_first(bool udp)
+		{
+			Start(true);
+			GameServer first = server_;
+			try {
+				Start(udp);
+				Assert.Equal(NetCommand.SYS_H_REQUEST_LOGOUT, first.GetReceived().Last().Id);
+				Assert.Equal(udp, net_.IsConnectedUDP());
+				Assert.Equal(NetCommand.SYS_H_REQUEST_LOGIN, server_.GetReceived()[0].Id);
+			} finally {
+				first.Close();
+			}
+		}
+
+		[Fact]
+		public void Udp_keeps_every_datagram_that_arrives_while_it_reads()
+		{
+			UdpClient peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+			SocketUDPClient socket = new SocketUDPClient();
+			socket.Connect("127.0.0.1", ((IPEndPoint)peer.Client.LocalEndPoint).Port);
+			socket.RequestSend(new RUDPManager());
+			IPEndPoint to = new IPEndPoint(IPAddress.Loopback, socket.GetLocalPort());
+			Thread sender = new Thread(() => { for (int i = 0; i < 20000; i++) peer.Send(new byte[16], 16, to); });
+			sender.Start();
+			long read = 0;
+			for (int i = 0; i < 300 && (sender.IsAlive || read < socket.GetReceivePacketPerTotal()); i++) {
+				for (int j = 0; j < 1000; j++) {
+					socket.Handle();
+					read += socket.GetReceivePacket(true).Size();
+				}
+				Thread.Sleep(10);
+			}
+			socket.Close();
+			peer.Close();
+			Assert.Equal(socket.GetReceivePacketPerTotal(), read);
+		}
+
+		[Fact]
+		public void ReadyInputText_twice_suspends_once()
+		{
+			Start(true);
+			net_.ReadyInputText();
+			net_.ReadyInputText();
+			try {
+				for (int i = 0; i < 200 && !net_.Suspend; i++) Thread.Sleep(10);
+				Thread.Sleep(300);
+				Assert.True(net_.Suspend);
+				Assert.Single(Ids(), i => i == NetCommand.H_SUSPEND);
+			} finally {
+				net_.ConnectRequestResume();
+			}
 		}
 
 		[Theory]

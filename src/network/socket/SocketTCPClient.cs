@@ -55,7 +55,7 @@ namespace network.socket{
 		
 		public override void Close()
 		{					
-			if(socket_ != null && socket_.Connected)
+			if(socket_ != null)
 			{		
 				socket_.Close();				
 			}				

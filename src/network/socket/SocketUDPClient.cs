@@ -31,7 +31,7 @@ namespace network.socket{
 			udpClient_ = new UdpClient();
 			
 			//接続先IPアドレス
-			IPAddress ipAdd = IPAddress.Parse(ipOrHost);					
+			IPAddress ipAdd = Array.Find(Dns.GetHostAddresses(ipOrHost), a => a.AddressFamily == AddressFamily.InterNetwork);					
 			IPEndPoint endpoint = new IPEndPoint(ipAdd, port);			
 						
 			udpClient_.Connect(endpoint);
@@ -41,7 +41,7 @@ namespace network.socket{
 			udpState_.client_ = udpClient_;
 			
 			// The callback runs on a thread-pool thread and adds to receive_buffer_, which Handle
-			// reads on the caller's thread.
+			// reads on the caller's thread; both hold its lock.
 			IAsyncResult async = udpClient_.BeginReceive(new AsyncCallback(ReceiveCallback) , udpState_);			
 			Log.Info("_udpClient.ToString() " + async.CompletedSynchronously + " " + udpClient_.Client.LocalEndPoint + " " + async.ToString());
 			
@@ -82,15 +82,17 @@ namespace network.socket{
 			if(udpClient_ == null) return;
 			
 			// Every datagram is treated as one whole Packet, with no length framing as TCP needs.
-			for (int i = 0 ; i < receive_buffer_.Size();  i++){
-				//---ReceiveCallbackで受信したデータを取得---
-				byte[] receive_bytes = receive_buffer_.ElementAt(i);
+			lock (receive_buffer_) {
+				for (int i = 0 ; i < receive_buffer_.Size();  i++){
+					//---ReceiveCallbackで受信したデータを取得---
+					byte[] receive_bytes = receive_buffer_.ElementAt(i);
 				
-				//---受信したデータを書き込む---			
-				Packet packet = new Packet(receive_bytes);
-				receive_packet_.AddElement(packet);					
+					//---受信したデータを書き込む---			
+					Packet packet = new Packet(receive_bytes);
+					receive_packet_.AddElement(packet);					
+				}
+				receive_buffer_.Clear();
 			}
-			receive_buffer_.Clear();
 		}
 
 		protected override void Write(){			
@@ -177,6 +179,11 @@ namespace network.socket{
 		public void SendCallback(IAsyncResult async_result)
 		{
 			UdpState state = (UdpState)async_result.AsyncState;
+			try {
+				state.client_.EndSend(async_result);
+			} catch (Exception e) {
+				Log.Error(e);
+			}
 		}
 		
 		public void ReceiveCallback(IAsyncResult async_result)
@@ -195,7 +202,9 @@ namespace network.socket{
 			}
 
 			AddReceiveDataSize(receive_bytes.Length);
-			receive_buffer_.AddElement(receive_bytes);
+			lock (receive_buffer_) {
+				receive_buffer_.AddElement(receive_bytes);
+			}
 			//---データを受信するための状態に戻す---
 			client.BeginReceive(new AsyncCallback(ReceiveCallback) , state);		
 		}
