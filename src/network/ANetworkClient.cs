@@ -326,8 +326,6 @@ namespace network {
             try {
                 this._sequence_processing=true;
 
-                ASocketBase socket=this.GetActiveSocket();
-
                 SendCommandReliable(command);
                 for (int i=0; i<retry_num; i++) {
                     Handle();
@@ -505,7 +503,6 @@ namespace network {
                         netCon.ConnectRequestSuspend();
                     }
                 } catch (System.Exception) {
-                } finally {
                 }
             }
             ).Start();
@@ -691,7 +688,7 @@ namespace network {
             }
 
             // 送信したコマンドを送信する
-            ReqeustSend();
+            RequestSend();
         }
         /* コマンドを格納して送信 */
 
@@ -708,11 +705,11 @@ namespace network {
 			}
 			
 			// 送信したコマンドを送信する
-			ReqeustSend();
+			RequestSend();
 		}
 
         /* 送信対象の数が送信対象数になったら送信を行う */
-        public void ReqeustSend() {
+        public void RequestSend() {
 			
 			//TCP・UDPに送ってよいものを送る
 			if (this.socketUdp_!=null) {
@@ -1035,7 +1032,7 @@ namespace network {
 						continue;
 					}
 					if (receive_flag != null && receive_flag.Sequence != command.Sequence) {
-						rudp_.UpdateAckBiffield(command.Sequence);
+						rudp_.UpdateAckBitfield(command.Sequence);
 					}
 				}
 				receive_flag=command;

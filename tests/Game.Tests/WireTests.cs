@@ -176,11 +176,11 @@ namespace Game.Tests
 		public void AckWindowMoves(int[] received, int ack, int bits)
 		{
 			RUDPManager m = new RUDPManager();
-			foreach (int s in received) m.UpdateAckBiffield(Incoming(s));
+			foreach (int s in received) m.UpdateAckBitfield(Incoming(s));
 			Packet p = m.MakeRUDPPacket(Command.MakeCommand((short)1));
 			Assert.Equal(ack, p.Ack);
-			Assert.Equal(Packet.GetATKBitFieldText(bits), Packet.GetATKBitFieldText(p.AckBitfield));
-			Assert.Equal(received.Last() >= ack - 31, m.UpdateAckBiffield(received.Last()));
+			Assert.Equal(Packet.GetACKBitFieldText(bits), Packet.GetACKBitFieldText(p.AckBitfield));
+			Assert.Equal(received.Last() >= ack - 31, m.UpdateAckBitfield(received.Last()));
 		}
 
 		// A reliable command takes the packet's sequence once and keeps it when resent, up to

@@ -330,7 +330,7 @@ public class Command {
 		this.bytes_.Mark();
 		// The sequence field sits at offset 2, after the 2-byte size; the caller's position comes
 		// back afterwards through the mark.
-		this.bytes_.Position( 2 );
+		this.bytes_.Position( BYTESIZE_COMMAND_SIZE );
 		ByteBufferUtil.writeInt(this.bytes_, sequence);
 		this.bytes_.Reset();
 		this.sequence_ = sequence;
@@ -341,7 +341,7 @@ public class Command {
 	/// </summary>
 	public int  ReadSequence(){
 		this.bytes_.Mark();
-		this.bytes_.Position( 2 );
+		this.bytes_.Position( BYTESIZE_COMMAND_SIZE );
 		int sequence = ByteBufferUtil.readInt(this.bytes_);
 		this.bytes_.Reset();
 		return sequence;

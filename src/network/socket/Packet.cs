@@ -14,7 +14,7 @@ public class Packet {
 	/// <summary>
 	/// -1 sets all 32 bits, marking every one of the 32 earlier sequences as acknowledged.
 	/// </summary>
-	public const int DEFAULT_ATK_BITFIELD = -1;
+	public const int DEFAULT_ACK_BITFIELD = -1;
 	public const int MTU                 = 1400;
 	/// <summary>
 	/// IPのヘッダーサイズ
@@ -39,7 +39,7 @@ public class Packet {
 
 	protected int ack_;
 
-	protected int ack_bitfield_ = DEFAULT_ATK_BITFIELD;
+	protected int ack_bitfield_ = DEFAULT_ACK_BITFIELD;
 
 	protected ByteBuffer bytes_;
 
@@ -110,17 +110,17 @@ public class Packet {
 		bytes_.Position( 0 );
 	}
 	
-	public static string GetATKBitFieldText( int atk_bitfield ){
-		string atk012 = string.Empty;
+	public static string GetACKBitFieldText( int ack_bitfield ){
+		string bits = string.Empty;
 		// Bit 31 comes first, so the rightmost character is bit 0, the latest sequence.
 		for( int i = 31; i >= 0; i-- ){
-			if( (atk_bitfield & (1 << i)) != 0 ) {
-				atk012 += "1";
+			if( (ack_bitfield & (1 << i)) != 0 ) {
+				bits += "1";
 			}else{
-				atk012 += "0";
+				bits += "0";
 			}
 		}
-		return atk012;
+		return bits;
 	}
 
 	/// <summary>
@@ -142,7 +142,6 @@ public class Packet {
 		//set size
 		int size = HEADER_LENGTH_BYTES;
 		packet.bytes_.Position( HEADER_LENGTH_BYTES );
-		byte[] data = new byte[ size ];
 		for( int i = 0; i < commands.Length; i++ ){
 			Command command = commands[i];
 			// Each command is copied from its current position to its limit, so commands are

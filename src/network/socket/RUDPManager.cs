@@ -88,7 +88,7 @@ public class RUDPManager {
 			// Bit position of this command's sequence within the peer's ack window.
 			int bitIndex = packet.Ack - command.Sequence;
 			if( bitIndex >= Packet.BIT_FIELD_LENGTH ){
-				UpdateAckBiffield( packet );
+				UpdateAckBitfield( packet );
 				throw new Exception ( "ACKのビット数オーバー:" + command.Sequence + " " + reliable_buffer_.Size() + " " + packet.Sequence + " " + packet.Ack + " " + bitIndex);
 			}
 
@@ -107,7 +107,7 @@ public class RUDPManager {
 			}
 		}
 
-		return UpdateAckBiffield( packet );
+		return UpdateAckBitfield( packet );
 	}
 	
 	/// <summary>
@@ -123,7 +123,7 @@ public class RUDPManager {
 		return false;
 	}
 
-	public bool UpdateAckBiffield( Packet packet ){
+	public bool UpdateAckBitfield( Packet packet ){
 		if (ack_ < packet.Sequence) {
 			//シーケンス番号とACKの差分
 			int diff = packet.Sequence - ack_;
@@ -140,10 +140,10 @@ public class RUDPManager {
 		}
 		// A packet older than or equal to the current ack only sets its own bit, and only when it
 		// is within the 32-bit window.
-		return UpdateAckBiffield( packet.Sequence );
+		return UpdateAckBitfield( packet.Sequence );
 	}
 
-	public bool UpdateAckBiffield( int sequence ){
+	public bool UpdateAckBitfield( int sequence ){
 		int bitIndex = ack_ - sequence;
 		if (bitIndex >= 0 && bitIndex < Packet.BIT_FIELD_LENGTH) {
 			ack_bitfield_ |= (1 << bitIndex);

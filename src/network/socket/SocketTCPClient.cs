@@ -38,12 +38,12 @@ namespace network.socket{
 			socket_.SendTimeout = TIMEOUT_MILLSECOND;
 			socket_.Connect(ipOrHost , port);
 			socket_.Blocking = false;
-			ChangeState(1);
+			ChangeState(STATE_CONNECTED);
 		}
 		
 		public override string GetLocalEndPoint()
 		{
-			if(socket_ != null && State == 1)
+			if(socket_ != null && State == STATE_CONNECTED)
 			{
 				return "" + socket_.LocalEndPoint;						
 			}	
@@ -60,7 +60,7 @@ namespace network.socket{
 				socket_.Close();				
 			}				
 			socket_ = null;
-			ChangeState(0);
+			ChangeState(STATE_CLOSE);
 		}		
 		
 		public override void Handle()

@@ -45,11 +45,11 @@ namespace network.socket{
 			IAsyncResult async = udpClient_.BeginReceive(new AsyncCallback(ReceiveCallback) , udpState_);			
 			Log.Info("_udpClient.ToString() " + async.CompletedSynchronously + " " + udpClient_.Client.LocalEndPoint + " " + async.ToString());
 			
-			ChangeState(1);
+			ChangeState(STATE_CONNECTED);
 		}
 		
 		public override string GetLocalEndPoint(){
-			if(udpClient_ != null && State == 1) {
+			if(udpClient_ != null && State == STATE_CONNECTED) {
 				return "" + udpClient_.Client.LocalEndPoint;						
 			}	
 			else {				
@@ -63,7 +63,7 @@ namespace network.socket{
 			}				
 			udpClient_ = null;
 			
-			ChangeState(0);
+			ChangeState(STATE_CLOSE);
 		}		
 		
 		public override void Handle(){			
