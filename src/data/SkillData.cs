@@ -135,7 +135,7 @@ namespace data
 		public const int TAISYOU_MIKATA_ZENIN = 5;
 		public const int TAISYOU_MIKATA_SYUUI = 6;
 		public const int TAISYOU_ZIBUN_PET = 7;
-		public const int TAISYOU_ZIBUN_PET_FRINED = 8;
+		public const int TAISYOU_ZIBUN_PET_FRIEND = 8;
 
 		public const int SYUUI_DISTANCE_DEFAULT = 48;
 
@@ -219,14 +219,14 @@ namespace data
 		/// <summary>
 		/// Each row pairs two KOUKATYPE ids from the status-effect range 10 to 18.
 		/// </summary>
-		public static readonly int[][] ZOKUSEI_TAISEI_JYOUTAI_IJYOU = new int[][]{new int[] { 14,16}, new int[] { 13,10 }, new int[] { 18,17 }, new int[] { 11,17 }, new int[] { 15,16 }, new int[] { 12,10 }};
+		public static readonly int[][] ZOKUSEI_TAISEI_JYOUTAI_IJYOU = new int[][]{new int[] { KOUKATYPE_MAHI,KOUKATYPE_KURAYAMI}, new int[] { KOUKATYPE_TOUKETSU,KOUKATYPE_OBIERU }, new int[] { KOUKATYPE_YAKEDO,KOUKATYPE_IKARI }, new int[] { KOUKATYPE_YARUKI_DOWN,KOUKATYPE_IKARI }, new int[] { KOUKATYPE_DOKU,KOUKATYPE_KURAYAMI }, new int[] { KOUKATYPE_SYOUTEN,KOUKATYPE_OBIERU }};
 
 		public const int ID_ZIBAKU = 106;
 		public const int ID_IKENIE = 107;
 
 		public const int ID_MIGAWARI = 192;
 
-		private static int[] _check_kaizou_flag = new int[6];
+		private static int[] _check_kaizou_flag = new int[KAIZOU_TYPE_END];
 
 		public SkillData() : base()
 		{
@@ -598,8 +598,7 @@ namespace data
 			Human h1 = (Human)oya.ElementAt(0);
 			Human h2 = (Human)oya.ElementAt(1);
 			if (h1.GetCharacter() == h2.GetCharacter()) {
-				// KOUKATYPE_OBIERU is used here only as the number 10.
-				ret += KOUKATYPE_OBIERU;
+				ret += 10;
 			}
 			bool e = false;
 			if (h1.skill_.Contains(this) == true && h1.IsEnableSkill(h1.skill_.IndexOf(this)) == true) {
@@ -615,7 +614,7 @@ namespace data
 			if (e == false) {
 				return ret;
 			}
-			ret += KOUKATYPE_OBIERU;
+			ret += 10;
 			return ret;
 		}
 
@@ -781,7 +780,7 @@ namespace data
 			return ret;
 		}
 
-		public static string GetCiriticalKakuritsuBonusName(int kouka_type)
+		public static string GetCriticalKakuritsuBonusName(int kouka_type)
 		{
 			if (kouka_type == SkillData.KOUKATYPE_SOGEKI) {
 				return "ｸﾘﾃｨｶﾙ";
@@ -789,11 +788,11 @@ namespace data
 			return string.Empty;
 		}
 
-		public static string GetCiriticalKakuritsuBonusText(Human human, SkillData skill, bool kaizou = true, bool name_only = false)
+		public static string GetCriticalKakuritsuBonusText(Human human, SkillData skill, bool kaizou = true, bool name_only = false)
 		{
 			string ret = string.Empty;
 			if (skill.CheckKoukaType(null, SkillData.KOUKATYPE_SOGEKI)) {
-				ret += SkillData.GetCiriticalKakuritsuBonusName(SkillData.KOUKATYPE_SOGEKI);
+				ret += SkillData.GetCriticalKakuritsuBonusName(SkillData.KOUKATYPE_SOGEKI);
 			}
 			if (name_only) {
 				return ret;
@@ -808,7 +807,7 @@ namespace data
 					SkillInfo info = human.GetSkillInfo(skill);
 					if (info != null && info.custmized_) {
 						if (info.custmizedCriticalKakuritsuBonus_ > 0) {
-							ret += StringUtil.Replace(SkillData.GetCiriticalKakuritsuBonusName(SkillData.KOUKATYPE_SOGEKI) + "(<0>%)", java.lang.JString.ValueOf(info.custmizedCriticalKakuritsuBonus_));
+							ret += StringUtil.Replace(SkillData.GetCriticalKakuritsuBonusName(SkillData.KOUKATYPE_SOGEKI) + "(<0>%)", java.lang.JString.ValueOf(info.custmizedCriticalKakuritsuBonus_));
 						}
 					}
 				}

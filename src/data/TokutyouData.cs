@@ -57,7 +57,7 @@ public class TokutyouData:BaseData
 	public const int TYPE_SOUBI 		= 1;
 
 	public const int NERAUTEKI_TIKAKU						= 0;
-	public const int MERAUTEKI_TSUYOI						= 1;
+	public const int NERAUTEKI_TSUYOI						= 1;
 	public const int NERAUTEKI_YOWAI						= 2;
 	public const int NERAUTEKI_LEADER						= 3;
 	public const int NERAUTEKI_KOUGEKISITEKURU_TEKI			= 4;
@@ -93,12 +93,12 @@ public class TokutyouData:BaseData
 	public const int KOUKA_KEIKENCHI_SYUTOKU_UP				= 22;
 	public const int KOUKA_RARE_BUKI_SYUTOKU_UP				= 23;
 	public const int KOUKA_RARE_MONSTER_SYUTUGEN_UP			= 24;
-	public const int KOUKA_ZOKUSEI_DAMEGE_UP0				= 25;
-	public const int KOUKA_ZOKUSEI_DAMEGE_UP1				= 26;
-	public const int KOUKA_ZOKUSEI_DAMEGE_UP2				= 27;
-	public const int KOUKA_ZOKUSEI_DAMEGE_UP3				= 28;
-	public const int KOUKA_ZOKUSEI_DAMEGE_UP4				= 29;
-	public const int KOUKA_ZOKUSEI_DAMEGE_UP5				= 30;
+	public const int KOUKA_ZOKUSEI_DAMAGE_UP0				= 25;
+	public const int KOUKA_ZOKUSEI_DAMAGE_UP1				= 26;
+	public const int KOUKA_ZOKUSEI_DAMAGE_UP2				= 27;
+	public const int KOUKA_ZOKUSEI_DAMAGE_UP3				= 28;
+	public const int KOUKA_ZOKUSEI_DAMAGE_UP4				= 29;
+	public const int KOUKA_ZOKUSEI_DAMAGE_UP5				= 30;
 	public const int KOUKA_TSUUJYOUKOUGEKI_OBIERU			= 31;
 	public const int KOUKA_TSUUJYOUKOUGEKI_YARUKI_DOWN		= 32;
 	public const int KOUKA_TSUUJYOUKOUGEKI_SYOUTEN			= 33;
@@ -204,7 +204,7 @@ public class TokutyouData:BaseData
 			if(apdat_.tokutyouData_[i] == null){
 				continue;
 			}
-			if(apdat_.tokutyouData_[i].type_ != (int)TokutyouData.TYPE_PET){  // モンスター性格じゃない
+			if(apdat_.tokutyouData_[i].type_ != TYPE_PET){  // モンスター性格じゃない
 				continue;
 			}
 			

@@ -287,7 +287,7 @@ public class ZissekiData:BaseData
 		case 40:
 			// Each code reads its live counter, from save slots, the town scene or the friend
 			// list.
-			temp = StringUtil.Replace("<0>体", JInteger.ToString((int)apdat_.save_.ints[38]));
+			temp = StringUtil.Replace("<0>体", JInteger.ToString(apdat_.save_.ints[38]));
 			break;
 		case 41:
 			temp = StringUtil.Replace("<0>ｺ", JInteger.ToString(apdat_.scene_.GetBuildingNum()));
@@ -314,34 +314,34 @@ public class ZissekiData:BaseData
 			temp = StringUtil.Replace("<0>個", JInteger.ToString(EquipData.GetZitenNum()));
 			break;
 		case 53:
-			temp = StringUtil.Replace("<0>回", JInteger.ToString((int)apdat_.save_.ints[58]));
+			temp = StringUtil.Replace("<0>回", JInteger.ToString(apdat_.save_.ints[58]));
 			break;
 		case 54:
-			temp = StringUtil.Replace("<0>個", JInteger.ToString((int)apdat_.save_.ints[59]));
+			temp = StringUtil.Replace("<0>個", JInteger.ToString(apdat_.save_.ints[59]));
 			break;
 		case 55:
-			temp = StringUtil.Replace("<0>", JInteger.ToString((int)apdat_.save_.ints[60]));
+			temp = StringUtil.Replace("<0>", JInteger.ToString(apdat_.save_.ints[60]));
 			break;
 		case 56:
-			temp = StringUtil.Replace("<0>回", JInteger.ToString((int)apdat_.save_.ints[61]));
+			temp = StringUtil.Replace("<0>回", JInteger.ToString(apdat_.save_.ints[61]));
 			break;
 		case 57:
-			temp = StringUtil.Replace("<0>回", JInteger.ToString((int)apdat_.save_.ints[62]));
+			temp = StringUtil.Replace("<0>回", JInteger.ToString(apdat_.save_.ints[62]));
 			break;
 		case 58:
-			temp = StringUtil.Replace("<0>回", JInteger.ToString((int)apdat_.save_.ints[63]));
+			temp = StringUtil.Replace("<0>回", JInteger.ToString(apdat_.save_.ints[63]));
 			break;
 		case 59:
-			temp = StringUtil.Replace("<0>回", JInteger.ToString((int)apdat_.save_.ints[64]));
+			temp = StringUtil.Replace("<0>回", JInteger.ToString(apdat_.save_.ints[64]));
 			break;
 		case 60:
-			temp = StringUtil.Replace("<0>", JInteger.ToString((int)apdat_.save_.ints[65]));
+			temp = StringUtil.Replace("<0>", JInteger.ToString(apdat_.save_.ints[65]));
 			break;
 		case 61:
-			temp = StringUtil.Replace("<0>", JInteger.ToString((int)apdat_.save_.ints[66]));
+			temp = StringUtil.Replace("<0>", JInteger.ToString(apdat_.save_.ints[66]));
 			break;
 		case 62:
-			temp = StringUtil.Replace("<0>", JInteger.ToString((int)apdat_.save_.ints[67]));
+			temp = StringUtil.Replace("<0>", JInteger.ToString(apdat_.save_.ints[67]));
 			break;
 		default:
 			// Codes without a counter can only report achieved or not, by evaluating the whole

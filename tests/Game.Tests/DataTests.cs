@@ -105,7 +105,7 @@ namespace Game.Tests
 			Assert.Equal(9, slash.GetSp(me));
 			Assert.Equal(5, slash.GetSp(me, false));
 			Assert.Equal(SkillData.TAISYOU_SYUUI, slash.GetKougekiTaisyou(me));
-			slashInfo.custmizedKougekiTaisyou_ = SkillData.TAISYOU_ZIBUN_PET_FRINED;
+			slashInfo.custmizedKougekiTaisyou_ = SkillData.TAISYOU_ZIBUN_PET_FRIEND;
 			Assert.Equal("自分と自分のペットとフレンド", SkillData.TAISYOU_NAME[slash.GetKougekiTaisyou(me)]);
 			Assert.Equal(2, slash.GetKougekiKaisuu(me));
 			Assert.Equal(3, slash.GetZokusei(me));
@@ -123,8 +123,8 @@ namespace Game.Tests
 			Learn(me, slash, 4);
 			Assert.Equal("やけど(22%)", SkillData.GetJyoutaiIjyouText(me, fire));
 			Assert.Equal("やけど", SkillData.GetJyoutaiIjyouText(me, fire, true, true));
-			Assert.Equal("ｸﾘﾃｨｶﾙ(15%)", SkillData.GetCiriticalKakuritsuBonusText(null, snipe));
-			Assert.Equal("", SkillData.GetCiriticalKakuritsuBonusText(null, slash));
+			Assert.Equal("ｸﾘﾃｨｶﾙ(15%)", SkillData.GetCriticalKakuritsuBonusText(null, snipe));
+			Assert.Equal("", SkillData.GetCriticalKakuritsuBonusText(null, slash));
 
 			Assert.Equal("矢を3回放つ", app_.skillData_[3].GetExplain(me, true));
 			Assert.Equal("炎で攻撃し、22%でやけどにする", fire.GetExplain(me, true));
@@ -145,7 +145,7 @@ namespace Game.Tests
 			fireInfo.custmizedCriticalKakuritsuBonus_ = 12;
 			Assert.Equal("やけど(30%),麻痺(30%)", SkillData.GetJyoutaiIjyouText(me, fire));
 			Assert.Equal("やけど(26%)", SkillData.GetJyoutaiIjyouText(me, fire, false));
-			Assert.Equal("ｸﾘﾃｨｶﾙ(12%)", SkillData.GetCiriticalKakuritsuBonusText(me, fire));
+			Assert.Equal("ｸﾘﾃｨｶﾙ(12%)", SkillData.GetCriticalKakuritsuBonusText(me, fire));
 		}
 
 		[Theory]
