@@ -248,23 +248,23 @@ imageScaleByKeyId_[Key.ID.UP] = 100;
 		g.PopFont();
 
 	// データ描画用データ。(自動生成)
-	bool isVisible48 = isVisible8_;
-	if (isVisible48) {
+	bool isVisible8 = isVisible8_;
+	if (isVisible8) {
 		// Text parts are anchored at the centre of the dialog plus their own offset, e.g. x = 16 +
 		// dx2 + 230 / 2 = dx2 + 131.
-		int x48 = dx8_ + dx2 + width2 / 2;
-		int y48 = dy8_ + dy2 + height2 / 2;
-		int width48 = width8_;
-		int height48 = height8_;
-		int scale48 = 100;
-		string text48 = text8_;
-		int alpha48 = alpha8_;
-		g.SetColor(0, 0, 0, alpha48);
+		int x8 = dx8_ + dx2 + width2 / 2;
+		int y8 = dy8_ + dy2 + height2 / 2;
+		int width8 = width8_;
+		int height8 = height8_;
+		int scale8 = 100;
+		string text8 = text8_;
+		int alpha8 = alpha8_;
+		g.SetColor(0, 0, 0, alpha8);
 		int size = 12;
 		g.PushFont(size);
 		// num_ and num2_ go into the <0> and <1> slots of "<0>/<1>", split by a tab, so num_ = 12
 		// and num2_ = 20 show as "12/20".
-		g.DrawString(LT(text48, num_ + "\t" + num2_), x48, y48, 17);
+		g.DrawString(LT(text8, num_ + "\t" + num2_), x8, y8, 17);
 		g.PopFont();
 	}	// if。(自動生成)
 	{
@@ -372,19 +372,19 @@ imageScaleByKeyId_[Key.ID.UP] = 100;
 		}
 	}
 	// データ描画用データ。(自動生成)
-	bool isVisible49 = isVisible48_;
-	if (isVisible49) {
-		int x49 = dx48_ + dx2 + width2 / 2;
-		int y49 = dy48_ + dy2 + height2 / 2;
-		int width49 = width48_;
-		int height49 = height48_;
-		int scale49 = 100;
-		string text49 = text48_;
-		int alpha49 = alpha48_;
-		g.SetColor(0, 0, 0, alpha49);
+	bool isVisible48 = isVisible48_;
+	if (isVisible48) {
+		int x48 = dx48_ + dx2 + width2 / 2;
+		int y48 = dy48_ + dy2 + height2 / 2;
+		int width48 = width48_;
+		int height48 = height48_;
+		int scale48 = 100;
+		string text48 = text48_;
+		int alpha48 = alpha48_;
+		g.SetColor(0, 0, 0, alpha48);
 		int size = 12;
 		g.PushFont(size);
-		g.DrawString(LT(text49, ""), x49, y49, 17);
+		g.DrawString(LT(text48, ""), x48, y48, 17);
 		g.PopFont();
 	}	// if。(自動生成)
 		// The origin is set back to zero so that base.Draw does not draw with an offset left by

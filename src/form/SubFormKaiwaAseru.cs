@@ -193,15 +193,15 @@ height3_ = 84;
 		// the bottom edge.
 		dy2 += topY_ + view_.GetGameHeight() - height2;
 
-		int steinOColorFlipBit = 0;
+		int renderMode = 0;
 		int flipMode0 = 0;
 		// flipMode0 is always 0 here, so only the two-argument SetRenderMode runs; flipMode8_ is
 		// the value passed to SebImage.Draw.
 		if (flipMode0 == 2) {
-			g.SetRenderMode(steinOColorFlipBit, alpha2, 255);
+			g.SetRenderMode(renderMode, alpha2, 255);
 		}
 		else {
-			g.SetRenderMode(steinOColorFlipBit, alpha2);
+			g.SetRenderMode(renderMode, alpha2);
 		}
 
 		SebImage.Draw(apdat_.resFormEditor_, g, dx2, dy2, sebId8_, frame2, -1, -1, scale2, 17, flipMode8_);

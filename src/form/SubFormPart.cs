@@ -348,21 +348,21 @@ namespace form
 		}
 
 		/// <summary>
-		/// 一覧の要素のタッチ（一覧に見えている部分だけ）。ID は (p << 16) | index
+		/// 一覧の要素のタッチ（一覧に見えている部分だけ）。ID は (group << 16) | index
 		/// </summary>
-		protected void AddScrollListTouch(Graphics g, int x, int y, int w, int h, int listTop, int viewH, int index, int p)
+		protected void AddScrollListTouch(Graphics g, int x, int y, int w, int h, int listTop, int viewH, int index, int group)
 		{
-			AddScrollListTouch(g, x, y, w, h, listTop, viewH, index, p, 0);
+			AddScrollListTouch(g, x, y, w, h, listTop, viewH, index, group, 0);
 		}
 
-		protected void AddScrollListTouch(Graphics g, int x, int y, int w, int h, int listTop, int viewH, int index, int p, int flag)
+		protected void AddScrollListTouch(Graphics g, int x, int y, int w, int h, int listTop, int viewH, int index, int group, int flag)
 		{
 			int top = System.Math.Max(y, listTop);
 			int bottom = System.Math.Min(y + h, listTop + viewH);
 			if (bottom <= top) {
 				return;
 			}
-			surface.GameView.AddTouch(g, Key.STATE.KEYCLICK, x, top, w, bottom - top, (p << 16) | index,
+			surface.GameView.AddTouch(g, Key.STATE.KEYCLICK, x, top, w, bottom - top, (group << 16) | index,
 				kairo.unity.surface.TouchOption.Create().Flag(flag));
 		}
 
@@ -511,15 +511,15 @@ namespace form
 				}
 				int x = (VIEW_W - DIALOG_WIDTH) / 2;
 				int y = (VIEW_H - DIALOG_HEIGHT) / 2;
-				MyFormEditor.Shape.DrawBox(g, x, y, DIALOG_WIDTH, DIALOG_HEIGHT, new int[]{Graphics.GetColorOfRGB(180, 141, 84), Graphics.GetColorOfRGB(233, 226, 106), Graphics.GetColorOfRGB(254, 242, 213)});
+				Shape.DrawBox(g, x, y, DIALOG_WIDTH, DIALOG_HEIGHT, new int[]{Graphics.GetColorOfRGB(180, 141, 84), Graphics.GetColorOfRGB(233, 226, 106), Graphics.GetColorOfRGB(254, 242, 213)});
 				g.PushFont(12);
-				TextLayout.Draw(g, text_, x + 8, y + 8, DIALOG_WIDTH - 16, DIALOG_HEIGHT - 16, Graphics.GetColorOfRGB(0, 0, 0), 0, 17);
+				TextLayout.Draw(g, text_, x + 8, y + 8, DIALOG_WIDTH - 16, DIALOG_HEIGHT - 16, main.AppData.COLOR_BLACK, 0, 17);
 				g.PopFont();
 				if (feedInOutAlpha_ != 255) {
 					g.SetRenderMode(0, 255, 0);
 				}
 				// どこをタップしても閉じる
-				surface.GameView.AddTouch(MyFormEditor.Key.STATE.DLGCMD);
+				surface.GameView.AddTouch(Key.STATE.DLGCMD);
 			}
 		}
 	}

@@ -528,17 +528,17 @@ namespace main
 		}
 
 		/// <summary>
-		/// 縦スクロールバー。pos は表示の先頭の位置、allH は全体の高さ、viewH2 は見えている高さ
+		/// 縦スクロールバー。pos は表示の先頭の位置、allH は全体の高さ、listViewH は見えている高さ
 		/// </summary>
-		public void DrawVerticalScroll00(Graphics g, int x, int y, int w, int viewH, int pos, int allH, int viewH2)
+		public void DrawVerticalScroll00(Graphics g, int x, int y, int w, int barH, int pos, int allH, int listViewH)
 		{
 			g.SetColor(193, 170, 142);
-			g.FillRect(x, y, w, viewH);
-			int knobH = viewH;
+			g.FillRect(x, y, w, barH);
+			int knobH = barH;
 			int knobY = y;
-			if (allH > viewH2) {
-				knobH = viewH * viewH2 / allH;
-				knobY = y + (viewH - knobH) * pos / (allH - viewH2);
+			if (allH > listViewH) {
+				knobH = barH * listViewH / allH;
+				knobY = y + (barH - knobH) * pos / (allH - listViewH);
 			}
 			g.SetColor(COLOR_WHITE);
 			g.FillRect(x + 1, knobY, w - 2, knobH);

@@ -277,8 +277,8 @@ namespace main
 			}
 			if( LoginForm.isOpenLoginPage())
 			{
-				LoginForm hoge = new LoginForm(-1);
-				GetInstance().StartCoroutine( hoge.GetUsrObjIdFromSrv( LoginForm.GetKey()));	
+				LoginForm loginForm = new LoginForm(-1);
+				GetInstance().StartCoroutine( loginForm.GetUsrObjIdFromSrv( LoginForm.GetKey()));	
 			}
 		}
 

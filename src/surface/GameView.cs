@@ -105,8 +105,8 @@ namespace surface
 					firstTouch_ = true;
 					firstTouchState_ = area.state_;
 					FormManager.GetInstance().OnTouchEvent(e);
-					if (!drag && form is MyFormBase) {
-						((MyFormBase)form).OnTouch((Key.ID)area.id_);
+					if (!drag && form is MyFormBase myForm) {
+						myForm.OnTouch((Key.ID)area.id_);
 					}
 					return area.id_;
 				}

@@ -4,8 +4,6 @@ using System.Threading;
 
 namespace java.lang
 {
-	public delegate void JRunnable();
-
 	public static class JString
 	{
 		public static string ValueOf(int value) { return value.ToString(); }
@@ -26,9 +24,9 @@ namespace java.lang
 	{
 		private Thread thread_;
 
-		public JThread(JRunnable runnable)
+		public JThread(ThreadStart runnable)
 		{
-			thread_ = new Thread(new ThreadStart(runnable));
+			thread_ = new Thread(runnable);
 			thread_.IsBackground = true;
 		}
 
