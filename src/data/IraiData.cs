@@ -32,7 +32,7 @@ public class IraiData:BaseData
 	public int[] num_;
 
 	/// <summary>
-	/// 条件の種類（clearTermScript_[i][1]、SubForm の MENU_ZOKUSEI4, MENU_ZOKUSEI5 と同じ値）。
+	/// 条件の種類（clearTermScript_[i][1]）。
 	/// 他は AppData.CheckTermScript の条件
 	/// </summary>
 	public const int TERM_ITEM				= 40;	// アイテム納品 [2] アイテム [3] 数

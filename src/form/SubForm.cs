@@ -23,7 +23,7 @@ public partial class SubForm: MyFormBase {
 			int hk = resEvents_[eventId].seb[0].GetBoundingRect()[3];
 			int[] imgUVWH = new int[] {
 				wnd[MyFormBase.WNDRET_LEFT] + (wnd[MyFormBase.WNDRET_WIDTH] - wk) / 2,
-				wnd[MyFormBase.WNDRET_TOP] + MENU_TOWN_INFO,
+				wnd[MyFormBase.WNDRET_TOP] + 30,
 				wk,
 				hk
 			};
@@ -32,11 +32,11 @@ public partial class SubForm: MyFormBase {
 			g.ClipRect(imgUVWH[0], imgUVWH[1], imgUVWH[2], imgUVWH[3], true);
 			resEvents_[eventId].seb[0].DrawFrame(g, imgUVWH[0], imgUVWH[1], resEvents_[eventId].img, 0, -1);
 			g.PopClip();
-			g.SetColor(205, 113, MENU_ZISSEKI); // 茶色枠
+			g.SetColor(205, 113, 43); // 茶色枠
 			g.DrawRect2(imgUVWH[0], imgUVWH[1], imgUVWH[2], imgUVWH[3]);
 
 			int txtX = wk;
-			int txtH = MENU_ZOKUSEI2;
+			int txtH = 36;
 			int[] textUVWH = apdat_.DrawBox2UVWH(g, imgUVWH[0], (imgUVWH[1] + imgUVWH[3]) + 2, imgUVWH[2], txtH, 0);
 
 			g.SetColor(main.AppData.COLOR_BLACK);
@@ -58,11 +58,11 @@ public partial class SubForm: MyFormBase {
 			int[] chipUVWH = cUVWH;
 			// キラキラ〜
 			int idx6 = frame_ % apdat_.resCom_.seb[28].GetMaxFrame();
-			apdat_.resCom_.seb[28].DrawFrame(g, chipUVWH[0] + MENU_SHOP_TICKET * 1, chipUVWH[1] + 19, apdat_.resCom_.img, idx6, -1);
+			apdat_.resCom_.seb[28].DrawFrame(g, chipUVWH[0] + 21, chipUVWH[1] + 19, apdat_.resCom_.img, idx6, -1);
 			idx6 = (frame_ + 3) % apdat_.resCom_.seb[28].GetMaxFrame();
 			apdat_.resCom_.seb[28].DrawFrame(g, chipUVWH[0] + 31, chipUVWH[1] + chipUVWH[3] - 15, apdat_.resCom_.img, idx6, -1);
 			idx6 = (frame_ + 6) % apdat_.resCom_.seb[28].GetMaxFrame();
-			apdat_.resCom_.seb[28].DrawFrame(g, chipUVWH[0] + chipUVWH[2] - MENU_SHOP_TICKET * 1, chipUVWH[1] + MENU_URANAI, apdat_.resCom_.img, idx6, -1);
+			apdat_.resCom_.seb[28].DrawFrame(g, chipUVWH[0] + chipUVWH[2] - 21, chipUVWH[1] + 20, apdat_.resCom_.img, idx6, -1);
 
 			// Frame 30 is the moment the reveal effects start. The flash before the spark plays
 			// once, from frame 30 up to 30 plus its length, and the looping spark starts 8 frames
@@ -76,11 +76,11 @@ public partial class SubForm: MyFormBase {
 			}
 			if (frame_ >= ticking + 8) {
 				int idx7 = frame_ - (ticking + 8);
-				// When value1_ is 1 and the model passes Check(MENU_ZOKUSEI4), the notice reports
+				// When value1_ is 1 and the model passes Check(40), the notice reports
 				// a raised placement count, and it uses sprite 88 instead of 89 and different
 				// text.
 				if (value1_ == 1 &&
-					chipModel_.Check(MENU_ZOKUSEI4)) {
+					chipModel_.Check(40)) {
 					idx7 = idx7 % apdat_.resCom_.seb[88].GetMaxFrame();
 					apdat_.resCom_.seb[88].DrawFrame(g, cUVWH[0] + cUVWH[2] / 2, cUVWH[1] - 12,
 						apdat_.resCom_.img, idx7, -1);
@@ -95,12 +95,12 @@ public partial class SubForm: MyFormBase {
 			int tY = imgUVWH[1] + 110; // 足元の座標
 			// Before frame 30 the subtraction is negative, and C# % keeps the sign, so the result
 			// is clamped to 0 and the idle pose holds until the reveal.
-			int tNo = (frame_ - (ticking)) % apdat_.resBody_.seb[MENU_SHIPPO_HENKOU].GetMaxFrame();
+			int tNo = (frame_ - (ticking)) % apdat_.resBody_.seb[34].GetMaxFrame();
 			if (tNo < 0) {
 				tNo = 0;
 			}
-			apdat_.characters_[0].Draw(g, imgUVWH[0] + 24, tY, MENU_SHIPPO_HENKOU, tNo, 100);
-			apdat_.GetMyHuman().DrawHuman(g, imgUVWH[0] + imgUVWH[2] - 24, tY, MENU_SHIPPO_HENKOU, tNo, 100, true);
+			apdat_.characters_[0].Draw(g, imgUVWH[0] + 24, tY, 34, tNo, 100);
+			apdat_.GetMyHuman().DrawHuman(g, imgUVWH[0] + imgUVWH[2] - 24, tY, 34, tNo, 100, true);
 
 			// 文字を描画
 			int anneRate = frame_ - ticking;
@@ -111,7 +111,7 @@ public partial class SubForm: MyFormBase {
 			g.SetClip(textUVWH[0], textUVWH[1], textUVWH[2], textH);
 			string text;
 			if (value1_ == 1 &&
-				chipModel_.Check(MENU_ZOKUSEI4)) {
+				chipModel_.Check(40)) {
 				text = kairo.unity.util.StringUtil.Replace(
 					 		LT("<co=003CFF>『<0>』</co>の\n設置できる数が\n増えました!!"), 
 					chipModel_.name_);
@@ -122,7 +122,7 @@ public partial class SubForm: MyFormBase {
 			kairo.unity.ui.TextLayout.Draw(g, 
 							text,
 							textUVWH[0] + 2, textUVWH[1] + 2, textUVWH[2] - 4, textUVWH[3] - 4, 
-							main.AppData.COLOR_BLACK, 4, MENU_SHIPPO_HENKOU);
+							main.AppData.COLOR_BLACK, 4, 34);
 			g.ClearClip();
 
 			// The click-wait icon appears only once the opening animation has reached
@@ -140,7 +140,6 @@ public partial class SubForm: MyFormBase {
 			// お金取得
 
 			string title = LT("お金GET!!");
-			int titlePinY = WNDFLAG_BOX;
 			// Money notice. It follows the same timing as the new-facility notice: a flash at
 			// frame 30, a spark from frame 38, and text easing in over 40 frames.
 			int[] wnd = DrawWindow(g, WINDOW_WIDTH, WINDOW_HEIGHT, title, 16, 5, 5, 0);
@@ -149,7 +148,7 @@ public partial class SubForm: MyFormBase {
 			int hk = resEvents_[eventId].seb[0].GetBoundingRect()[3];
 			int[] imgUVWH = new int[] {
 				wnd[MyFormBase.WNDRET_LEFT] + (wnd[MyFormBase.WNDRET_WIDTH] - wk) / 2,
-				wnd[MyFormBase.WNDRET_TOP] + MENU_SHOP_TICKET,
+				wnd[MyFormBase.WNDRET_TOP] + 21,
 				wk,
 				hk
 			};
@@ -158,15 +157,15 @@ public partial class SubForm: MyFormBase {
 			g.PopClip();
 
 			int txtX = wk;
-			int txtH = MENU_ZOKUSEI5;
+			int txtH = 60;
 
 			int[] textUVWH = apdat_.DrawBox2UVWH(g, imgUVWH[0], (imgUVWH[1] + imgUVWH[3]) + 2, imgUVWH[2], txtH, 0);
 
 			g.SetColor(main.AppData.COLOR_BLACK);
 
 			// お金の画像を描画
-			int contW = NEW_BUILDING_END_FRAME;
-			int contH = NEW_BUILDING_END_FRAME;
+			int contW = 60;
+			int contH = 60;
 			int contY = imgUVWH[1] + (imgUVWH[3] - contH) / 2;
 			int contX = imgUVWH[0] + (imgUVWH[2] - contW) / 2;
 			// The money amount is drawn centred on the gradation panel returned here, not on the
@@ -175,7 +174,7 @@ public partial class SubForm: MyFormBase {
 
 			// お金画像描画
 			int fontNo = 20;
-			apdat_.DrawNumMoneyImage(g, fontNo, "", value1_, "", iUVWH[0] + iUVWH[2] / 2, iUVWH[1] + iUVWH[3] / 2, 0, MENU_SHIPPO_HENKOU);
+			apdat_.DrawNumMoneyImage(g, fontNo, "", value1_, "", iUVWH[0] + iUVWH[2] / 2, iUVWH[1] + iUVWH[3] / 2, 0, 34);
 
 			int ticking = 30;
 			// スパーク前光り
@@ -205,7 +204,7 @@ public partial class SubForm: MyFormBase {
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               text, 
 			                               textUVWH[0], textUVWH[1], textUVWH[2], textUVWH[3], 
-			                               main.AppData.COLOR_BLACK, 4, MENU_SHIPPO_HENKOU);
+			                               main.AppData.COLOR_BLACK, 4, 34);
 			g.ClearClip();
 
 			if (frame_ >= NEW_BUILDING_END_FRAME) {
@@ -232,7 +231,7 @@ public partial class SubForm: MyFormBase {
 			int w = apdat_.resInterface_.seb[60].GetBoundingRect()[2];
 			int h = apdat_.resInterface_.seb[60].GetBoundingRect()[3];
 			// The bar slides from just above the screen (-h) to vertical centre over 10 frames.
-			int y = kairo.unity.graph.Graph.Easing(-h, (VIEW_H - h) / 2, 10, animeParts, NEW_BUILDING_END_FRAME);
+			int y = kairo.unity.graph.Graph.Easing(-h, (VIEW_H - h) / 2, 10, animeParts, 60);
 			int x = VIEW_W / 2;
 			// バー
 			apdat_.resInterface_.seb[60].DrawFrame(g, x, y, apdat_.resInterface_.img);
@@ -256,12 +255,12 @@ public partial class SubForm: MyFormBase {
 			// The clip is popped immediately, so the ticket number below is drawn unclipped.
 			g.ClipRect(mapX, mapY, mapW, mapH, true);
 			g.PopClip();
-			apdat_.DrawNumTicketImage(g, MENU_SHOP_GOUSEI, "", value0_, "",
-				x + txUVWH[6] + txUVWH[4] / 2, y + txUVWH[7] + txUVWH[5] / 2, 0, MENU_SHIPPO_HENKOU);
+			apdat_.DrawNumTicketImage(g, 22, "", value0_, "",
+				x + txUVWH[6] + txUVWH[4] / 2, y + txUVWH[7] + txUVWH[5] / 2, 0, 34);
 
 			// 数字の下に生き物を表示する
-			apdat_.characters_[0].Draw(g, x - 60, y + 87, MENU_SHIPPO_HENKOU, (animeStar / 2) % apdat_.resBody_.seb[MENU_SHIPPO_HENKOU].GetMaxFrame(), 100);
-			apdat_.GetMyHuman().Draw(g, x + 60, y + 87, MENU_SHIPPO_HENKOU, (animeStar / 2) % apdat_.resBody_.seb[MENU_SHIPPO_HENKOU].GetMaxFrame());
+			apdat_.characters_[0].Draw(g, x - 60, y + 87, 34, (animeStar / 2) % apdat_.resBody_.seb[34].GetMaxFrame(), 100);
+			apdat_.GetMyHuman().Draw(g, x + 60, y + 87, 34, (animeStar / 2) % apdat_.resBody_.seb[34].GetMaxFrame());
 			// Sランククリアボーナス文字表示
 			if (type_ == TYPE.QUEST_CLEAR_BONUS) {
 				main.AppData.DrawStringShadow(g, "Sランククリアボーナス", VIEW_W / 2, y + 35, main.AppData.COLOR_BLACK, main.AppData.COLOR_WHITE, 2);
@@ -273,7 +272,7 @@ public partial class SubForm: MyFormBase {
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               text, 
 			                               x + txUVWH[6], y + txUVWH[7], txUVWH[4], txUVWH[5], 
-			                               main.AppData.COLOR_BLACK, 0, MENU_SHIPPO_HENKOU);
+			                               main.AppData.COLOR_BLACK, 0, 34);
 			if (alpha != 255) {
 				g.SetRenderMode(0, 255, 0);
 			}
@@ -295,7 +294,7 @@ public partial class SubForm: MyFormBase {
 			}
 			int w = apdat_.resInterface_.seb[60].GetBoundingRect()[2];
 			int h = apdat_.resInterface_.seb[60].GetBoundingRect()[3];
-			int y = kairo.unity.graph.Graph.Easing(-h, (VIEW_H - h) / 2, 10, animeParts, NEW_BUILDING_END_FRAME);
+			int y = kairo.unity.graph.Graph.Easing(-h, (VIEW_H - h) / 2, 10, animeParts, 60);
 			int x = VIEW_W / 2;
 			// バー
 			apdat_.resInterface_.seb[60].DrawFrame(g, x, y, apdat_.resInterface_.img);
@@ -314,12 +313,12 @@ public partial class SubForm: MyFormBase {
 			
 			g.ClipRect(mapX, mapY, mapW, mapH, true);
 			g.PopClip();
-			apdat_.DrawNumFriendPointImage(g, MENU_MACHI, "", value0_, "",
-				x + txUVWH[6] + txUVWH[4] / 2, y + txUVWH[7] + txUVWH[5] / 2, 0, MENU_SHIPPO_HENKOU);
+			apdat_.DrawNumFriendPointImage(g, 44, "", value0_, "",
+				x + txUVWH[6] + txUVWH[4] / 2, y + txUVWH[7] + txUVWH[5] / 2, 0, 34);
 
 			// 数字の下に生き物を表示する
-			apdat_.characters_[0].Draw(g, x - 60, y + 87, MENU_SHIPPO_HENKOU, (animeStar / 2) % apdat_.resBody_.seb[MENU_SHIPPO_HENKOU].GetMaxFrame(), 100);
-			apdat_.GetMyHuman().Draw(g, x + 60, y + 87, MENU_SHIPPO_HENKOU, (animeStar / 2) % apdat_.resBody_.seb[MENU_SHIPPO_HENKOU].GetMaxFrame());
+			apdat_.characters_[0].Draw(g, x - 60, y + 87, 34, (animeStar / 2) % apdat_.resBody_.seb[34].GetMaxFrame(), 100);
+			apdat_.GetMyHuman().Draw(g, x + 60, y + 87, 34, (animeStar / 2) % apdat_.resBody_.seb[34].GetMaxFrame());
 
 			// 文字
 			txUVWH = apdat_.resInterface_.seb[60].GetSprite(0, 3);
@@ -327,7 +326,7 @@ public partial class SubForm: MyFormBase {
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               text, 
 			                               x + txUVWH[6], y + txUVWH[7], txUVWH[4], txUVWH[5], 
-			                               main.AppData.COLOR_BLACK, 0, MENU_SHIPPO_HENKOU);
+			                               main.AppData.COLOR_BLACK, 0, 34);
 			if (alpha != 255) {
 				g.SetRenderMode(0, 255, 0);
 			}
@@ -351,7 +350,7 @@ public partial class SubForm: MyFormBase {
 			}
 			int w = apdat_.resInterface_.seb[60].GetBoundingRect()[2];
 			int h = apdat_.resInterface_.seb[60].GetBoundingRect()[3];
-			int y = kairo.unity.graph.Graph.Easing(-h, (VIEW_H - h) / 2, 10, animeParts, NEW_BUILDING_END_FRAME);
+			int y = kairo.unity.graph.Graph.Easing(-h, (VIEW_H - h) / 2, 10, animeParts, 60);
 			int x = VIEW_W / 2;
 			// バー
 			apdat_.resInterface_.seb[60].DrawFrame(g, x, y, apdat_.resInterface_.img);
@@ -371,19 +370,19 @@ public partial class SubForm: MyFormBase {
 			g.ClipRect(mapX, mapY, mapW, mapH, true);
 			g.PopClip();
 
-			apdat_.DrawNumResearchPointImage2(g, MENU_TOWN_INFO, "", value0_, "",
-				x + txUVWH[6] + txUVWH[4] / 2, y + txUVWH[7] + txUVWH[5] / 2, 0, MENU_SHIPPO_HENKOU);
+			apdat_.DrawNumResearchPointImage2(g, 30, "", value0_, "",
+				x + txUVWH[6] + txUVWH[4] / 2, y + txUVWH[7] + txUVWH[5] / 2, 0, 34);
 
 			// 数字の下に生き物を表示する
 			// 勇者
-			apdat_.characters_[0].Draw(g, x - 60, y + 87, MENU_SHIPPO_HENKOU, (animeStar / 2) % apdat_.resBody_.seb[MENU_SHIPPO_HENKOU].GetMaxFrame(), 100);
+			apdat_.characters_[0].Draw(g, x - 60, y + 87, 34, (animeStar / 2) % apdat_.resBody_.seb[34].GetMaxFrame(), 100);
 			// 生き物
 			game.Human human=apdat_.GetMyHuman();
 			// A human set on the form replaces the player's own human as the right-hand figure.
 			if ( human_!=null) {
 				human=human_;
 			}
-			human.Draw(g, x + 60, y + 87, MENU_SHIPPO_HENKOU, (animeStar / 2) % apdat_.resBody_.seb[MENU_SHIPPO_HENKOU].GetMaxFrame());
+			human.Draw(g, x + 60, y + 87, 34, (animeStar / 2) % apdat_.resBody_.seb[34].GetMaxFrame());
 
 			// 文字
 			txUVWH = apdat_.resInterface_.seb[60].GetSprite(0, 3);
@@ -401,7 +400,7 @@ public partial class SubForm: MyFormBase {
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               text, 
 			                               x + txUVWH[6], y + txUVWH[7], txUVWH[4], txUVWH[5], 
-			                               main.AppData.COLOR_BLACK, 0, MENU_SHIPPO_HENKOU);
+			                               main.AppData.COLOR_BLACK, 0, 34);
 			if (alpha != 255) {
 				g.SetRenderMode(0, 255, 0);
 			}
@@ -436,7 +435,7 @@ public partial class SubForm: MyFormBase {
 			int h = apdat_.resInterface_.seb[60].GetBoundingRect()[3];
 			// The bar eases up from 10 px below centre. During fade-out it also sinks by up to 16
 			// px over 8 frames.
-			int y = kairo.unity.graph.Graph.Easing(10, 0, 10, animeParts, NEW_BUILDING_END_FRAME) + (VIEW_H - h) / 2;
+			int y = kairo.unity.graph.Graph.Easing(10, 0, 10, animeParts, 60) + (VIEW_H - h) / 2;
 			int x = VIEW_W / 2;
 			if (IsFeedOut()) {
 				y += kairo.unity.graph.Graph.Easing(0, 16, 8, GetFeedOutFrame());
@@ -459,7 +458,7 @@ public partial class SubForm: MyFormBase {
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               regist, 
 			                               x + txUVWH[6], y + txUVWH[7], txUVWH[4], txUVWH[5], 
-			                               main.AppData.COLOR_WHITE, 0, MENU_SHIPPO_HENKOU);
+			                               main.AppData.COLOR_WHITE, 0, 34);
 
 			// おしらせ文字
 			if (type_ == TYPE.HOUCHI_SOUKO_TAMATTA) {
@@ -467,8 +466,8 @@ public partial class SubForm: MyFormBase {
 				// must hold a string whenever this type is shown.
 				kairo.unity.ui.TextLayout.Draw(g, 
 				                               (string)apdat_.save_.strs[0],
-				                               x + txUVWH[6], y + txUVWH[7] + MENU_SHOP_GATYA, txUVWH[4], txUVWH[5], 
-				                               main.AppData.COLOR_BLACK, 0, MENU_SHIPPO_HENKOU);
+				                               x + txUVWH[6], y + txUVWH[7] + 10, txUVWH[4], txUVWH[5], 
+				                               main.AppData.COLOR_BLACK, 0, 34);
 			}
 
 			txUVWH = apdat_.resInterface_.seb[60].GetSprite(0, 2);
@@ -486,8 +485,8 @@ public partial class SubForm: MyFormBase {
 			g.PopClip();
 
 			// 数字の下に生き物を表示する
-			apdat_.characters_[0].Draw(g, x - 60, y + 87, MENU_SHIPPO_HENKOU, (animeStar / 2) % apdat_.resBody_.seb[MENU_SHIPPO_HENKOU].GetMaxFrame(), 100);
-			apdat_.GetMyHuman().Draw(g, x + 60, y + 87, MENU_SHIPPO_HENKOU, (animeStar / 2) % apdat_.resBody_.seb[MENU_SHIPPO_HENKOU].GetMaxFrame());
+			apdat_.characters_[0].Draw(g, x - 60, y + 87, 34, (animeStar / 2) % apdat_.resBody_.seb[34].GetMaxFrame(), 100);
+			apdat_.GetMyHuman().Draw(g, x + 60, y + 87, 34, (animeStar / 2) % apdat_.resBody_.seb[34].GetMaxFrame());
 			// GET!!
 			txUVWH = apdat_.resInterface_.seb[60].GetSprite(0, 3);
 
@@ -500,7 +499,7 @@ public partial class SubForm: MyFormBase {
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               text, 
 			                               x + txUVWH[6], y + txUVWH[7], txUVWH[4], txUVWH[5], 
-			                               main.AppData.COLOR_BLACK, 1, MENU_SHIPPO_HENKOU);
+			                               main.AppData.COLOR_BLACK, 1, 34);
 			if (animeStar > 0) {
 				// クリック待ちアイコン表示			
 				apdat_.resCom_.seb[8].Draw(g, x + txUVWH[6] + txUVWH[4] - 3, y + txUVWH[7] + txUVWH[5], apdat_.resCom_.img);
@@ -562,13 +561,13 @@ public partial class SubForm: MyFormBase {
 			kairo.unity.ui.ResourceManager resourceManager_;
 			resourceManager_ = chipModel.GetResourceManager();
 			
-			resourceManager_.seb[chipModel.seb_].DrawFrame(g, x - 40, (y + txUVWH[7] + txUVWH[5] + 10) - MENU_SHOP_BUILDING, resourceManager_.img, 
+			resourceManager_.seb[chipModel.seb_].DrawFrame(g, x - 40, (y + txUVWH[7] + txUVWH[5] + 10) - 33, resourceManager_.img, 
 			                                               0, 0);
-			resourceManager_.seb[chipModel.seb_].DrawFrame(g, x - 40 + 37, (y + txUVWH[7] + txUVWH[5] + 10) - MENU_SHOP_BUILDING, resourceManager_.img, 
+			resourceManager_.seb[chipModel.seb_].DrawFrame(g, x - 40 + 37, (y + txUVWH[7] + txUVWH[5] + 10) - 33, resourceManager_.img, 
 			                                               0, 0);
-			resourceManager_.seb[chipModel.seb_].DrawFrame(g, x - 24, (y + txUVWH[7] + txUVWH[5] + 10) - MENU_SHOP_BUILDING, resourceManager_.img, 
+			resourceManager_.seb[chipModel.seb_].DrawFrame(g, x - 24, (y + txUVWH[7] + txUVWH[5] + 10) - 33, resourceManager_.img, 
 			                                               0, 0);
-			resourceManager_.seb[chipModel.seb_].DrawFrame(g, x - 24 + 37, (y + txUVWH[7] + txUVWH[5] + 10) - MENU_SHOP_BUILDING, resourceManager_.img, 
+			resourceManager_.seb[chipModel.seb_].DrawFrame(g, x - 24 + 37, (y + txUVWH[7] + txUVWH[5] + 10) - 33, resourceManager_.img, 
 			                                               0, 0);
 			g.PopClip();
 
@@ -577,16 +576,16 @@ public partial class SubForm: MyFormBase {
 
 			// 費用
 			int fontNo = 20;
-			// Cost is drawn in font 20 when affordable and in font MENU_SHOP_TICKET when the
+			// Cost is drawn in font 20 when affordable and in font 21 when the
 			// player's money is below the cost.
 			if (apdat_.GetMoney() < chipModel_.kounyuuHiyou_) {
-				fontNo = MENU_SHOP_TICKET;
+				fontNo = 21;
 			}
 			apdat_.DrawNumMoneyImage(
 				g, 
 				fontNo, "",
 				chipModel_.kounyuuHiyou_, "", 
-				x, y + 42, 0, MENU_SHIPPO_HENKOU);
+				x, y + 42, 0, 34);
 
 			txUVWH = apdat_.resInterface_.seb[60].GetSprite(0, 3);
 			// 開拓しますか？？
@@ -595,7 +594,7 @@ public partial class SubForm: MyFormBase {
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               text, 
 			                               x + txUVWH[6], y + txUVWH[7], txUVWH[4], txUVWH[5], 
-			                               main.AppData.COLOR_BLACK, 0, MENU_SHIPPO_HENKOU);
+			                               main.AppData.COLOR_BLACK, 0, 34);
 
 			// 選択肢ボタン
 			string[] names = new string[2] {
@@ -614,7 +613,7 @@ public partial class SubForm: MyFormBase {
 				apdat_.resInterface_.seb[17].DrawFrame(g, selFirstX + inW * i, selY, apdat_.resInterface_.img, (0));
 				kairo.unity.ui.TextLayout.Draw(g, names[i],
 				                               selFirstX + inW * i  , selY, sel1W, sel1H, 
-				                               main.AppData.COLOR_WHITE, 1, MENU_SHIPPO_HENKOU);
+				                               main.AppData.COLOR_WHITE, 1, 34);
 				// The touch id is 0x20000 | index, so the handler reads 0 for "develop" and 1 for
 				// "back".
 				surface.GameView.AddTouch(g, MyFormEditor.Key.STATE.BOX_ARC,
@@ -636,15 +635,15 @@ public partial class SubForm: MyFormBase {
 			apdat_.resInterface_.seb[128].DrawFrame(g, wnd[MyFormBase.WNDRET_LEFT] + wnd[MyFormBase.WNDRET_WIDTH] / 2, wnd[MyFormBase.WNDRET_TOP] + 26, apdat_.resInterface_.img, 0, -1);
 			
 			// 実績ランク
-			apdat_.DrawSebScale2(g, wnd[MyFormBase.WNDRET_LEFT] + MENU_ZOKUSEI_HENKOU, wnd[MyFormBase.WNDRET_TOP] + MENU_URANAI, apdat_.resCom_.seb[90], 0, 300,
+			apdat_.DrawSebScale2(g, wnd[MyFormBase.WNDRET_LEFT] + 24, wnd[MyFormBase.WNDRET_TOP] + 20, apdat_.resCom_.seb[90], 0, 300,
 			                     null, null, null);
 			// The achievement rank is drawn at 200 % scale.
 			apdat_.DrawNumImageScale(g,39, "", data.ZissekiRankData.GetZissekiRank(), "",
-					 wnd[MyFormBase.WNDRET_LEFT] + 145, wnd[MyFormBase.WNDRET_TOP] + MENU_TOWN_INFO, 0, 2, 200);
+					 wnd[MyFormBase.WNDRET_LEFT] + 145, wnd[MyFormBase.WNDRET_TOP] + 30, 0, 2, 200);
 			
 			// 実績成績表バー
 			int[] iUVWH = apdat_.DrawBox2UVWH(g, wnd[MyFormBase.WNDRET_LEFT] + (wnd[MyFormBase.WNDRET_WIDTH] - 218) / 2, 
-				wnd[MyFormBase.WNDRET_TOP] + MENU_ZOKUSEI2, 218, MENU_MACHI, 0);
+				wnd[MyFormBase.WNDRET_TOP] + 36, 218, 44, 0);
 			
 			g.SetColor(main.AppData.COLOR_WHITE); // 白色			
 			// Rows 1 and 3 of the summary are white and row 2 is green. Each row is 13 px tall,
@@ -665,7 +664,7 @@ public partial class SubForm: MyFormBase {
 
 			g.DrawString("達成した実績の数", iUVWH[0] + 30, iUVWH[1] + 4, 1);
 			// 数値３桁まで
-			apdat_.DrawNumImage(g, MENU_SHOP_GOUSEI, "", (long)data.ZissekiRankData.GetTotalZissekiNum(), main.AppData.NUM_KO, 
+			apdat_.DrawNumImage(g, 22, "", (long)data.ZissekiRankData.GetTotalZissekiNum(), main.AppData.NUM_KO, 
 			                      iUVWH[0] + iUVWH[2] - 30, iUVWH[1] + 4, 0, 4);
 			//次のランクまで
 			apdat_.resInterface_.seb[130].DrawFrame(g, iUVWH[0]+18, iUVWH[1]+3+13, apdat_.resInterface_.img, 1,-1);
@@ -675,11 +674,11 @@ public partial class SubForm: MyFormBase {
 			// At the top rank, sprite frame 13 of the number font stands in for the remaining
 			// count.
 			if ( data.ZissekiRankData.IsMaxRank()) {
-				apdat_.resNum_.seb[MENU_SHOP_GOUSEI].DrawFrame(g, iUVWH[0] + iUVWH[2] - 30-8, iUVWH[1] + 17,
+				apdat_.resNum_.seb[22].DrawFrame(g, iUVWH[0] + iUVWH[2] - 30-8, iUVWH[1] + 17,
 					apdat_.resNum_.img, 13, -1);
 			} else {
 				// 数値３桁まで
-				apdat_.DrawNumImage(g, MENU_SHOP_GOUSEI, "", (long)data.ZissekiRankData.GetZissekiNumNokori(), main.AppData.NUM_KO, 
+				apdat_.DrawNumImage(g, 22, "", (long)data.ZissekiRankData.GetZissekiNumNokori(), main.AppData.NUM_KO, 
 				                    iUVWH[0] + iUVWH[2] - 30, iUVWH[1] + 17, 0, 4);
 			}
 			
@@ -722,9 +721,9 @@ public partial class SubForm: MyFormBase {
 				g.PopFont();
 
 				// アイコン描画
-				apdat_.resCom_.seb[207].DrawFrame(g, bX + 12, bY + MENU_TOWN_INFO, apdat_.resCom_.img, 0, -1);
+				apdat_.resCom_.seb[207].DrawFrame(g, bX + 12, bY + 30, apdat_.resCom_.img, 0, -1);
 				// 割合描画
-				apdat_.DrawSlushNum(g, 20, bX + BUILD_H, bY + MENU_URANAI, 
+				apdat_.DrawSlushNum(g, 20, bX + 100, bY + 20, 
 				                    data.ZissekiRankData.GetTasseiNum(i),
 				                    data.ZissekiRankData.GetFindNum(i),
 				                    main.AppData.NUM_KO, 2);
@@ -740,7 +739,7 @@ public partial class SubForm: MyFormBase {
 			// 実績（リスト）
 			int[] wnd = DrawWindow(g, WINDOW_WIDTH, WINDOW_HEIGHT, 
 				kairo.unity.util.StringUtil.Replace("実績 <0>", data.ZissekiData.NAME_TEXT[value0_]), 
-                                       10, MENU_TOWN_INFO, 8, WNDFLAG_BOX);
+                                       10, 30, 8, WNDFLAG_BOX);
 			if (feedInOutAlpha_ != 255) {
 				g.SetRenderMode(1, feedInOutAlpha_, 255 - feedInOutAlpha_); // 透明度あり
 			}
@@ -776,9 +775,9 @@ public partial class SubForm: MyFormBase {
 				
 				int[] gUVWH;
 				if (i == page_) {
-					gUVWH = main.AppData.DrawGradationBox(g, selX, selY, selW1, selH, kairo.unity.ui.Graphics.GetColorOfRGB(9, 40, MENU_SHOP_TICKET), kairo.unity.ui.Graphics.GetColorOfRGB(179, 175, 56), kairo.unity.ui.Graphics.GetColorOfRGB(MENU_TOWN_INFO, 131, 78), kairo.unity.ui.Graphics.GetColorOfRGB(MENU_SHOP_GATYA, 85, 50), 0);
+					gUVWH = main.AppData.DrawGradationBox(g, selX, selY, selW1, selH, kairo.unity.ui.Graphics.GetColorOfRGB(9, 40, 21), kairo.unity.ui.Graphics.GetColorOfRGB(179, 175, 56), kairo.unity.ui.Graphics.GetColorOfRGB(30, 131, 78), kairo.unity.ui.Graphics.GetColorOfRGB(10, 85, 50), 0);
 				} else {
-					gUVWH = main.AppData.DrawGradationBox(g, selX, selY, selW1, selH, kairo.unity.ui.Graphics.GetColorOfRGB(BUILD_W, 84, 76), kairo.unity.ui.Graphics.GetColorOfRGB(146, 105, 69), kairo.unity.ui.Graphics.GetColorOfRGB(SOUBI_LIST3_W, 115, 85), kairo.unity.ui.Graphics.GetColorOfRGB(122, 100, 86), 0);
+					gUVWH = main.AppData.DrawGradationBox(g, selX, selY, selW1, selH, kairo.unity.ui.Graphics.GetColorOfRGB(120, 84, 76), kairo.unity.ui.Graphics.GetColorOfRGB(146, 105, 69), kairo.unity.ui.Graphics.GetColorOfRGB(200, 115, 85), kairo.unity.ui.Graphics.GetColorOfRGB(122, 100, 86), 0);
 				}
 
 				if (i < names.Length) {
@@ -798,7 +797,7 @@ public partial class SubForm: MyFormBase {
 					kairo.unity.ui.TextLayout.Draw(g, 
 					                               text, 
 					                               gUVWH[0], gUVWH[1], gUVWH[2], gUVWH[3], 
-					                               fontColor, 0, MENU_SHIPPO_HENKOU);
+					                               fontColor, 0, 34);
 					g.PopFont();
 
 					// 実績リスト　アイコン
@@ -864,11 +863,11 @@ public partial class SubForm: MyFormBase {
 				g.DrawString(zissekiData.GetTermText(false), zX + 199 - 30, zY + 6, 4);
 				if ( zissekiData.state_ == 1) {
 					g.SetColor(main.AppData.COLOR_BLACK);
-					g.DrawString("現在", zX + 30, zY + MENU_SHOP_TICKET, 1);
-					g.DrawString(zissekiData.GetGenzaiText(), zX + 199 - 30, zY + MENU_SHOP_TICKET, 4);
+					g.DrawString("現在", zX + 30, zY + 21, 1);
+					g.DrawString(zissekiData.GetGenzaiText(), zX + 199 - 30, zY + 21, 4);
 				} else {
 					g.SetColor(main.AppData.COLOR_BLUE);
-					g.DrawString("達成", zX + 30, zY + MENU_SHOP_TICKET, 1);
+					g.DrawString("達成", zX + 30, zY + 21, 1);
 				}
 				g.PopFont();
 
@@ -885,10 +884,10 @@ public partial class SubForm: MyFormBase {
 			
 			int w = apdat_.resInterface_.seb[60].GetBoundingRect()[2];
 			int h = apdat_.resInterface_.seb[60].GetBoundingRect()[3];
-			int y = (VIEW_H - h) / 2 + kairo.unity.graph.Graph.Easing(-10, 0, 10, animeParts, NEW_BUILDING_END_FRAME);
+			int y = (VIEW_H - h) / 2 + kairo.unity.graph.Graph.Easing(-10, 0, 10, animeParts, 60);
 			int x = VIEW_W / 2;
 			
-			int alpha = kairo.unity.graph.Graph.Easing(MENU_ZOKUSEI4, 255, 10, animeParts, NEW_BUILDING_END_FRAME);
+			int alpha = kairo.unity.graph.Graph.Easing(40, 255, 10, animeParts, 60);
 			
 			g.SetRenderMode(1, alpha, 255 - alpha); // 透明度あり
 			// バー
@@ -901,24 +900,24 @@ public partial class SubForm: MyFormBase {
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               LT("アイテムGET!!"), 
 			                               x + txUVWH[6], y + txUVWH[7], txUVWH[4], txUVWH[5], 
-			                               main.AppData.COLOR_WHITE, 0, MENU_SHIPPO_HENKOU);
+			                               main.AppData.COLOR_WHITE, 0, 34);
 
 			// アイテムの名称
 			txUVWH = apdat_.resInterface_.seb[60].GetSprite(0, 2);
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               itemData.name_, 
 			                               x + txUVWH[6], y + txUVWH[7], txUVWH[4], txUVWH[5], 
-			                               main.AppData.COLOR_BLACK, 0, MENU_SHIPPO_HENKOU);
+			                               main.AppData.COLOR_BLACK, 0, 34);
 
 			//
 			// アイテムの画像を描画
 			// 
-			itemData.Draw(g, x - 18, y + MENU_SHOP_HIROBA, false, true);
+			itemData.Draw(g, x - 18, y + 20, false, true);
 
 
-			int num = apdat_.resBody_.seb[MENU_SHIPPO_HENKOU].GetMaxFrame(); 
-			apdat_.characters_[0].Draw(g, x - 60, y + 87, MENU_SHIPPO_HENKOU, (frame_ / 4) % num, 100);
-			apdat_.GetMyHuman().DrawHuman(g, x + 60, y + 87, MENU_SHIPPO_HENKOU, (frame_ / 4) % num);
+			int num = apdat_.resBody_.seb[34].GetMaxFrame(); 
+			apdat_.characters_[0].Draw(g, x - 60, y + 87, 34, (frame_ / 4) % num, 100);
+			apdat_.GetMyHuman().DrawHuman(g, x + 60, y + 87, 34, (frame_ / 4) % num);
 			// GET!!
 			txUVWH = apdat_.resInterface_.seb[60].GetSprite(0, 3);
 			int closeY = kairo.unity.graph.Graph.Easing(0, txUVWH[5], 10, animeStar);
@@ -930,7 +929,7 @@ public partial class SubForm: MyFormBase {
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               text, 
 			                               x + txUVWH[6], y + txUVWH[7], txUVWH[4], txUVWH[5], 
-			                               main.AppData.COLOR_BLACK, 0, MENU_SHIPPO_HENKOU);
+			                               main.AppData.COLOR_BLACK, 0, 34);
 			g.PopClip();
 
 			g.SetRenderMode(0, 255, 0);
@@ -950,10 +949,10 @@ public partial class SubForm: MyFormBase {
 			int animeStar = GetAnimationFrame(frame_, 10, 0);
 			int w = apdat_.resInterface_.seb[60].GetBoundingRect()[2];
 			int h = apdat_.resInterface_.seb[60].GetBoundingRect()[3];
-			int y = (VIEW_H - h) / 2 + kairo.unity.graph.Graph.Easing(-10, 0, 10, animeParts, NEW_BUILDING_END_FRAME);
+			int y = (VIEW_H - h) / 2 + kairo.unity.graph.Graph.Easing(-10, 0, 10, animeParts, 60);
 			int x = VIEW_W / 2;
 			
-			int alpha = kairo.unity.graph.Graph.Easing(MENU_ZOKUSEI4, 255, 10, animeParts, NEW_BUILDING_END_FRAME);
+			int alpha = kairo.unity.graph.Graph.Easing(40, 255, 10, animeParts, 60);
 			
 			g.SetRenderMode(1, alpha, 255 - alpha); // 透明度あり
 			// バー
@@ -965,7 +964,7 @@ public partial class SubForm: MyFormBase {
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               LT("服装GET!!"), 
 			                               x + txUVWH[6], y + txUVWH[7], txUVWH[4], txUVWH[5], 
-			                               main.AppData.COLOR_WHITE, 0, MENU_SHIPPO_HENKOU);
+			                               main.AppData.COLOR_WHITE, 0, 34);
 			
 			txUVWH = apdat_.resInterface_.seb[60].GetSprite(0, 2);
 			apdat_.resCom_.seb[89].DrawFrame(g, 
@@ -1014,9 +1013,9 @@ public partial class SubForm: MyFormBase {
 
 			
 			// 数字の下に生き物を表示する
-			int num = apdat_.resBody_.seb[MENU_SHIPPO_HENKOU].GetMaxFrame();
-			apdat_.characters_[0].Draw(g, x - 60, y + 87, MENU_SHIPPO_HENKOU, (frame_ / 4) % num, 100);
-			apdat_.GetMyHuman().DrawHuman(g, x + 60, y + 87, MENU_SHIPPO_HENKOU, (frame_ / 4) % num);
+			int num = apdat_.resBody_.seb[34].GetMaxFrame();
+			apdat_.characters_[0].Draw(g, x - 60, y + 87, 34, (frame_ / 4) % num, 100);
+			apdat_.GetMyHuman().DrawHuman(g, x + 60, y + 87, 34, (frame_ / 4) % num);
 
 		
 			// GET!!
@@ -1027,7 +1026,7 @@ public partial class SubForm: MyFormBase {
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               text, 
 			                               x + txUVWH[6], y + txUVWH[7], txUVWH[4], txUVWH[5], 
-			                               main.AppData.COLOR_BLACK, 0, MENU_SHIPPO_HENKOU);
+			                               main.AppData.COLOR_BLACK, 0, 34);
 			g.PopClip();
 
 			g.SetRenderMode(0, 255, 0);
@@ -1093,7 +1092,7 @@ public partial class SubForm: MyFormBase {
 				kairo.unity.ui.TextLayout.Draw(g, 
 				                               text, 
 				                               textUVWH[0], textUVWH[1], textUVWH[2], textUVWH[3], 
-				                               main.AppData.COLOR_BLACK, 4, MENU_SHIPPO_HENKOU); 
+				                               main.AppData.COLOR_BLACK, 4, 34); 
 
 				// クリック待ちアイコン表示
 					if (frame_ >= 20) {
@@ -1149,9 +1148,9 @@ public partial class SubForm: MyFormBase {
 				
 				int[] gUVWH;
 				if (i == page_) {
-					gUVWH = main.AppData.DrawGradationBox(g, selX, selY, selW1, selH, kairo.unity.ui.Graphics.GetColorOfRGB(9, 40, MENU_SHOP_TICKET), kairo.unity.ui.Graphics.GetColorOfRGB(179, 175, 56), kairo.unity.ui.Graphics.GetColorOfRGB(MENU_TOWN_INFO, 131, 78), kairo.unity.ui.Graphics.GetColorOfRGB(MENU_SHOP_GATYA, 85, 50), 0);
+					gUVWH = main.AppData.DrawGradationBox(g, selX, selY, selW1, selH, kairo.unity.ui.Graphics.GetColorOfRGB(9, 40, 21), kairo.unity.ui.Graphics.GetColorOfRGB(179, 175, 56), kairo.unity.ui.Graphics.GetColorOfRGB(30, 131, 78), kairo.unity.ui.Graphics.GetColorOfRGB(10, 85, 50), 0);
 				} else {
-					gUVWH = main.AppData.DrawGradationBox(g, selX, selY, selW1, selH, kairo.unity.ui.Graphics.GetColorOfRGB(BUILD_W, 84, 76), kairo.unity.ui.Graphics.GetColorOfRGB(146, 105, 69), kairo.unity.ui.Graphics.GetColorOfRGB(SOUBI_LIST3_W, 115, 85), kairo.unity.ui.Graphics.GetColorOfRGB(122, 100, 86), 0);
+					gUVWH = main.AppData.DrawGradationBox(g, selX, selY, selW1, selH, kairo.unity.ui.Graphics.GetColorOfRGB(120, 84, 76), kairo.unity.ui.Graphics.GetColorOfRGB(146, 105, 69), kairo.unity.ui.Graphics.GetColorOfRGB(200, 115, 85), kairo.unity.ui.Graphics.GetColorOfRGB(122, 100, 86), 0);
 				}
 
 				if (i < names.Length) {
@@ -1168,12 +1167,12 @@ public partial class SubForm: MyFormBase {
 						kairo.unity.ui.TextLayout.Draw(g, 
 						                               names[i], 
 						                               gUVWH[0]+2, gUVWH[1], gUVWH[2]-2, gUVWH[3], 
-						                               fontColor, 0, MENU_SHIPPO_HENKOU);
+						                               fontColor, 0, 34);
 					} else {
 						kairo.unity.ui.TextLayout.Draw(g, 
 						                               names[i], 
 						                               gUVWH[0]+2, gUVWH[1], gUVWH[2]-6, gUVWH[3], 
-						                               fontColor, 0, MENU_SHIPPO_HENKOU);
+						                               fontColor, 0, 34);
 					}
 					g.PopFont();
 
@@ -1278,7 +1277,7 @@ public partial class SubForm: MyFormBase {
 				kairo.unity.ui.TextLayout.Draw(g, 
 				                               "現在ありません", 
 				                               0, listY11, VIEW_W, listViewH_, 
-				                               main.AppData.COLOR_BLACK, 0, MENU_SHIPPO_HENKOU);
+				                               main.AppData.COLOR_BLACK, 0, 34);
 				g.PopFont();
 			}
 
@@ -1343,7 +1342,7 @@ public partial class SubForm: MyFormBase {
 				// other equipment.
 				if ( iraiData.jutaku_ && iraiData.CheckTermScript(null)) {
 					// クリア達成
-					apdat_.resCom_.seb[MENU_ZOKUSEI_HENKOU].DrawFrame(g, zX+180, zY+3, apdat_.resCom_.img, 1, -1);
+					apdat_.resCom_.seb[24].DrawFrame(g, zX+180, zY+3, apdat_.resCom_.img, 1, -1);
 				} else if ( iraiData.jutaku_) {
 					g.SetColor(main.AppData.COLOR_BLUE);
 					g.DrawString("受注済", zX + 200, zY + 10, 36);
@@ -1367,7 +1366,7 @@ public partial class SubForm: MyFormBase {
 				}
 				g.PopClip();
 				g.PopFont();
-				AddScrollListTouch(g, zX, zY, 216, 20, listY11, scrollY, i, MENU_SHOP_GOUSEI);
+				AddScrollListTouch(g, zX, zY, 216, 20, listY11, scrollY, i, 22);
 			}
 			g.PopClip();
 
@@ -1393,7 +1392,7 @@ public partial class SubForm: MyFormBase {
 				g.SetRenderMode(1, feedInOutAlpha_, 255 - feedInOutAlpha_); // 透明度あり
 			}
 			int tntouY=wnd[MyFormBase.WNDRET_TOP]+45;
-			int listY12 = tntouY +17+ MENU_MACHI - 1 + 1;
+			int listY12 = tntouY +17+ 44 - 1 + 1;
 			int iX11=wnd[MyFormBase.WNDRET_LEFT] 
 				+ (wnd[MyFormBase.WNDRET_WIDTH]-220)/2;
 			int listX11 = wnd[MyFormBase.WNDRET_LEFT] 
@@ -1435,23 +1434,23 @@ public partial class SubForm: MyFormBase {
 
 			// 依頼内容
 			int[] tUVWH=main.AppData.FillRect2(g, iX11, tntouY, 220, 17, kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
-			                                        kairo.unity.ui.Graphics.GetColorOfRGB(BUILD_H, 134, NEW_BUILDING_END_FRAME));
+			                                        kairo.unity.ui.Graphics.GetColorOfRGB(100, 134, 60));
 			int[] fUVWH=main.AppData.FillRect2(g, iX11, tntouY+16, 220, 44, kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
 			                              kairo.unity.ui.Graphics.GetColorOfRGB(255, 255, 255));
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               "依頼内容", 
 			                               tUVWH[0]+3, tUVWH[1], tUVWH[2]-6, tUVWH[3], 
-			                               main.AppData.COLOR_WHITE, 0, MENU_SHOP_BUILDING);
+			                               main.AppData.COLOR_WHITE, 0, 33);
 
-			// The category is judged from the first condition only. MENU_ZOKUSEI4 means item
-			// delivery, and 67 or MENU_ZOKUSEI5 mean monster hunting.
-			if ( iraiData.clearTermScript_[0][1]==MENU_ZOKUSEI4) {
+			// The category is judged from the first condition only. TERM_ITEM means item
+			// delivery, and TERM_MONSTER_LEVEL or TERM_MONSTER mean monster hunting.
+			if ( iraiData.clearTermScript_[0][1]==data.IraiData.TERM_ITEM) {
 				kairo.unity.ui.TextLayout.Draw(g, 
 				                               "アイテムをください", 
 				                               tUVWH[0]+3, tUVWH[1], tUVWH[2]-6, tUVWH[3], 
 				                               main.AppData.COLOR_WHITE, 0, 36);
-			} else if ( iraiData.clearTermScript_[0][1]==67 ||
-						iraiData.clearTermScript_[0][1]==MENU_ZOKUSEI5) { 
+			} else if ( iraiData.clearTermScript_[0][1]==data.IraiData.TERM_MONSTER_LEVEL ||
+						iraiData.clearTermScript_[0][1]==data.IraiData.TERM_MONSTER) { 
 				kairo.unity.ui.TextLayout.Draw(g, 
 				                               "モンスター討伐", 
 				                               tUVWH[0]+3, tUVWH[1], tUVWH[2]-6, tUVWH[3], 
@@ -1470,7 +1469,7 @@ public partial class SubForm: MyFormBase {
 				int itemY = fUVWH[1]+3;
 				
 				int[] cUVWH = iraiData.clearTermScript_[i];
-				if (cUVWH[1] == MENU_ZOKUSEI4) {
+				if (cUVWH[1] == data.IraiData.TERM_ITEM) {
 					int[] panelUVWH=DrawPanel(g, itemX, itemY, 38, 38);
 					data.ItemData itemData = apdat_.itemData_[cUVWH[2]];
 					int num = cUVWH[3];
@@ -1486,28 +1485,28 @@ public partial class SubForm: MyFormBase {
 						// Before acceptance, the display alternates every 20 updates between the
 						// required count and the remaining count.
 						if ( (update_/20)%2==0) {
-							apdat_.DrawNumImage(g, MENU_SHOP_GOUSEI, main.AppData.NUM_MUL, num, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
+							apdat_.DrawNumImage(g, 22, main.AppData.NUM_MUL, num, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
 						} else {
-							int dd=apdat_.DrawNumImage(g, MENU_SHOP_GOUSEI, "", stock, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
-							apdat_.resCom_.seb[MENU_ZOKUSEI2].DrawFrame(g, dd-1, panelUVWH[1]+panelUVWH[3]-11, apdat_.resCom_.img, 2, -1);
+							int dd=apdat_.DrawNumImage(g, 22, "", stock, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
+							apdat_.resCom_.seb[36].DrawFrame(g, dd-1, panelUVWH[1]+panelUVWH[3]-11, apdat_.resCom_.img, 2, -1);
 							// 達成
 							if ( iraiData.CheckTermScript(cUVWH, null, i)) {
-								apdat_.resCom_.seb[MENU_ZOKUSEI_HENKOU].DrawFrame(g, panelUVWH[0]+panelUVWH[2]/2, panelUVWH[1] -4, apdat_.resCom_.img, 2, -1);
+								apdat_.resCom_.seb[24].DrawFrame(g, panelUVWH[0]+panelUVWH[2]/2, panelUVWH[1] -4, apdat_.resCom_.img, 2, -1);
 							}
 						}
 					} else {
-						int ff=apdat_.DrawNumImage(g, MENU_SHOP_GOUSEI, "", stock, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
+						int ff=apdat_.DrawNumImage(g, 22, "", stock, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
 
 						// -
-						apdat_.resCom_.seb[MENU_ZOKUSEI2].DrawFrame(g, ff, panelUVWH[1]+panelUVWH[3]-11, 
+						apdat_.resCom_.seb[36].DrawFrame(g, ff, panelUVWH[1]+panelUVWH[3]-11, 
 						                                            apdat_.resCom_.img, 2, -1);
 						
 						// 達成
 						if ( iraiData.CheckTermScript(cUVWH, null, i)) {
-							apdat_.resCom_.seb[MENU_ZOKUSEI_HENKOU].DrawFrame(g, panelUVWH[0]+panelUVWH[2]/2, panelUVWH[1] -4, apdat_.resCom_.img, 2, -1);
+							apdat_.resCom_.seb[24].DrawFrame(g, panelUVWH[0]+panelUVWH[2]/2, panelUVWH[1] -4, apdat_.resCom_.img, 2, -1);
 						}
 					}
-				} else if (cUVWH[1] == MENU_ZOKUSEI5) {
+				} else if (cUVWH[1] == data.IraiData.TERM_MONSTER) {
 					int[] panelUVWH=DrawPanel(g, itemX, itemY, 38, 38);
 					
 					data.Character character=apdat_.characters_[cUVWH[2]];
@@ -1528,18 +1527,18 @@ public partial class SubForm: MyFormBase {
 					
 					// 討伐数
 					if ( !iraiData.jutaku_) {
-						apdat_.DrawNumImage(g,  MENU_SHOP_GOUSEI,main.AppData.NUM_MUL, li, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
+						apdat_.DrawNumImage(g,  22,main.AppData.NUM_MUL, li, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
 					} else {
-						apdat_.resCom_.seb[MENU_ZOKUSEI2].DrawFrame(g, panelUVWH[0]+1, panelUVWH[1]+panelUVWH[3]-11, apdat_.resCom_.img, 0, -1);
+						apdat_.resCom_.seb[36].DrawFrame(g, panelUVWH[0]+1, panelUVWH[1]+panelUVWH[3]-11, apdat_.resCom_.img, 0, -1);
 						// Remaining kills are taken from num_[i], the progress stored per
 						// condition index, so num_ must be as long as clearTermScript_.
 						int stock=main.AppData.ClampMin(li-iraiData.num_[i], 0);
-						apdat_.DrawNumImage(g,  MENU_SHOP_GOUSEI, "", stock, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
+						apdat_.DrawNumImage(g,  22, "", stock, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
 					}
 					// 達成
 					if ( iraiData.jutaku_) {
 						if ( iraiData.CheckTermScript(cUVWH, null, i)) {
-							apdat_.resCom_.seb[MENU_ZOKUSEI_HENKOU].DrawFrame(g, panelUVWH[0]+panelUVWH[2]/2, panelUVWH[1] -4, apdat_.resCom_.img, 2, -1);
+							apdat_.resCom_.seb[24].DrawFrame(g, panelUVWH[0]+panelUVWH[2]/2, panelUVWH[1] -4, apdat_.resCom_.img, 2, -1);
 						}
 					}
 				} else if (cUVWH[1] == 42) {
@@ -1551,64 +1550,64 @@ public partial class SubForm: MyFormBase {
 					kairo.unity.ui.TextLayout.Draw(g, 
 					                               coText, 
 					                               fUVWH[0]+4, fUVWH[1], fUVWH[2]-8, fUVWH[3]/2,
-					                               main.AppData.COLOR_BLACK, 0, MENU_SHIPPO_HENKOU);
+					                               main.AppData.COLOR_BLACK, 0, 34);
 					kairo.unity.ui.TextLayout.Draw(g, 
 					                               genText, 
 					                               fUVWH[0]+4, fUVWH[1]+fUVWH[3]/2, fUVWH[2]-8, fUVWH[3]/2,
-					                               main.AppData.COLOR_BLUE, 0, MENU_SHIPPO_HENKOU);
+					                               main.AppData.COLOR_BLUE, 0, 34);
 
 
 
 					if ( iraiData.jutaku_) {
 						if ( iraiData.CheckTermScript(cUVWH, null, i)) {
-							apdat_.resCom_.seb[MENU_ZOKUSEI_HENKOU].DrawFrame(g, fUVWH[0]+fUVWH[2]/2, fUVWH[1] -4, apdat_.resCom_.img, 2, -1);
+							apdat_.resCom_.seb[24].DrawFrame(g, fUVWH[0]+fUVWH[2]/2, fUVWH[1] -4, apdat_.resCom_.img, 2, -1);
 						}
 					}
 					g.PopFont();
-				} else if (cUVWH[1] == MENU_ZISSEKI) {
+				} else if (cUVWH[1] == 43) {
 					g.PushFont(10);
 					string coText=kairo.unity.util.StringUtil.Replace("自然の合計 <0>", java.lang.JString.ValueOf(cUVWH[2]));
 					string genText=kairo.unity.util.StringUtil.Replace("現在 <0>", java.lang.JString.ValueOf(apdat_.scene_.GetBuildParamAll(3)));
 					kairo.unity.ui.TextLayout.Draw(g, 
 					                               coText, 
 					                               fUVWH[0]+4, fUVWH[1], fUVWH[2]-8, fUVWH[3]/2,
-					                               main.AppData.COLOR_BLACK, 0, MENU_SHIPPO_HENKOU);
+					                               main.AppData.COLOR_BLACK, 0, 34);
 					kairo.unity.ui.TextLayout.Draw(g, 
 					                               genText, 
 					                               fUVWH[0]+4, fUVWH[1]+fUVWH[3]/2, fUVWH[2]-8, fUVWH[3]/2,
-					                               main.AppData.COLOR_BLUE, 0, MENU_SHIPPO_HENKOU);
+					                               main.AppData.COLOR_BLUE, 0, 34);
 
 
 
 
 					if ( iraiData.jutaku_) {
 						if ( iraiData.CheckTermScript(cUVWH, null, i)) {
-							apdat_.resCom_.seb[MENU_ZOKUSEI_HENKOU].DrawFrame(g, fUVWH[0]+fUVWH[2]/2, fUVWH[1] -4, apdat_.resCom_.img, 2, -1);
+							apdat_.resCom_.seb[24].DrawFrame(g, fUVWH[0]+fUVWH[2]/2, fUVWH[1] -4, apdat_.resCom_.img, 2, -1);
 						}
 					}
 					g.PopFont();
-				} else if (cUVWH[1] == MENU_MACHI) {
+				} else if (cUVWH[1] == 44) {
 					g.PushFont(10);
 					string coText=kairo.unity.util.StringUtil.Replace("フレンド数 <0>人", java.lang.JString.ValueOf(cUVWH[2]));
 					string genText=kairo.unity.util.StringUtil.Replace("現在 <0>人", java.lang.JString.ValueOf(apdat_.scene_.GetFriendNum()));
 					kairo.unity.ui.TextLayout.Draw(g, 
 					                               coText, 
 					                               fUVWH[0]+4, fUVWH[1], fUVWH[2]-8, fUVWH[3]/2,
-					                               main.AppData.COLOR_BLACK, 0, MENU_SHIPPO_HENKOU);
+					                               main.AppData.COLOR_BLACK, 0, 34);
 					kairo.unity.ui.TextLayout.Draw(g, 
 					                               genText, 
 					                               fUVWH[0]+4, fUVWH[1]+fUVWH[3]/2, fUVWH[2]-8, fUVWH[3]/2,
-					                               main.AppData.COLOR_BLUE, 0, MENU_SHIPPO_HENKOU);
+					                               main.AppData.COLOR_BLUE, 0, 34);
 
 
 
 					if ( iraiData.jutaku_) {
 						if ( iraiData.CheckTermScript(cUVWH, null, i)) {
-							apdat_.resCom_.seb[MENU_ZOKUSEI_HENKOU].DrawFrame(g, fUVWH[0]+fUVWH[2]/2, fUVWH[1] -4, apdat_.resCom_.img, 2, -1);
+							apdat_.resCom_.seb[24].DrawFrame(g, fUVWH[0]+fUVWH[2]/2, fUVWH[1] -4, apdat_.resCom_.img, 2, -1);
 						}
 					}
 					g.PopFont();
-				} else if (cUVWH[1] == 67) {
+				} else if (cUVWH[1] == data.IraiData.TERM_MONSTER_LEVEL) {
 					g.PushFont(10);
 					string coText=kairo.unity.util.StringUtil.Replace("Lv<0>以上のモンスター退治 <1>体", cUVWH[2]+"\t"+cUVWH[3]);
 					// データ表示方法をかえる
@@ -1616,23 +1615,23 @@ public partial class SubForm: MyFormBase {
 						kairo.unity.ui.TextLayout.Draw(g, 
 						                               coText, 
 						                               fUVWH[0]+4, fUVWH[1], fUVWH[2]-8, fUVWH[3]/2,
-						                               main.AppData.COLOR_BLACK, 0, MENU_SHIPPO_HENKOU);
+						                               main.AppData.COLOR_BLACK, 0, 34);
 						string genText=kairo.unity.util.StringUtil.Replace("現在 <0>体", java.lang.JString.ValueOf(iraiData.num_[i]));
 
 						kairo.unity.ui.TextLayout.Draw(g, 
 						                               genText, 
 						                               fUVWH[0]+4, fUVWH[1]+fUVWH[3]/2, fUVWH[2]-8, fUVWH[3]/2,
-						                               main.AppData.COLOR_BLUE, 0, MENU_SHIPPO_HENKOU);
+						                               main.AppData.COLOR_BLUE, 0, 34);
 					} else {
 						kairo.unity.ui.TextLayout.Draw(g, 
 						                               coText, 
 						                               fUVWH[0]+4, fUVWH[1], fUVWH[2]-8, fUVWH[3],
-						                               main.AppData.COLOR_BLACK, 0, MENU_SHIPPO_HENKOU);
+						                               main.AppData.COLOR_BLACK, 0, 34);
 					}
 
 					if ( iraiData.jutaku_) {
 						if ( iraiData.CheckTermScript(cUVWH, null, i)) {
-							apdat_.resCom_.seb[MENU_ZOKUSEI_HENKOU].DrawFrame(g, fUVWH[0]+fUVWH[2]/2, fUVWH[1] -4, apdat_.resCom_.img, 2, -1);
+							apdat_.resCom_.seb[24].DrawFrame(g, fUVWH[0]+fUVWH[2]/2, fUVWH[1] -4, apdat_.resCom_.img, 2, -1);
 						}
 					}
 					g.PopFont();
@@ -1642,7 +1641,7 @@ public partial class SubForm: MyFormBase {
 
 
 			tUVWH=main.AppData.FillRect2(g, iX11, listY12, 220, 17, kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
-			                                        kairo.unity.ui.Graphics.GetColorOfRGB(BUILD_H, 134, NEW_BUILDING_END_FRAME));
+			                                        kairo.unity.ui.Graphics.GetColorOfRGB(100, 134, 60));
 			fUVWH=main.AppData.FillRect2(g, iX11, listY12+16, 220, 44, kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
 			                              kairo.unity.ui.Graphics.GetColorOfRGB(255, 255, 255));
 			// 報酬
@@ -1650,7 +1649,7 @@ public partial class SubForm: MyFormBase {
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               "報酬", 
 			                               tUVWH[0]+3, tUVWH[1], tUVWH[2]-6, tUVWH[3], 
-			                               main.AppData.COLOR_WHITE, 0, MENU_SHOP_BUILDING);
+			                               main.AppData.COLOR_WHITE, 0, 33);
 			// 報酬（種類）
 			if ( iraiData.housyuu_.Length>1) {
 				kairo.unity.ui.TextLayout.Draw(g, 
@@ -1744,7 +1743,7 @@ public partial class SubForm: MyFormBase {
 					if ( itemData.id_==17 ||
 					    itemData.id_==18 ||
 					    itemData.id_==19) {
-						apdat_.DrawNumImage(g, MENU_SHOP_GOUSEI, "", 10, main.AppData.NUM_KO, panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
+						apdat_.DrawNumImage(g, 22, "", 10, main.AppData.NUM_KO, panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
 					}
 				} else if ( iraiData.housyuu_[i][0]==1) {
 					data.EquipData equipData=apdat_.equipData_[iraiData.housyuu_[i][1]];
@@ -1757,17 +1756,17 @@ public partial class SubForm: MyFormBase {
 					}
 					g.PopClip();
 					// 背景
-					apdat_.resInterface_.seb[SHOP_BUKI_LIST_STEP_X].DrawFrame(g, panelUVWH[0]+1, panelUVWH[1]+27, 
+					apdat_.resInterface_.seb[102].DrawFrame(g, panelUVWH[0]+1, panelUVWH[1]+27, 
 					                                                          apdat_.resInterface_.img, 0, -1);
 					// ランク
-					apdat_.resCom_.seb[MENU_SHIPPO_HENKOU].DrawFrame(g, panelUVWH[0]+1, panelUVWH[1]+1, apdat_.resCom_.img, 
+					apdat_.resCom_.seb[34].DrawFrame(g, panelUVWH[0]+1, panelUVWH[1]+1, apdat_.resCom_.img, 
 					                                                equipData.rank_);
 					// 属性
 					apdat_.resCom_.seb[236].DrawFrame(g, panelUVWH[0]+1, panelUVWH[1]+panelUVWH[3]-10-1, apdat_.resCom_.img, 
 					                                  equipData.zokusei_);
 					if ( equipData.bukiType_==0) {
 						// 装備アイコン
-						apdat_.DrawSebScale2(g, panelUVWH[0]+panelUVWH[2]-1-7.5f, panelUVWH[1]+1, apdat_.resCom_.seb[ZISSEKI_LIST_STEP_X], 
+						apdat_.DrawSebScale2(g, panelUVWH[0]+panelUVWH[2]-1-7.5f, panelUVWH[1]+1, apdat_.resCom_.seb[200], 
 						                     equipData.bukiType_, 50,null,null,null);
 					}
 					// レベル
@@ -1812,11 +1811,11 @@ public partial class SubForm: MyFormBase {
 					                     bodyData, headData, hairData, boushiData, shippoData, null, null, 100);
 					g.PopClip();
 				} else if ( iraiData.housyuu_[i][0]==3) {
-					apdat_.DrawNumTicketImage(g, MENU_SHOP_GOUSEI, "", iraiData.housyuu_[i][1], "",
-						panelUVWH[0]+panelUVWH[2]/2, panelUVWH[1]+panelUVWH[3]/2, 0, MENU_SHIPPO_HENKOU);
+					apdat_.DrawNumTicketImage(g, 22, "", iraiData.housyuu_[i][1], "",
+						panelUVWH[0]+panelUVWH[2]/2, panelUVWH[1]+panelUVWH[3]/2, 0, 34);
 				} else if ( iraiData.housyuu_[i][0]==4) {
-					apdat_.DrawNumResearchPointImage2(g, MENU_TOWN_INFO, "", iraiData.housyuu_[i][1], "",
-						panelUVWH[0]+panelUVWH[2]/2, panelUVWH[1]+panelUVWH[3]/2, 0, MENU_SHIPPO_HENKOU);
+					apdat_.DrawNumResearchPointImage2(g, 30, "", iraiData.housyuu_[i][1], "",
+						panelUVWH[0]+panelUVWH[2]/2, panelUVWH[1]+panelUVWH[3]/2, 0, 34);
 				}
 
 				// Equipment rewards register the extra flag 131072, so their touch can be told
@@ -1832,7 +1831,7 @@ public partial class SubForm: MyFormBase {
 
 			// ボタン
 			int button=90;
-			int mc=MENU_SHOP_BUILDING;
+			int mc=33;
 			int cx=(VIEW_W-button)/2;
 			int cy=wnd[MyFormBase.WNDRET_BOTTOM]-41;
 			string text;
@@ -1865,7 +1864,7 @@ public partial class SubForm: MyFormBase {
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               text, 
 			                               cx, cy, button, mc-2, 
-			                               main.AppData.COLOR_WHITE, 1, MENU_SHIPPO_HENKOU); // 文字
+			                               main.AppData.COLOR_WHITE, 1, 34); // 文字
 			g.PopFont();
 			surface.GameView.AddTouch(g, MyFormEditor.Key.STATE.BOX_ARC,
 			    cx, cy, button, mc,
@@ -1975,7 +1974,7 @@ public partial class SubForm: MyFormBase {
 
 					
 					// 持っている数
-					apdat_.DrawNumImage(g, MENU_SHOP_GOUSEI, main.AppData.NUM_MUL, (int)itemData.GetStock()+(int)list1_[i], "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
+					apdat_.DrawNumImage(g, 22, main.AppData.NUM_MUL, (int)itemData.GetStock()+(int)list1_[i], "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
 
 					// 持てる上限
 					if ( stock<=0) {
@@ -1991,23 +1990,23 @@ public partial class SubForm: MyFormBase {
 					kairo.unity.ui.TextLayout.Draw(g, 
 					                               itemData.name_, 
 					                               gUVWH[0]+4, gUVWH[1]+7, gUVWH[2]-8, 10, 
-					                               main.AppData.COLOR_BLACK, 0, MENU_SHOP_BUILDING);
+					                               main.AppData.COLOR_BLACK, 0, 33);
 					g.PopFont();
 					// 値段
 					int fontColor=20;
 					// An item's price turns red when adding it to the current total would exceed
 					// the player's money.
 					if ( apdat_.GetMoney()<haveNumTotal+itemData.GetPrice()) {
-						fontColor=MENU_SHOP_TICKET;
+						fontColor=21;
 					}
 					apdat_.DrawNumMoneyImage(g, fontColor ,"", itemData.GetPrice(), "",
-					                       	 gUVWH[0] + 4, gUVWH[1]+MENU_SHOP_GOUSEI, 0, 1);
+					                       	 gUVWH[0] + 4, gUVWH[1]+22, 0, 1);
 					if ( value2_==0) {
 						AddScrollListTouch(g, zX, zY, 206, 38, listY1, scrollY, i, 5,131072);
 					}
 
 					// 購入数
-					apdat_.DrawNumImage(g, MENU_SHOP_GOUSEI, "", (int)list1_[i],
+					apdat_.DrawNumImage(g, 22, "", (int)list1_[i],
 					                                          main.AppData.NUM_KO, gUVWH[0]+gUVWH[2]-31, gUVWH[1]+gUVWH[3]/2, 0,36);
 
 					// 増減ボタン
@@ -2031,7 +2030,7 @@ public partial class SubForm: MyFormBase {
 			int descH=37;
 			int descW=220;
 			int cx=(VIEW_W-descW)/2;
-			int cy=VIEW_H-MENU_RITAIYA-descH-1;
+			int cy=VIEW_H-40-descH-1;
 			int[] descUVWH=apdat_.DrawBox2UVWH(g, cx, cy, descW, descH, 0);
 			g.SetColor(main.AppData.COLOR_WHITE);
 
@@ -2057,14 +2056,14 @@ public partial class SubForm: MyFormBase {
 			// 購入ボタン
 			if ( apdat_.IsTopForm(this)) {
 				int buttonW=142;
-				int buttonH=MENU_ZISSEKI;
+				int buttonH=43;
 				int buttonX=(VIEW_W-buttonW)/2;
 				int buttonY=VIEW_H-buttonH-1;
 				apdat_.resInterface_.seb[12].DrawFrame(g, buttonX, buttonY, 
 				                                       apdat_.resInterface_.img, 5);
 				int bc=20;
 				if ( apdat_.GetMoney()<haveNumTotal) {
-					bc=MENU_SHOP_TICKET;
+					bc=21;
 				}
 				apdat_.DrawNumMoneyImage(g, bc ,"", 
 				                         haveNumTotal, "", buttonX + buttonW/2, buttonY+7, 0, 2);
@@ -2077,8 +2076,8 @@ public partial class SubForm: MyFormBase {
 				if ( value2_==1) {
 					// The thank-you panel rises 10 px and fades in from alpha 32 over 10 frames.
 					// Dismissing it is allowed from frame 10.
-					int y=kairo.unity.graph.Graph.Easing(10, 0, 10, frame_*1, NEW_BUILDING_END_FRAME);
-					int alpha=kairo.unity.graph.Graph.Easing(32, 255, 10, frame_*1, NEW_BUILDING_END_FRAME);
+					int y=kairo.unity.graph.Graph.Easing(10, 0, 10, frame_, 60);
+					int alpha=kairo.unity.graph.Graph.Easing(32, 255, 10, frame_, 60);
 					if (alpha != 255) {
 						g.SetRenderMode(1, alpha, 255 - alpha); // 透明度あり
 					}
@@ -2092,7 +2091,7 @@ public partial class SubForm: MyFormBase {
 					text = ar3[0];					
 					g.PushFont(10);
 					g.DrawString(text,  (VIEW_W-buhinUVWH[4])/2+buhinUVWH[4]/2, y+(VIEW_H-buhinUVWH[5])/2+buhinUVWH[5]/2, 
-					             MENU_SHIPPO_HENKOU);
+					             34);
 					g.PopFont();
 					if (alpha != 255) {
 						g.SetRenderMode(0, 255, 0);
@@ -2161,7 +2160,7 @@ public partial class SubForm: MyFormBase {
 					apdat_.resCom_.seb[249].DrawFrame(g, panelUVWH[0]+11, panelUVWH[1]+6, apdat_.resCom_.img, 0, -1);
 
 					// 設置可能数
-					apdat_.DrawNumImage(g, MENU_TOWN_INFO, main.AppData.NUM_PLUS, itemData.kounyuuKosuu_, "", panelUVWH[0]+panelUVWH[2]/2, panelUVWH[1]+MENU_SHOP_TICKET,
+					apdat_.DrawNumImage(g, 30, main.AppData.NUM_PLUS, itemData.kounyuuKosuu_, "", panelUVWH[0]+panelUVWH[2]/2, panelUVWH[1]+21,
 					  0,2);
 					
 				} else if ( itemData.Check(512)) {
@@ -2169,7 +2168,7 @@ public partial class SubForm: MyFormBase {
 
 					apdat_.DrawNumImage(g, 20, main.AppData.NUM_PLUS, 5, 
 					                         main.AppData.NUM_KO, panelUVWH[0]+panelUVWH[2]/2, 
-					                    panelUVWH[1]+MENU_SHOP_TICKET,
+					                    panelUVWH[1]+21,
 					  0,2);
 
 				} else {
@@ -2190,7 +2189,7 @@ public partial class SubForm: MyFormBase {
 				if ( itemData.type_!=2 &&
 						!itemData.Check(512)) {
 					// 持っている数
-					apdat_.DrawNumImage(g, MENU_SHOP_GOUSEI, main.AppData.NUM_MUL, itemData.GetStock(), "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
+					apdat_.DrawNumImage(g, 22, main.AppData.NUM_MUL, itemData.GetStock(), "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
 					
 					// 上限
 					if ( itemData.GetStock()>=itemData.haveMax_) {
@@ -2210,7 +2209,7 @@ public partial class SubForm: MyFormBase {
 				kairo.unity.ui.TextLayout.Draw(g, 
 				                               itemName, 
 				                               gUVWH[0]+4, gUVWH[1], gUVWH[2], gUVWH[3], 
-				                               main.AppData.COLOR_BLACK, 0, MENU_SHOP_BUILDING);
+				                               main.AppData.COLOR_BLACK, 0, 33);
 				g.PopFont();
 
 				// チケット
@@ -2221,9 +2220,9 @@ public partial class SubForm: MyFormBase {
 					int priceMedal=itemData.GetPriceTicket();
 					int priceResearchPoint=itemData.GetPriceResearchPoint();
 					if ( priceMedal>0) {
-						fontColor=MENU_SHOP_GOUSEI;
+						fontColor=22;
 						if ( apdat_.GetMedal()<priceMedal) {
-							fontColor=MENU_SHOP_TICKET;
+							fontColor=21;
 						}
 						apdat_.DrawNumTicketImage(g, fontColor,
 						                       "", priceMedal, "", gUVWH[0] + gUVWH[2]-4, gUVWH[1]+gUVWH[3]/2, 0,36);
@@ -2231,13 +2230,13 @@ public partial class SubForm: MyFormBase {
 					if ( priceResearchPoint>0) {
 						fontColor=20;
 						if ( apdat_.GetResearchPoint()<priceResearchPoint) {
-							fontColor=MENU_SHOP_TICKET;
+							fontColor=21;
 						}
 						apdat_.DrawNumResearchPointImage2(g, fontColor, 
 					        "", priceResearchPoint, "", gUVWH[0] + gUVWH[2]-4, gUVWH[1]+gUVWH[3]/2, 0,36);
 					}
 				if ( value2_==0) {
-					AddScrollListTouch(g, zX, zY, 206, 38, listY1, scrollY, i, MENU_SHOP_GOUSEI,131072);
+					AddScrollListTouch(g, zX, zY, 206, 38, listY1, scrollY, i, 22,131072);
 				}
 				
 			}
@@ -2246,7 +2245,7 @@ public partial class SubForm: MyFormBase {
 			int descH=37;
 			int descW=220;
 			int cx=(VIEW_W-descW)/2;
-			int cy=VIEW_H-MENU_RITAIYA-descH-1;
+			int cy=VIEW_H-40-descH-1;
 			int[] descUVWH=apdat_.DrawBox2UVWH(g, cx, cy, descW, descH, 0);
 			g.SetColor(main.AppData.COLOR_WHITE);
 
@@ -2268,15 +2267,15 @@ public partial class SubForm: MyFormBase {
 			}
 
 			// 購入ボタン
-			int[] buttonUVWH=DrawMuryouTicketGet(g, VIEW_W/2, VIEW_H-MENU_RITAIYA+4);
+			int[] buttonUVWH=DrawMuryouTicketGet(g, VIEW_W/2, VIEW_H-40+4);
 			if ( value2_ == 0 ) {
 				surface.GameView.AddTouch(g, MyFormEditor.Key.STATE.GRADATION_BOX,
 					                          buttonUVWH[0], buttonUVWH[1], buttonUVWH[2], buttonUVWH[3], 787432/*購入する*/
 					);
 			}
 			if ( value2_==1) {
-				int y=kairo.unity.graph.Graph.Easing(10, 0, 10, frame_*1, NEW_BUILDING_END_FRAME);
-				int alpha=kairo.unity.graph.Graph.Easing(32, 255, 10, frame_*1, NEW_BUILDING_END_FRAME);
+				int y=kairo.unity.graph.Graph.Easing(10, 0, 10, frame_, 60);
+				int alpha=kairo.unity.graph.Graph.Easing(32, 255, 10, frame_, 60);
 				if (alpha != 255) {
 					g.SetRenderMode(1, alpha, 255 - alpha); // 透明度あり
 				}
@@ -2290,7 +2289,7 @@ public partial class SubForm: MyFormBase {
 				text = ar3[0];					
 				g.PushFont(10);
 				g.DrawString(text,(VIEW_W-buhinUVWH[4])/2+buhinUVWH[4]/2, y+(VIEW_H-buhinUVWH[5])/2+buhinUVWH[5]/2, 
-				             MENU_SHIPPO_HENKOU);
+				             34);
 				g.PopFont();
 				if (alpha != 255) {
 					g.SetRenderMode(0, 255, 0);
@@ -2383,17 +2382,17 @@ public partial class SubForm: MyFormBase {
 				g.PopClip();
 				if ( equipData.type_==0) {
 					// 装備アイコン
-					apdat_.DrawSebScale2(g, panelUVWH[0]+panelUVWH[2]-1-7.5f, panelUVWH[1]+1, apdat_.resCom_.seb[ZISSEKI_LIST_STEP_X], 
+					apdat_.DrawSebScale2(g, panelUVWH[0]+panelUVWH[2]-1-7.5f, panelUVWH[1]+1, apdat_.resCom_.seb[200], 
 						                     equipData.bukiType_, 50,null,null,null);
 	
 				}
 
 				// 背景
-				apdat_.resInterface_.seb[SHOP_BUKI_LIST_STEP_X].DrawFrame(g, panelUVWH[0]+1, panelUVWH[1]+27, 
+				apdat_.resInterface_.seb[102].DrawFrame(g, panelUVWH[0]+1, panelUVWH[1]+27, 
 				                                                          apdat_.resInterface_.img, 0, -1);
 
 				// ランク
-				apdat_.resCom_.seb[MENU_SHIPPO_HENKOU].DrawFrame(g, panelUVWH[0]+1, panelUVWH[1]+1, apdat_.resCom_.img, 
+				apdat_.resCom_.seb[34].DrawFrame(g, panelUVWH[0]+1, panelUVWH[1]+1, apdat_.resCom_.img, 
 				                                                equipData.rank_);
 
 				// 属性
@@ -2412,16 +2411,16 @@ public partial class SubForm: MyFormBase {
 
 				int fontColor=20;
 				if ( apdat_.GetMoney()<equipData.GetPrice()) {
-					fontColor=MENU_SHOP_TICKET;
+					fontColor=21;
 				}
 				apdat_.DrawNumMoneyImage(g, fontColor,"",  
 				                         equipData.GetPrice(), "", gUVWH[0] + gUVWH[2]/2, gUVWH[1]+gUVWH[3]/2, 0,
-				                         MENU_SHIPPO_HENKOU);
+				                         34);
 
 				// スクロールリスト情報登録
 				if ( value2_==0) {
 					AddScrollListTouch(g, zX, zY, SHOP_BUKI_LIST_W, 38, 
-					                   listY1, listViewH_, i, MENU_SHOP_GOUSEI,131072);
+					                   listY1, listViewH_, i, 22,131072);
 				}
 			}
 			g.PopClip();
@@ -2429,9 +2428,9 @@ public partial class SubForm: MyFormBase {
 			// 説明文
 			int[] descUVWH=new int[]{
 				(VIEW_W - 220) / 2,
-				(VIEW_H - MENU_RITAIYA) - MENU_SHOP_HIROBA - 1,
+				(VIEW_H - 40) - 20 - 1,
 				220,
-				MENU_SHOP_HIROBA
+				20
 			};
 
 			data.EquipData selEquipData=null;
@@ -2444,8 +2443,8 @@ public partial class SubForm: MyFormBase {
 			                apdat_.GetShopZokusei());
 
 			if (value2_ == 1) {
-				int y=kairo.unity.graph.Graph.Easing(10, 0, 10, frame_*1, NEW_BUILDING_END_FRAME);
-				int alpha=kairo.unity.graph.Graph.Easing(32, 255, 10, frame_*1, NEW_BUILDING_END_FRAME);
+				int y=kairo.unity.graph.Graph.Easing(10, 0, 10, frame_, 60);
+				int alpha=kairo.unity.graph.Graph.Easing(32, 255, 10, frame_, 60);
 				if (alpha != 255) {
 					g.SetRenderMode(1, alpha, 255 - alpha); // 透明度あり
 				}
@@ -2459,7 +2458,7 @@ public partial class SubForm: MyFormBase {
 				text = ar3[0];					
 				g.PushFont(10);
 				g.DrawString(text,(VIEW_W-buhinUVWH[4])/2+buhinUVWH[4]/2, y+(VIEW_H-buhinUVWH[5])/2+buhinUVWH[5]/2, 
-				             MENU_SHIPPO_HENKOU);
+				             34);
 				g.PopFont();
 				if (alpha != 255) {
 					g.SetRenderMode(0, 255, 0);

@@ -47,25 +47,7 @@ namespace form
 		public const int DIALOG_WIDTH = 200;
 		public const int DIALOG_HEIGHT = 100;
 
-		public const int MENU_TOWN_INFO = 30;
-		public const int MENU_ZISSEKI = 43;
-		public const int MENU_ZOKUSEI2 = 36;
-		public const int MENU_SHOP_TICKET = 21;
-		public const int MENU_URANAI = 20;
-		public const int MENU_ZOKUSEI4 = 40;
-		public const int MENU_SHIPPO_HENKOU = 34;
-		public const int MENU_ZOKUSEI5 = 60;
-		public const int MENU_SHOP_GOUSEI = 22;
-		public const int MENU_MACHI = 44;
-		public const int MENU_SHOP_GATYA = 10;
-		public const int MENU_SHOP_BUILDING = 33;
-		public const int MENU_ZOKUSEI_HENKOU = 24;
-		public const int MENU_SHOP_HIROBA = 20;
-		public const int MENU_RITAIYA = 40;
 		public const int NEW_BUILDING_END_FRAME = 60;
-		public const int BUILD_H = 100;
-		public const int BUILD_W = 120;
-		public const int SOUBI_LIST3_W = 200;
 		public const int ZISSEKI_LIST_STEP_X = 200;
 		public const int SHOP_BUKI_LIST_STEP_X = 102;
 		public const int SHOP_BUKI_LIST_W = 100;
@@ -150,7 +132,7 @@ namespace form
 				page_ = index;
 				select_ = -1;
 				touchScroll_ = 0;
-			} else if (id >> 16 == 5 || id >> 16 == MENU_SHOP_GOUSEI) {
+			} else if (id >> 16 == 5 || id >> 16 == 22) {
 				select_ = index;
 			} else if (id >> 16 == 2) {
 				// 土地を広げる（0 開拓する 1 戻る）、実績の分類：選んだものを開いた画面に渡して閉じる
@@ -470,12 +452,12 @@ namespace form
 		/// </summary>
 		protected void DrawEquipDetail(Graphics g, int x, int y, data.EquipData equipData, int zokusei)
 		{
-			int[] box = apdat_.DrawBox2UVWH(g, x, y, 220, MENU_SHOP_HIROBA, 0);
+			int[] box = apdat_.DrawBox2UVWH(g, x, y, 220, 20, 0);
 			if (equipData == null) {
 				return;
 			}
 			// ランク、属性、名前
-			apdat_.resCom_.seb[MENU_SHIPPO_HENKOU].DrawFrame(g, box[0] + 3, box[1] + 2, apdat_.resCom_.img, equipData.rank_);
+			apdat_.resCom_.seb[34].DrawFrame(g, box[0] + 3, box[1] + 2, apdat_.resCom_.img, equipData.rank_);
 			apdat_.resCom_.seb[236].DrawFrame(g, box[0] + 19, box[1] + 2, apdat_.resCom_.img, zokusei);
 			g.PushFont(10);
 			g.SetColor(main.AppData.COLOR_BLACK);

@@ -130,7 +130,7 @@ namespace Game.Tests
 		public void NewBuildingTellsOfARaisedCountForAModelWithThatFlag()
 		{
 			SubForm f = Make(TYPE.NEW_BUILDING);
-			f.chipModel_ = new ChipModel("3\tき\t3\t0\t400\t" + SubForm.MENU_ZOKUSEI4);
+			f.chipModel_ = new ChipModel("3\tき\t3\t0\t400\t40");
 			f.value1_ = 1;
 			List<string> texts = Show(f);
 
@@ -140,7 +140,7 @@ namespace Game.Tests
 		}
 
 		[Theory]
-		[InlineData(0, SubForm.MENU_SHOP_TICKET)]
+		[InlineData(0, 21)]
 		[InlineData(1200, 20)]
 		public void LandExpansionShowsThePriceInTheCantAffordFontWhenShort(int money, int font)
 		{
@@ -250,7 +250,7 @@ namespace Game.Tests
 			Show(Make(TYPE.SHOP_ITEM), 20);
 
 			Assert.Equal(20, FontOf("50"));	// 100 + 50 <= 160
-			Assert.Equal(SubForm.MENU_SHOP_TICKET, FontOf("80"));	// 100 + 80 > 160
+			Assert.Equal(21, FontOf("80"));	// 100 + 80 > 160
 			Assert.Equal(20, FontOf("100"));	// 合計
 			Assert.Contains("×99", G.Texts());
 			Assert.True(Drew("com.seb121:2"));	// 持てる上限
@@ -264,9 +264,9 @@ namespace Game.Tests
 			app_.itemData_[4].stock_ = 10;
 			Show(Make(TYPE.SHOP_SPECIAL), 20);
 
-			Assert.Equal(SubForm.MENU_SHOP_GOUSEI, FontOf("3"));
-			Assert.Equal(SubForm.MENU_SHOP_TICKET, FontOf("5"));
-			Assert.Equal(SubForm.MENU_SHOP_TICKET, FontOf("20"));
+			Assert.Equal(22, FontOf("3"));
+			Assert.Equal(21, FontOf("5"));
+			Assert.Equal(21, FontOf("20"));
 			Assert.Equal(20, FontOf("10"));
 			Assert.Contains("×10", G.Texts());
 			Assert.True(Drew("com.seb121:2"));
@@ -326,7 +326,7 @@ namespace Game.Tests
 		{
 			SubForm list = Make(TYPE.IRAI_LIST);
 			Show(list, 1);
-			Tap(SubForm.MENU_SHOP_GOUSEI << 16 | 1);
+			Tap(22 << 16 | 1);
 			Assert.Equal(1, list.select_);
 			Assert.Contains("町を大きく", G.Texts());
 			Tap(14 << 16 | 1);
@@ -379,7 +379,7 @@ namespace Game.Tests
 			app_.save_.ints[22] = 20;
 			SubForm shop = Make(TYPE.SHOP_SPECIAL);
 			Show(shop, 1);
-			Tap(SubForm.MENU_SHOP_GOUSEI << 16 | 1);	// 福引券: 20 hearts
+			Tap(22 << 16 | 1);	// 福引券: 20 hearts
 			Tap(787432);
 			Assert.Equal((5, 0, 5, 1), (app_.GetMedal(), app_.GetResearchPoint(), app_.itemData_[3].GetStock(), shop.value2_));
 
@@ -388,7 +388,7 @@ namespace Game.Tests
 			Tap(787432);	// no hearts left
 			Assert.Equal((5, 0), (app_.itemData_[3].GetStock(), shop.value2_));
 
-			Tap(SubForm.MENU_SHOP_GOUSEI << 16 | 0);	// 設置許可証: 3 tickets, +1
+			Tap(22 << 16 | 0);	// 設置許可証: 3 tickets, +1
 			Tap(787432);
 			Assert.Equal((2, 1), (app_.GetMedal(), app_.itemData_[2].GetStock()));
 		}
