@@ -9,12 +9,10 @@ public partial class SubForm: MyFormBase {
 	/// </summary>
 	private void _draw2(kairo.unity.ui.Graphics g) {
 
-		bool is_gamechu_ = apdat_.save_ != null && (int)apdat_.save_.ints[10] != 0;
 		
 		// Fade alpha for the form's fade-in/out. 255 means fully opaque, and branches switch to
 		// translucent mode only when it differs from 255.
 		int feedInOutAlpha_=GetFeedInOutAlpha();
-		bool feedInOver_= !IsFeedInOut();
 		if (type_ == TYPE.NEW_BUILDING) {
 			string title = LT("新しい施設");
 			int[] wnd = DrawWindow(g, WINDOW_WIDTH, WINDOW_HEIGHT, title);
@@ -35,7 +33,6 @@ public partial class SubForm: MyFormBase {
 			g.SetColor(205, 113, 43); // 茶色枠
 			g.DrawRect2(imgUVWH[0], imgUVWH[1], imgUVWH[2], imgUVWH[3]);
 
-			int txtX = wk;
 			int txtH = 36;
 			int[] textUVWH = apdat_.DrawBox2UVWH(g, imgUVWH[0], (imgUVWH[1] + imgUVWH[3]) + 2, imgUVWH[2], txtH, 0);
 
@@ -70,7 +67,7 @@ public partial class SubForm: MyFormBase {
 			int ticking = 30;
 			// スパーク前光り
 			if (frame_ >= ticking && frame_ < ticking + apdat_.resCom_.seb[60].GetMaxFrame()) {
-				int idx8 = frame_ - (ticking);
+				int idx8 = frame_ - ticking;
 				apdat_.resCom_.seb[60].DrawFrame(g, cUVWH[0] + cUVWH[2] / 2, cUVWH[1] + cUVWH[3] / 2,
 					apdat_.resCom_.img, idx8, -1);
 			}
@@ -95,7 +92,7 @@ public partial class SubForm: MyFormBase {
 			int tY = imgUVWH[1] + 110; // 足元の座標
 			// Before frame 30 the subtraction is negative, and C# % keeps the sign, so the result
 			// is clamped to 0 and the idle pose holds until the reveal.
-			int tNo = (frame_ - (ticking)) % apdat_.resBody_.seb[34].GetMaxFrame();
+			int tNo = (frame_ - ticking) % apdat_.resBody_.seb[34].GetMaxFrame();
 			if (tNo < 0) {
 				tNo = 0;
 			}
@@ -156,7 +153,6 @@ public partial class SubForm: MyFormBase {
 			resEvents_[eventId].seb[0].DrawFrame(g, imgUVWH[0], imgUVWH[1], resEvents_[eventId].img, 0, -1);
 			g.PopClip();
 
-			int txtX = wk;
 			int txtH = 60;
 
 			int[] textUVWH = apdat_.DrawBox2UVWH(g, imgUVWH[0], (imgUVWH[1] + imgUVWH[3]) + 2, imgUVWH[2], txtH, 0);
@@ -179,7 +175,7 @@ public partial class SubForm: MyFormBase {
 			int ticking = 30;
 			// スパーク前光り
 			if (frame_ >= ticking && frame_ < ticking + apdat_.resCom_.seb[60].GetMaxFrame()) {
-				int idx8 = frame_ - (ticking);
+				int idx8 = frame_ - ticking;
 				apdat_.resCom_.seb[60].DrawFrame(g, iUVWH[0] + iUVWH[2] / 2, iUVWH[1] + iUVWH[3] / 2,
 					apdat_.resCom_.img, idx8, -1);
 
@@ -228,7 +224,6 @@ public partial class SubForm: MyFormBase {
 			if (alpha != 255) {
 				g.SetRenderMode(1, alpha, 255 - alpha); // 透明度あり
 			}
-			int w = apdat_.resInterface_.seb[60].GetBoundingRect()[2];
 			int h = apdat_.resInterface_.seb[60].GetBoundingRect()[3];
 			// The bar slides from just above the screen (-h) to vertical centre over 10 frames.
 			int y = kairo.unity.graph.Graph.Easing(-h, (VIEW_H - h) / 2, 10, animeParts, 60);
@@ -292,7 +287,6 @@ public partial class SubForm: MyFormBase {
 			if (alpha != 255) {
 				g.SetRenderMode(1, alpha, 255 - alpha); // 透明度あり
 			}
-			int w = apdat_.resInterface_.seb[60].GetBoundingRect()[2];
 			int h = apdat_.resInterface_.seb[60].GetBoundingRect()[3];
 			int y = kairo.unity.graph.Graph.Easing(-h, (VIEW_H - h) / 2, 10, animeParts, 60);
 			int x = VIEW_W / 2;
@@ -348,7 +342,6 @@ public partial class SubForm: MyFormBase {
 			if (alpha != 255) {
 				g.SetRenderMode(1, alpha, 255 - alpha); // 透明度あり
 			}
-			int w = apdat_.resInterface_.seb[60].GetBoundingRect()[2];
 			int h = apdat_.resInterface_.seb[60].GetBoundingRect()[3];
 			int y = kairo.unity.graph.Graph.Easing(-h, (VIEW_H - h) / 2, 10, animeParts, 60);
 			int x = VIEW_W / 2;
@@ -431,7 +424,6 @@ public partial class SubForm: MyFormBase {
 			}
 
 
-			int w = apdat_.resInterface_.seb[60].GetBoundingRect()[2];
 			int h = apdat_.resInterface_.seb[60].GetBoundingRect()[3];
 			// The bar eases up from 10 px below centre. During fade-out it also sinks by up to 16
 			// px over 8 frames.
@@ -465,7 +457,7 @@ public partial class SubForm: MyFormBase {
 				// The idle-accumulation notice shows save_.strs[0] as a second line, so that slot
 				// must hold a string whenever this type is shown.
 				kairo.unity.ui.TextLayout.Draw(g, 
-				                               (string)apdat_.save_.strs[0],
+				                               apdat_.save_.strs[0],
 				                               x + txUVWH[6], y + txUVWH[7] + 10, txUVWH[4], txUVWH[5], 
 				                               main.AppData.COLOR_BLACK, 0, 34);
 			}
@@ -516,7 +508,6 @@ public partial class SubForm: MyFormBase {
 		} else if (type_ == TYPE.TOCHI_HIROGERU) {
 			// Land-expansion confirmation. Its height is 36 px taller than the bar sprite so the
 			// two buttons fit below it.
-			int w = apdat_.resInterface_.seb[60].GetBoundingRect()[2];
 			int h = apdat_.resInterface_.seb[60].GetBoundingRect()[3] + 36;
 			int x = VIEW_W / 2;
 			int y = (VIEW_H - h) / 2;
@@ -610,7 +601,7 @@ public partial class SubForm: MyFormBase {
 			int selFirstX = (VIEW_W - inW * names.Length + (inW - sel1W)) / 2;
 			int selY = (y + h) - sel1H;
 			for (int i = 0; i < names.Length; ++i) {
-				apdat_.resInterface_.seb[17].DrawFrame(g, selFirstX + inW * i, selY, apdat_.resInterface_.img, (0));
+				apdat_.resInterface_.seb[17].DrawFrame(g, selFirstX + inW * i, selY, apdat_.resInterface_.img, 0);
 				kairo.unity.ui.TextLayout.Draw(g, names[i],
 				                               selFirstX + inW * i  , selY, sel1W, sel1H, 
 				                               main.AppData.COLOR_WHITE, 1, 34);
@@ -664,7 +655,7 @@ public partial class SubForm: MyFormBase {
 
 			g.DrawString("達成した実績の数", iUVWH[0] + 30, iUVWH[1] + 4, 1);
 			// 数値３桁まで
-			apdat_.DrawNumImage(g, 22, "", (long)data.ZissekiRankData.GetTotalZissekiNum(), main.AppData.NUM_KO, 
+			apdat_.DrawNumImage(g, 22, "", data.ZissekiRankData.GetTotalZissekiNum(), main.AppData.NUM_KO, 
 			                      iUVWH[0] + iUVWH[2] - 30, iUVWH[1] + 4, 0, 4);
 			//次のランクまで
 			apdat_.resInterface_.seb[130].DrawFrame(g, iUVWH[0]+18, iUVWH[1]+3+13, apdat_.resInterface_.img, 1,-1);
@@ -678,7 +669,7 @@ public partial class SubForm: MyFormBase {
 					apdat_.resNum_.img, 13, -1);
 			} else {
 				// 数値３桁まで
-				apdat_.DrawNumImage(g, 22, "", (long)data.ZissekiRankData.GetZissekiNumNokori(), main.AppData.NUM_KO, 
+				apdat_.DrawNumImage(g, 22, "", data.ZissekiRankData.GetZissekiNumNokori(), main.AppData.NUM_KO, 
 				                    iUVWH[0] + iUVWH[2] - 30, iUVWH[1] + 17, 0, 4);
 			}
 			
@@ -746,7 +737,6 @@ public partial class SubForm: MyFormBase {
 			int listY1 = wnd[MyFormBase.WNDRET_BOX_TOP]+3;
 			int listX1 = wnd[MyFormBase.WNDRET_BOX_LEFT]+6;
 
-			int lineW = numMaxViewH_;
 			int lineH = 2;
 
 			// ScrollList is given an element height of 40 px, and rows are stepped 42 px apart (40
@@ -769,9 +759,8 @@ public partial class SubForm: MyFormBase {
 				if (i == names.Length - 1) {
 					++selW1;
 				}
-				int selX = wnd[MyFormBase.WNDRET_BOX_LEFT] + (i - (0)) * (selW);
-				int selY = wnd[MyFormBase.WNDRET_BOX_TOP] -(selH) ;
-				int alphaColor = kairo.unity.ui.Graphics.GetColorOfRGB(198, 242, 213);
+				int selX = wnd[MyFormBase.WNDRET_BOX_LEFT] + i * selW;
+				int selY = wnd[MyFormBase.WNDRET_BOX_TOP] -selH ;
 				
 				int[] gUVWH;
 				if (i == page_) {
@@ -837,7 +826,7 @@ public partial class SubForm: MyFormBase {
 			for (int i = 0; i < numElements_; ++i) {
 				int zX = listX1 + (i % numMaxViewW_) * ZISSEKI_LIST_STEP_X;
 				// touchScroll_ shifts every row by the current scroll offset in pixels.
-				int zY = listY1 + (i / numMaxViewW_) * 42 + ((int)touchScroll_);
+				int zY = listY1 + (i / numMaxViewW_) * 42 + touchScroll_;
 
 				// 見えていない部分は処理しない;
 				if ( (i / numMaxViewW_) < scrollValue_ - 1 || 
@@ -882,7 +871,6 @@ public partial class SubForm: MyFormBase {
 			int animeStar = GetAnimationFrame(frame_, 10, 0);
 			data.ItemData itemData = apdat_.itemData_[value1_];
 			
-			int w = apdat_.resInterface_.seb[60].GetBoundingRect()[2];
 			int h = apdat_.resInterface_.seb[60].GetBoundingRect()[3];
 			int y = (VIEW_H - h) / 2 + kairo.unity.graph.Graph.Easing(-10, 0, 10, animeParts, 60);
 			int x = VIEW_W / 2;
@@ -924,7 +912,7 @@ public partial class SubForm: MyFormBase {
 			g.ClipRect(x + txUVWH[6], y + txUVWH[7], txUVWH[4], closeY, true);
 			string text = kairo.unity.util.StringUtil.Replace(LT("<0>個手に入れました!!"), java.lang.JString.ValueOf( value2_));
 			if ( value2_ == 0) {
-				text=("アイテムを手に入れました!!");
+				text="アイテムを手に入れました!!";
 			}
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               text, 
@@ -947,7 +935,6 @@ public partial class SubForm: MyFormBase {
 			
 			int animeParts = GetAnimationFrame(frame_, 10, 0);
 			int animeStar = GetAnimationFrame(frame_, 10, 0);
-			int w = apdat_.resInterface_.seb[60].GetBoundingRect()[2];
 			int h = apdat_.resInterface_.seb[60].GetBoundingRect()[3];
 			int y = (VIEW_H - h) / 2 + kairo.unity.graph.Graph.Easing(-10, 0, 10, animeParts, 60);
 			int x = VIEW_W / 2;
@@ -1123,7 +1110,6 @@ public partial class SubForm: MyFormBase {
 			int listY11 = textUVWH[1] + 2;
 			int listX11 = textUVWH[0] + 2;
 
-			int lineW = numMaxViewH_;
 			int lineH = 0;
 
 			// Guild request rows are 20 px tall with no gap, so the total height is simply lines ×
@@ -1142,9 +1128,8 @@ public partial class SubForm: MyFormBase {
 					// stays inside the box edge.
 					selW1-=2;
 				}
-				int selX = textUVWH[0] + (i - (0)) * (selW);
-				int selY = textUVWH[1] - (selH);
-				int alphaColor = kairo.unity.ui.Graphics.GetColorOfRGB(198, 242, 213);
+				int selX = textUVWH[0] + i * selW;
+				int selY = textUVWH[1] - selH;
 				
 				int[] gUVWH;
 				if (i == page_) {
@@ -1283,7 +1268,7 @@ public partial class SubForm: MyFormBase {
 
 			for (int i = 0; i < numElements_; ++i) {
 				int zX = listX11 + (i % numMaxViewW_) * 216;
-				int zY = listY11 + (i / numMaxViewW_) * 20 + ((int)touchScroll_);
+				int zY = listY11 + (i / numMaxViewW_) * 20 + touchScroll_;
 				
 				// 見えていない部分は処理しない;
 				if ( (i / numMaxViewW_) < scrollValue_ - 1 || 
@@ -1392,10 +1377,8 @@ public partial class SubForm: MyFormBase {
 				g.SetRenderMode(1, feedInOutAlpha_, 255 - feedInOutAlpha_); // 透明度あり
 			}
 			int tntouY=wnd[MyFormBase.WNDRET_TOP]+45;
-			int listY12 = tntouY +17+ 44 - 1 + 1;
+			int listY12 = tntouY +17+ 44;
 			int iX11=wnd[MyFormBase.WNDRET_LEFT] 
-				+ (wnd[MyFormBase.WNDRET_WIDTH]-220)/2;
-			int listX11 = wnd[MyFormBase.WNDRET_LEFT] 
 				+ (wnd[MyFormBase.WNDRET_WIDTH]-220)/2;
 			// 顔
 			data.IraiData iraiData = (data.IraiData)((java.util.Vector)ary1_).ElementAt(page_);
@@ -1691,7 +1674,6 @@ public partial class SubForm: MyFormBase {
 			// The reward grid is 40 px per column. After the 2-px trailing gap is removed, it is
 			// centred, then nudged 3 px left.
 			int listX1=(VIEW_W-(40*numMaxViewW_-2))/2-3;
-			int lineW = numMaxViewH_;
 			int lineH = 2;
 			ScrollList(38, lineH, false, false);
 			
@@ -1728,7 +1710,7 @@ public partial class SubForm: MyFormBase {
 				if ( numElements_>5) {
 					zX -= 2;
 				}
-				int zY = fUVWH[1] + 3 + (i / 5) * 40 + ((int)touchScroll_);
+				int zY = fUVWH[1] + 3 + (i / 5) * 40 + touchScroll_;
 				if ( iraiData.housyuu_.Length<5) {
 					zX = fUVWH[0] + (220-(40*iraiData.housyuu_.Length-1))/2 + 40*i;
 					zY = fUVWH[1] + 2 + 40*(i/5) + 1;
@@ -1900,7 +1882,6 @@ public partial class SubForm: MyFormBase {
 			int listY1 = 35;
 			int listX1 = (VIEW_W - (206 * numMaxViewW_)) / 2-3;
 
-			int lineW = numMaxViewH_;
 			int lineH = 2;
 
 			ScrollList(38, lineH, false, false);
@@ -1916,7 +1897,7 @@ public partial class SubForm: MyFormBase {
 			// holds the chosen quantity for each item, index by index.
 			for ( int i=0; i<((java.util.Vector)ary1_).Size(); ++i) {
 				data.ItemData itemData=(data.ItemData)((java.util.Vector)ary1_).ElementAt(i);
-				haveNumTotal+=(int)list1_[i]*(int)itemData.GetPrice();
+				haveNumTotal+=list1_[i]*itemData.GetPrice();
 			}
 
 			// スクロールバー
@@ -1944,7 +1925,7 @@ public partial class SubForm: MyFormBase {
 					     (i / numMaxViewW_) > scrollValue_ + numMaxViewH_+1) {
 						continue;
 					}
-					int zX = listX1 + (i % numMaxViewW_) * 206+0;
+					int zX = listX1 + (i % numMaxViewW_) * 206;
 					int zY = listY1 + (i / numMaxViewW_) * 40 + touchScroll_;
 
 					data.ItemData itemData=(data.ItemData)((java.util.Vector)ary1_).ElementAt(i);
@@ -1955,7 +1936,7 @@ public partial class SubForm: MyFormBase {
 					                                                                                    kairo.unity.ui.Graphics.GetColorOfRGB(255, 255, 255));
 					// 追加数を計算する
 
-					int add=(int)list1_[i];
+					int add=list1_[i];
 					// Remaining capacity is the carry maximum minus stock minus the quantity
 					// already queued. At 0 or below, the "max" badge blinks.
 					int stock=itemData.haveMax_-add-itemData.GetStock();
@@ -1974,7 +1955,7 @@ public partial class SubForm: MyFormBase {
 
 					
 					// 持っている数
-					apdat_.DrawNumImage(g, 22, main.AppData.NUM_MUL, (int)itemData.GetStock()+(int)list1_[i], "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
+					apdat_.DrawNumImage(g, 22, main.AppData.NUM_MUL, itemData.GetStock()+list1_[i], "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
 
 					// 持てる上限
 					if ( stock<=0) {
@@ -2006,7 +1987,7 @@ public partial class SubForm: MyFormBase {
 					}
 
 					// 購入数
-					apdat_.DrawNumImage(g, 22, "", (int)list1_[i],
+					apdat_.DrawNumImage(g, 22, "", list1_[i],
 					                                          main.AppData.NUM_KO, gUVWH[0]+gUVWH[2]-31, gUVWH[1]+gUVWH[3]/2, 0,36);
 
 					// 増減ボタン
@@ -2111,7 +2092,6 @@ public partial class SubForm: MyFormBase {
 			int listY1 = 35;
 			int listX1 = (VIEW_W - (206 * numMaxViewW_)) / 2-3;
 
-			int lineW = numMaxViewH_;
 			int lineH = 2;
 
 			ScrollList(38, lineH, false, false);
@@ -2144,7 +2124,7 @@ public partial class SubForm: MyFormBase {
 				     (i / numMaxViewW_) > scrollValue_ + numMaxViewH_+1) {
 					continue;
 				}
-				int zX = listX1 + (i % numMaxViewW_) * 206+0;
+				int zX = listX1 + (i % numMaxViewW_) * 206;
 				int zY = listY1 + (i / numMaxViewW_) * 40 + touchScroll_;
 				data.ItemData itemData=(data.ItemData)((java.util.Vector)ary1_).ElementAt(i);
 
@@ -2318,7 +2298,6 @@ public partial class SubForm: MyFormBase {
 			// removed before centring.
 			int listX1 = (VIEW_W - (SHOP_BUKI_LIST_STEP_X * numMaxViewW_ - 2)) / 2-3;
 
-			int lineW = numMaxViewH_;
 			int lineH = 2;
 
 			ScrollList(38, lineH, false, false);
@@ -2358,10 +2337,6 @@ public partial class SubForm: MyFormBase {
 				int zX = listX1 + (i % numMaxViewW_) * SHOP_BUKI_LIST_STEP_X;
 				int zY = listY1 + (i / numMaxViewW_) * 40 + touchScroll_;
 				
-				int anmeSel=1;
-				if ( select_ == i) {
-					anmeSel = 0;
-				}
 				// 武器防具
 				data.EquipData equipData=(data.EquipData)((java.util.Vector)ary1_).ElementAt(i);
 
