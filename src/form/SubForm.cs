@@ -17,13 +17,13 @@ public partial class SubForm: MyFormBase {
 			string title = LT("新しい施設");
 			int[] wnd = DrawWindow(g, WINDOW_WIDTH, WINDOW_HEIGHT, title);
 			int eventId = eventIds_[0];
-			int wk = resEvents_[eventId].seb[0].GetBoundingRect()[2];
-			int hk = resEvents_[eventId].seb[0].GetBoundingRect()[3];
+			int eventW = resEvents_[eventId].seb[0].GetBoundingRect()[2];
+			int eventH = resEvents_[eventId].seb[0].GetBoundingRect()[3];
 			int[] imgUVWH = new int[] {
-				wnd[MyFormBase.WNDRET_LEFT] + (wnd[MyFormBase.WNDRET_WIDTH] - wk) / 2,
+				wnd[MyFormBase.WNDRET_LEFT] + (wnd[MyFormBase.WNDRET_WIDTH] - eventW) / 2,
 				wnd[MyFormBase.WNDRET_TOP] + 30,
-				wk,
-				hk
+				eventW,
+				eventH
 			};
 			// The event picture is clipped to its own bounding box so that frame 0 of the sprite
 			// cannot spill past the window. Every ClipRect needs a matching PopClip.
@@ -50,41 +50,39 @@ public partial class SubForm: MyFormBase {
 			if (mapchip_ != null) {
 				frame = mapchip_.GetFrame();
 			}
-			int[] cUVWH = null;
-			cUVWH = DrawChipModelPanel(g, contX, contY, contW, contH, chipModel_, frame, false);
-			int[] chipUVWH = cUVWH;
+			int[] chipUVWH = DrawChipModelPanel(g, contX, contY, contW, contH, chipModel_, frame, false);
 			// キラキラ〜
-			int idx6 = frame_ % apdat_.resCom_.seb[28].GetMaxFrame();
-			apdat_.resCom_.seb[28].DrawFrame(g, chipUVWH[0] + 21, chipUVWH[1] + 19, apdat_.resCom_.img, idx6, -1);
-			idx6 = (frame_ + 3) % apdat_.resCom_.seb[28].GetMaxFrame();
-			apdat_.resCom_.seb[28].DrawFrame(g, chipUVWH[0] + 31, chipUVWH[1] + chipUVWH[3] - 15, apdat_.resCom_.img, idx6, -1);
-			idx6 = (frame_ + 6) % apdat_.resCom_.seb[28].GetMaxFrame();
-			apdat_.resCom_.seb[28].DrawFrame(g, chipUVWH[0] + chipUVWH[2] - 21, chipUVWH[1] + 20, apdat_.resCom_.img, idx6, -1);
+			int sparkleFrame = frame_ % apdat_.resCom_.seb[28].GetMaxFrame();
+			apdat_.resCom_.seb[28].DrawFrame(g, chipUVWH[0] + 21, chipUVWH[1] + 19, apdat_.resCom_.img, sparkleFrame, -1);
+			sparkleFrame = (frame_ + 3) % apdat_.resCom_.seb[28].GetMaxFrame();
+			apdat_.resCom_.seb[28].DrawFrame(g, chipUVWH[0] + 31, chipUVWH[1] + chipUVWH[3] - 15, apdat_.resCom_.img, sparkleFrame, -1);
+			sparkleFrame = (frame_ + 6) % apdat_.resCom_.seb[28].GetMaxFrame();
+			apdat_.resCom_.seb[28].DrawFrame(g, chipUVWH[0] + chipUVWH[2] - 21, chipUVWH[1] + 20, apdat_.resCom_.img, sparkleFrame, -1);
 
 			// Frame 30 is the moment the reveal effects start. The flash before the spark plays
 			// once, from frame 30 up to 30 plus its length, and the looping spark starts 8 frames
 			// later.
-			int ticking = 30;
+			int revealFrame = 30;
 			// スパーク前光り
-			if (frame_ >= ticking && frame_ < ticking + apdat_.resCom_.seb[60].GetMaxFrame()) {
-				int idx8 = frame_ - ticking;
-				apdat_.resCom_.seb[60].DrawFrame(g, cUVWH[0] + cUVWH[2] / 2, cUVWH[1] + cUVWH[3] / 2,
-					apdat_.resCom_.img, idx8, -1);
+			if (frame_ >= revealFrame && frame_ < revealFrame + apdat_.resCom_.seb[60].GetMaxFrame()) {
+				int flashFrame = frame_ - revealFrame;
+				apdat_.resCom_.seb[60].DrawFrame(g, chipUVWH[0] + chipUVWH[2] / 2, chipUVWH[1] + chipUVWH[3] / 2,
+					apdat_.resCom_.img, flashFrame, -1);
 			}
-			if (frame_ >= ticking + 8) {
-				int idx7 = frame_ - (ticking + 8);
+			if (frame_ >= revealFrame + 8) {
+				int starFrame = frame_ - (revealFrame + 8);
 				// When value1_ is 1 and the model passes Check(40), the notice reports
 				// a raised placement count, and it uses sprite 88 instead of 89 and different
 				// text.
 				if (value1_ == 1 &&
 					chipModel_.Check(40)) {
-					idx7 = idx7 % apdat_.resCom_.seb[88].GetMaxFrame();
-					apdat_.resCom_.seb[88].DrawFrame(g, cUVWH[0] + cUVWH[2] / 2, cUVWH[1] - 12,
-						apdat_.resCom_.img, idx7, -1);
+					starFrame = starFrame % apdat_.resCom_.seb[88].GetMaxFrame();
+					apdat_.resCom_.seb[88].DrawFrame(g, chipUVWH[0] + chipUVWH[2] / 2, chipUVWH[1] - 12,
+						apdat_.resCom_.img, starFrame, -1);
 				} else {
-					idx7 = idx7 % apdat_.resCom_.seb[89].GetMaxFrame();
-					apdat_.resCom_.seb[89].DrawFrame(g, cUVWH[0] + cUVWH[2] / 2, cUVWH[1] - 12,
-						apdat_.resCom_.img, idx7, -1);
+					starFrame = starFrame % apdat_.resCom_.seb[89].GetMaxFrame();
+					apdat_.resCom_.seb[89].DrawFrame(g, chipUVWH[0] + chipUVWH[2] / 2, chipUVWH[1] - 12,
+						apdat_.resCom_.img, starFrame, -1);
 				}
 			}
 
@@ -92,15 +90,15 @@ public partial class SubForm: MyFormBase {
 			int tY = imgUVWH[1] + 110; // 足元の座標
 			// Before frame 30 the subtraction is negative, and C# % keeps the sign, so the result
 			// is clamped to 0 and the idle pose holds until the reveal.
-			int tNo = (frame_ - ticking) % apdat_.resBody_.seb[34].GetMaxFrame();
-			if (tNo < 0) {
-				tNo = 0;
+			int motionFrame = (frame_ - revealFrame) % apdat_.resBody_.seb[34].GetMaxFrame();
+			if (motionFrame < 0) {
+				motionFrame = 0;
 			}
-			apdat_.characters_[0].Draw(g, imgUVWH[0] + 24, tY, 34, tNo, 100);
-			apdat_.GetMyHuman().DrawHuman(g, imgUVWH[0] + imgUVWH[2] - 24, tY, 34, tNo, 100, true);
+			apdat_.characters_[0].Draw(g, imgUVWH[0] + 24, tY, 34, motionFrame, 100);
+			apdat_.GetMyHuman().DrawHuman(g, imgUVWH[0] + imgUVWH[2] - 24, tY, 34, motionFrame, 100, true);
 
 			// 文字を描画
-			int anneRate = frame_ - ticking;
+			int anneRate = frame_ - revealFrame;
 			if (anneRate < 0) {
 				anneRate = 0;
 			}
@@ -141,13 +139,13 @@ public partial class SubForm: MyFormBase {
 			// frame 30, a spark from frame 38, and text easing in over 40 frames.
 			int[] wnd = DrawWindow(g, WINDOW_WIDTH, WINDOW_HEIGHT, title, 16, 5, 5, 0);
 			int eventId = eventIds_[0];
-			int wk = resEvents_[eventId].seb[0].GetBoundingRect()[2];
-			int hk = resEvents_[eventId].seb[0].GetBoundingRect()[3];
+			int eventW = resEvents_[eventId].seb[0].GetBoundingRect()[2];
+			int eventH = resEvents_[eventId].seb[0].GetBoundingRect()[3];
 			int[] imgUVWH = new int[] {
-				wnd[MyFormBase.WNDRET_LEFT] + (wnd[MyFormBase.WNDRET_WIDTH] - wk) / 2,
+				wnd[MyFormBase.WNDRET_LEFT] + (wnd[MyFormBase.WNDRET_WIDTH] - eventW) / 2,
 				wnd[MyFormBase.WNDRET_TOP] + 21,
-				wk,
-				hk
+				eventW,
+				eventH
 			};
 			g.ClipRect(imgUVWH[0], imgUVWH[1], imgUVWH[2], imgUVWH[3], true);
 			resEvents_[eventId].seb[0].DrawFrame(g, imgUVWH[0], imgUVWH[1], resEvents_[eventId].img, 0, -1);
@@ -172,24 +170,24 @@ public partial class SubForm: MyFormBase {
 			int fontNo = 20;
 			apdat_.DrawNumMoneyImage(g, fontNo, "", value1_, "", iUVWH[0] + iUVWH[2] / 2, iUVWH[1] + iUVWH[3] / 2, 0, 34);
 
-			int ticking = 30;
+			int revealFrame = 30;
 			// スパーク前光り
-			if (frame_ >= ticking && frame_ < ticking + apdat_.resCom_.seb[60].GetMaxFrame()) {
-				int idx8 = frame_ - ticking;
+			if (frame_ >= revealFrame && frame_ < revealFrame + apdat_.resCom_.seb[60].GetMaxFrame()) {
+				int flashFrame = frame_ - revealFrame;
 				apdat_.resCom_.seb[60].DrawFrame(g, iUVWH[0] + iUVWH[2] / 2, iUVWH[1] + iUVWH[3] / 2,
-					apdat_.resCom_.img, idx8, -1);
+					apdat_.resCom_.img, flashFrame, -1);
 
 			}
 			// ピカン
-			if (frame_ >= ticking + 8) {
-				int idx7 = frame_ - (ticking + 8);
-				idx7 = idx7 % apdat_.resCom_.seb[88].GetMaxFrame();
+			if (frame_ >= revealFrame + 8) {
+				int starFrame = frame_ - (revealFrame + 8);
+				starFrame = starFrame % apdat_.resCom_.seb[88].GetMaxFrame();
 				apdat_.resCom_.seb[88].DrawFrame(g, iUVWH[0] + iUVWH[2] / 2, iUVWH[1] - 10,
-					apdat_.resCom_.img, idx7, -1);
+					apdat_.resCom_.img, starFrame, -1);
 			}
 
 			// 文字を描画
-			int anneRate = frame_ - ticking;
+			int anneRate = frame_ - revealFrame;
 			if (anneRate < 0) {
 				anneRate = 0;
 			}
@@ -441,14 +439,14 @@ public partial class SubForm: MyFormBase {
 			//
 			// お知らせ
 			//
-			string regist;
+			string heading;
 			if ( type_==TYPE.GET_SOUKO) {
-				regist=LT("報告");
+				heading=LT("報告");
 			} else {
-				regist=LT("おしらせ");
+				heading=LT("おしらせ");
 			}
 			kairo.unity.ui.TextLayout.Draw(g, 
-			                               regist, 
+			                               heading, 
 			                               x + txUVWH[6], y + txUVWH[7], txUVWH[4], txUVWH[5], 
 			                               main.AppData.COLOR_WHITE, 0, 34);
 
@@ -549,16 +547,15 @@ public partial class SubForm: MyFormBase {
 			g.ClipRect(x + txUVWH[6], y + txUVWH[7], txUVWH[4], txUVWH[5], true);
 			// 描画する建造物
 			data.ChipModel chipModel = apdat_.chipModels_[11];
-			kairo.unity.ui.ResourceManager resourceManager_;
-			resourceManager_ = chipModel.GetResourceManager();
+			kairo.unity.ui.ResourceManager resourceManager = chipModel.GetResourceManager();
 			
-			resourceManager_.seb[chipModel.seb_].DrawFrame(g, x - 40, (y + txUVWH[7] + txUVWH[5] + 10) - 33, resourceManager_.img, 
+			resourceManager.seb[chipModel.seb_].DrawFrame(g, x - 40, (y + txUVWH[7] + txUVWH[5] + 10) - 33, resourceManager.img, 
 			                                               0, 0);
-			resourceManager_.seb[chipModel.seb_].DrawFrame(g, x - 40 + 37, (y + txUVWH[7] + txUVWH[5] + 10) - 33, resourceManager_.img, 
+			resourceManager.seb[chipModel.seb_].DrawFrame(g, x - 40 + 37, (y + txUVWH[7] + txUVWH[5] + 10) - 33, resourceManager.img, 
 			                                               0, 0);
-			resourceManager_.seb[chipModel.seb_].DrawFrame(g, x - 24, (y + txUVWH[7] + txUVWH[5] + 10) - 33, resourceManager_.img, 
+			resourceManager.seb[chipModel.seb_].DrawFrame(g, x - 24, (y + txUVWH[7] + txUVWH[5] + 10) - 33, resourceManager.img, 
 			                                               0, 0);
-			resourceManager_.seb[chipModel.seb_].DrawFrame(g, x - 24 + 37, (y + txUVWH[7] + txUVWH[5] + 10) - 33, resourceManager_.img, 
+			resourceManager.seb[chipModel.seb_].DrawFrame(g, x - 24 + 37, (y + txUVWH[7] + txUVWH[5] + 10) - 33, resourceManager.img, 
 			                                               0, 0);
 			g.PopClip();
 
@@ -1107,8 +1104,8 @@ public partial class SubForm: MyFormBase {
 			                        wnd[MyFormBase.WNDRET_BOX_TOP] + 2 + 20, 220,
 			                        144, 0);
 
-			int listY11 = textUVWH[1] + 2;
-			int listX11 = textUVWH[0] + 2;
+			int listY = textUVWH[1] + 2;
+			int listX = textUVWH[0] + 2;
 
 			int lineH = 0;
 
@@ -1207,7 +1204,7 @@ public partial class SubForm: MyFormBase {
 				                          2000, 2000, 0, kairo.unity.surface.TouchOption.Drag(1, 1)
 				                          .Flag(32));
 			} else {
-				surface.GameView.AddTouch(g, MyFormEditor.Key.STATE.CAMERA, listX11, listY11,
+				surface.GameView.AddTouch(g, MyFormEditor.Key.STATE.CAMERA, listX, listY,
 				                          216, scrollY, 0,
 				                          kairo.unity.surface.TouchOption.Drag(1, 1)
 				                          .Flag(1));
@@ -1253,7 +1250,7 @@ public partial class SubForm: MyFormBase {
 				g.PopFont();
 			}
 
-			g.ClipRect(0, listY11, VIEW_W, listViewH_, true);
+			g.ClipRect(0, listY, VIEW_W, listViewH_, true);
 
 			// 依頼が０の時
 			if (v.Size() <= 0) {
@@ -1261,14 +1258,14 @@ public partial class SubForm: MyFormBase {
 				g.PushFont(10);
 				kairo.unity.ui.TextLayout.Draw(g, 
 				                               "現在ありません", 
-				                               0, listY11, VIEW_W, listViewH_, 
+				                               0, listY, VIEW_W, listViewH_, 
 				                               main.AppData.COLOR_BLACK, 0, 34);
 				g.PopFont();
 			}
 
 			for (int i = 0; i < numElements_; ++i) {
-				int zX = listX11 + (i % numMaxViewW_) * 216;
-				int zY = listY11 + (i / numMaxViewW_) * 20 + touchScroll_;
+				int zX = listX + (i % numMaxViewW_) * 216;
+				int zY = listY + (i / numMaxViewW_) * 20 + touchScroll_;
 				
 				// 見えていない部分は処理しない;
 				if ( (i / numMaxViewW_) < scrollValue_ - 1 || 
@@ -1351,13 +1348,13 @@ public partial class SubForm: MyFormBase {
 				}
 				g.PopClip();
 				g.PopFont();
-				AddScrollListTouch(g, zX, zY, 216, 20, listY11, scrollY, i, 22);
+				AddScrollListTouch(g, zX, zY, 216, 20, listY, scrollY, i, 22);
 			}
 			g.PopClip();
 
 			// スクロールバー
 			if ( numElements_>numMaxViewW_*numMaxViewH_){
-				apdat_.DrawVerticalScroll00(g, textUVWH[0] + textUVWH[2]-13, listY11, 8, scrollY + scrollX, -touchScroll_, allLinesHeight, scrollY);
+				apdat_.DrawVerticalScroll00(g, textUVWH[0] + textUVWH[2]-13, listY, 8, scrollY + scrollX, -touchScroll_, allLinesHeight, scrollY);
 			}
 
 			if (feedInOutAlpha_ != 255) {
@@ -1377,37 +1374,37 @@ public partial class SubForm: MyFormBase {
 				g.SetRenderMode(1, feedInOutAlpha_, 255 - feedInOutAlpha_); // 透明度あり
 			}
 			int tntouY=wnd[MyFormBase.WNDRET_TOP]+45;
-			int listY12 = tntouY +17+ 44;
-			int iX11=wnd[MyFormBase.WNDRET_LEFT] 
+			int rewardTop = tntouY +17+ 44;
+			int boxX=wnd[MyFormBase.WNDRET_LEFT] 
 				+ (wnd[MyFormBase.WNDRET_WIDTH]-220)/2;
 			// 顔
 			data.IraiData iraiData = (data.IraiData)((java.util.Vector)ary1_).ElementAt(page_);
 
 			g.PushFont(10);
 
-			g.ClipRect(iX11, 0, 220, tntouY, true);
-			apdat_.characters_[iraiData.chara_].Draw(g, iX11+15, tntouY+12-2, 10, 0, 100);
+			g.ClipRect(boxX, 0, 220, tntouY, true);
+			apdat_.characters_[iraiData.chara_].Draw(g, boxX+15, tntouY+12-2, 10, 0, 100);
 			g.PopClip();
 
 			g.SetColor(main.AppData.COLOR_BLACK); // 名称
-			g.DrawString(iraiData.name_, iX11 + 30, tntouY - 10, 32);
+			g.DrawString(iraiData.name_, boxX + 30, tntouY - 10, 32);
 			if ( iraiData.new_) {
 				if ((update_ / 10) %2==0) {
-					apdat_.resCom_.seb[45].DrawFrame(g, iX11 + 30, (tntouY - 10-6), apdat_.resCom_.img, 0, -1);
+					apdat_.resCom_.seb[45].DrawFrame(g, boxX + 30, (tntouY - 10-6), apdat_.resCom_.img, 0, -1);
 				}
 			}
 
 			if ( iraiData.jutaku_) {
 				// 依頼中
 				g.SetColor(main.AppData.COLOR_BLUE);
-				g.DrawString("受注済", iX11 + 220, tntouY - 10, 36);
+				g.DrawString("受注済", boxX + 220, tntouY - 10, 36);
 			} else if ( iraiData.Check(2)){
 				if ( iraiData.state_==2) {
 					g.SetColor(main.AppData.COLOR_DARK_GRAY);
-					g.DrawString("クリア済", iX11 + 220, tntouY - 10, 36);// 右端
+					g.DrawString("クリア済", boxX + 220, tntouY - 10, 36);// 右端
 				} else {
 					g.SetColor(main.AppData.COLOR_RED);
-					g.DrawString("1度だけ", iX11 + 220, tntouY - 10, 36);
+					g.DrawString("1度だけ", boxX + 220, tntouY - 10, 36);
 					// 右端
 				}
 			}
@@ -1416,9 +1413,9 @@ public partial class SubForm: MyFormBase {
 
 
 			// 依頼内容
-			int[] tUVWH=main.AppData.FillRect2(g, iX11, tntouY, 220, 17, kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
+			int[] tUVWH=main.AppData.FillRect2(g, boxX, tntouY, 220, 17, kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
 			                                        kairo.unity.ui.Graphics.GetColorOfRGB(100, 134, 60));
-			int[] fUVWH=main.AppData.FillRect2(g, iX11, tntouY+16, 220, 44, kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
+			int[] fUVWH=main.AppData.FillRect2(g, boxX, tntouY+16, 220, 44, kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
 			                              kairo.unity.ui.Graphics.GetColorOfRGB(255, 255, 255));
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               "依頼内容", 
@@ -1444,18 +1441,18 @@ public partial class SubForm: MyFormBase {
 
 			// 条件
 			for (int i = 0; i < iraiData.clearTermScript_.Length; ++i) {
-				int ih0=40;
+				int termStep=40;
 				// Condition panels are 40 px apart and centred in the 220-px box. Because of
 				// operator precedence, only 1 px is subtracted, not 40, so the row sits half a
 				// pixel off centre.
-				int itemX = fUVWH[0] + (220-(ih0*iraiData.clearTermScript_.Length-1))/2 + ih0*i;
+				int itemX = fUVWH[0] + (220-(termStep*iraiData.clearTermScript_.Length-1))/2 + termStep*i;
 				int itemY = fUVWH[1]+3;
 				
-				int[] cUVWH = iraiData.clearTermScript_[i];
-				if (cUVWH[1] == data.IraiData.TERM_ITEM) {
+				int[] term = iraiData.clearTermScript_[i];
+				if (term[1] == data.IraiData.TERM_ITEM) {
 					int[] panelUVWH=DrawPanel(g, itemX, itemY, 38, 38);
-					data.ItemData itemData = apdat_.itemData_[cUVWH[2]];
-					int num = cUVWH[3];
+					data.ItemData itemData = apdat_.itemData_[term[2]];
+					int num = term[3];
 
 					//アイテム画像を表示
 					g.ClipRect(panelUVWH[0]+1, panelUVWH[1]+1, panelUVWH[2]-2, panelUVWH[3]-2, true);
@@ -1463,38 +1460,38 @@ public partial class SubForm: MyFormBase {
 					g.PopClip();
 
 					// 必要数
-					int stock=main.AppData.ClampMin(num-itemData.GetStock(), 0);
+					int remaining=main.AppData.ClampMin(num-itemData.GetStock(), 0);
 					if ( !iraiData.jutaku_) {
 						// Before acceptance, the display alternates every 20 updates between the
 						// required count and the remaining count.
 						if ( (update_/20)%2==0) {
 							apdat_.DrawNumImage(g, 22, main.AppData.NUM_MUL, num, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
 						} else {
-							int dd=apdat_.DrawNumImage(g, 22, "", stock, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
-							apdat_.resCom_.seb[36].DrawFrame(g, dd-1, panelUVWH[1]+panelUVWH[3]-11, apdat_.resCom_.img, 2, -1);
+							int numLeft=apdat_.DrawNumImage(g, 22, "", remaining, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
+							apdat_.resCom_.seb[36].DrawFrame(g, numLeft-1, panelUVWH[1]+panelUVWH[3]-11, apdat_.resCom_.img, 2, -1);
 							// 達成
-							if ( iraiData.CheckTermScript(cUVWH, null, i)) {
+							if ( iraiData.CheckTermScript(term, null, i)) {
 								apdat_.resCom_.seb[24].DrawFrame(g, panelUVWH[0]+panelUVWH[2]/2, panelUVWH[1] -4, apdat_.resCom_.img, 2, -1);
 							}
 						}
 					} else {
-						int ff=apdat_.DrawNumImage(g, 22, "", stock, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
+						int numLeft=apdat_.DrawNumImage(g, 22, "", remaining, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
 
 						// -
-						apdat_.resCom_.seb[36].DrawFrame(g, ff, panelUVWH[1]+panelUVWH[3]-11, 
+						apdat_.resCom_.seb[36].DrawFrame(g, numLeft, panelUVWH[1]+panelUVWH[3]-11, 
 						                                            apdat_.resCom_.img, 2, -1);
 						
 						// 達成
-						if ( iraiData.CheckTermScript(cUVWH, null, i)) {
+						if ( iraiData.CheckTermScript(term, null, i)) {
 							apdat_.resCom_.seb[24].DrawFrame(g, panelUVWH[0]+panelUVWH[2]/2, panelUVWH[1] -4, apdat_.resCom_.img, 2, -1);
 						}
 					}
-				} else if (cUVWH[1] == data.IraiData.TERM_MONSTER) {
+				} else if (term[1] == data.IraiData.TERM_MONSTER) {
 					int[] panelUVWH=DrawPanel(g, itemX, itemY, 38, 38);
 					
-					data.Character character=apdat_.characters_[cUVWH[2]];
-					int level = cUVWH[3];
-					int li=cUVWH[4];
+					data.Character character=apdat_.characters_[term[2]];
+					int level = term[3];
+					int killNum=term[4];
 					g.ClipRect(panelUVWH[0]+1, panelUVWH[1]+1, panelUVWH[2]-2, panelUVWH[3]-2, true);
 					character.Draw(g, panelUVWH[0]+panelUVWH[2]/2, panelUVWH[1]+panelUVWH[3]-6, 10, 0, 100, false);
 					g.PopClip();
@@ -1510,23 +1507,23 @@ public partial class SubForm: MyFormBase {
 					
 					// 討伐数
 					if ( !iraiData.jutaku_) {
-						apdat_.DrawNumImage(g,  22,main.AppData.NUM_MUL, li, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
+						apdat_.DrawNumImage(g,  22,main.AppData.NUM_MUL, killNum, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
 					} else {
 						apdat_.resCom_.seb[36].DrawFrame(g, panelUVWH[0]+1, panelUVWH[1]+panelUVWH[3]-11, apdat_.resCom_.img, 0, -1);
 						// Remaining kills are taken from num_[i], the progress stored per
 						// condition index, so num_ must be as long as clearTermScript_.
-						int stock=main.AppData.ClampMin(li-iraiData.num_[i], 0);
-						apdat_.DrawNumImage(g,  22, "", stock, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
+						int remaining=main.AppData.ClampMin(killNum-iraiData.num_[i], 0);
+						apdat_.DrawNumImage(g,  22, "", remaining, "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
 					}
 					// 達成
 					if ( iraiData.jutaku_) {
-						if ( iraiData.CheckTermScript(cUVWH, null, i)) {
+						if ( iraiData.CheckTermScript(term, null, i)) {
 							apdat_.resCom_.seb[24].DrawFrame(g, panelUVWH[0]+panelUVWH[2]/2, panelUVWH[1] -4, apdat_.resCom_.img, 2, -1);
 						}
 					}
-				} else if (cUVWH[1] == 42) {
+				} else if (term[1] == 42) {
 					g.PushFont(10);
-					string coText=kairo.unity.util.StringUtil.Replace("人口の合計 <0>", java.lang.JString.ValueOf(cUVWH[2]));
+					string coText=kairo.unity.util.StringUtil.Replace("人口の合計 <0>", java.lang.JString.ValueOf(term[2]));
 
 					string genText=kairo.unity.util.StringUtil.Replace("現在 <0>", java.lang.JString.ValueOf(apdat_.scene_.GetBuildParamAll(2)));
 
@@ -1542,14 +1539,14 @@ public partial class SubForm: MyFormBase {
 
 
 					if ( iraiData.jutaku_) {
-						if ( iraiData.CheckTermScript(cUVWH, null, i)) {
+						if ( iraiData.CheckTermScript(term, null, i)) {
 							apdat_.resCom_.seb[24].DrawFrame(g, fUVWH[0]+fUVWH[2]/2, fUVWH[1] -4, apdat_.resCom_.img, 2, -1);
 						}
 					}
 					g.PopFont();
-				} else if (cUVWH[1] == 43) {
+				} else if (term[1] == 43) {
 					g.PushFont(10);
-					string coText=kairo.unity.util.StringUtil.Replace("自然の合計 <0>", java.lang.JString.ValueOf(cUVWH[2]));
+					string coText=kairo.unity.util.StringUtil.Replace("自然の合計 <0>", java.lang.JString.ValueOf(term[2]));
 					string genText=kairo.unity.util.StringUtil.Replace("現在 <0>", java.lang.JString.ValueOf(apdat_.scene_.GetBuildParamAll(3)));
 					kairo.unity.ui.TextLayout.Draw(g, 
 					                               coText, 
@@ -1564,14 +1561,14 @@ public partial class SubForm: MyFormBase {
 
 
 					if ( iraiData.jutaku_) {
-						if ( iraiData.CheckTermScript(cUVWH, null, i)) {
+						if ( iraiData.CheckTermScript(term, null, i)) {
 							apdat_.resCom_.seb[24].DrawFrame(g, fUVWH[0]+fUVWH[2]/2, fUVWH[1] -4, apdat_.resCom_.img, 2, -1);
 						}
 					}
 					g.PopFont();
-				} else if (cUVWH[1] == 44) {
+				} else if (term[1] == 44) {
 					g.PushFont(10);
-					string coText=kairo.unity.util.StringUtil.Replace("フレンド数 <0>人", java.lang.JString.ValueOf(cUVWH[2]));
+					string coText=kairo.unity.util.StringUtil.Replace("フレンド数 <0>人", java.lang.JString.ValueOf(term[2]));
 					string genText=kairo.unity.util.StringUtil.Replace("現在 <0>人", java.lang.JString.ValueOf(apdat_.scene_.GetFriendNum()));
 					kairo.unity.ui.TextLayout.Draw(g, 
 					                               coText, 
@@ -1585,14 +1582,14 @@ public partial class SubForm: MyFormBase {
 
 
 					if ( iraiData.jutaku_) {
-						if ( iraiData.CheckTermScript(cUVWH, null, i)) {
+						if ( iraiData.CheckTermScript(term, null, i)) {
 							apdat_.resCom_.seb[24].DrawFrame(g, fUVWH[0]+fUVWH[2]/2, fUVWH[1] -4, apdat_.resCom_.img, 2, -1);
 						}
 					}
 					g.PopFont();
-				} else if (cUVWH[1] == data.IraiData.TERM_MONSTER_LEVEL) {
+				} else if (term[1] == data.IraiData.TERM_MONSTER_LEVEL) {
 					g.PushFont(10);
-					string coText=kairo.unity.util.StringUtil.Replace("Lv<0>以上のモンスター退治 <1>体", cUVWH[2]+"\t"+cUVWH[3]);
+					string coText=kairo.unity.util.StringUtil.Replace("Lv<0>以上のモンスター退治 <1>体", term[2]+"\t"+term[3]);
 					// データ表示方法をかえる
 					if ( iraiData.jutaku_) {
 						kairo.unity.ui.TextLayout.Draw(g, 
@@ -1613,7 +1610,7 @@ public partial class SubForm: MyFormBase {
 					}
 
 					if ( iraiData.jutaku_) {
-						if ( iraiData.CheckTermScript(cUVWH, null, i)) {
+						if ( iraiData.CheckTermScript(term, null, i)) {
 							apdat_.resCom_.seb[24].DrawFrame(g, fUVWH[0]+fUVWH[2]/2, fUVWH[1] -4, apdat_.resCom_.img, 2, -1);
 						}
 					}
@@ -1623,9 +1620,9 @@ public partial class SubForm: MyFormBase {
 			}
 
 
-			tUVWH=main.AppData.FillRect2(g, iX11, listY12, 220, 17, kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
+			tUVWH=main.AppData.FillRect2(g, boxX, rewardTop, 220, 17, kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
 			                                        kairo.unity.ui.Graphics.GetColorOfRGB(100, 134, 60));
-			fUVWH=main.AppData.FillRect2(g, iX11, listY12+16, 220, 44, kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
+			fUVWH=main.AppData.FillRect2(g, boxX, rewardTop+16, 220, 44, kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
 			                              kairo.unity.ui.Graphics.GetColorOfRGB(255, 255, 255));
 			// 報酬
 			g.PushFont(10);
@@ -1812,10 +1809,10 @@ public partial class SubForm: MyFormBase {
 
 
 			// ボタン
-			int button=90;
-			int mc=33;
-			int cx=(VIEW_W-button)/2;
-			int cy=wnd[MyFormBase.WNDRET_BOTTOM]-41;
+			int buttonW=90;
+			int buttonH=33;
+			int buttonX=(VIEW_W-buttonW)/2;
+			int buttonY=wnd[MyFormBase.WNDRET_BOTTOM]-41;
 			string text;
 			// The button label follows state: accept; report when the conditions are met;
 			// otherwise abandon.
@@ -1841,15 +1838,15 @@ public partial class SubForm: MyFormBase {
 			}
 
 
-			apdat_.resInterface_.seb[17].DrawFrame(g,cx, cy, apdat_.resInterface_.img, 0);
+			apdat_.resInterface_.seb[17].DrawFrame(g,buttonX, buttonY, apdat_.resInterface_.img, 0);
 			g.PushFont(10);
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               text, 
-			                               cx, cy, button, mc-2, 
+			                               buttonX, buttonY, buttonW, buttonH-2, 
 			                               main.AppData.COLOR_WHITE, 1, 34); // 文字
 			g.PopFont();
 			surface.GameView.AddTouch(g, MyFormEditor.Key.STATE.BOX_ARC,
-			    cx, cy, button, mc,
+			    buttonX, buttonY, buttonW, buttonH,
 			    0xf00c8, kairo.unity.surface.TouchOption.Create().Margin(20, 20, 2, 20));
 			if ( !enable) {
 				g.SetRenderMode(0, 255, 0);
@@ -1857,18 +1854,18 @@ public partial class SubForm: MyFormBase {
 					g.SetRenderMode(1, feedInOutAlpha_, 255 - feedInOutAlpha_); // 透明度あり
 				}
 			}
-			int fonc=main.AppData.COLOR_BLACK;
+			int countColor=main.AppData.COLOR_BLACK;
 			// The count of accepted requests turns red once it reaches the maximum.
 			if ( data.IraiData.GetIraiJutyuuKensuu()>=data.IraiData.GetIraiJutyuuKensuuMax()){
-				fonc=main.AppData.COLOR_RED;
+				countColor=main.AppData.COLOR_RED;
 			}
 			text = kairo.unity.util.StringUtil.Replace("受託 <0>/<1>件", 
 				data.IraiData.GetIraiJutyuuKensuu()+"\t"+data.IraiData.GetIraiJutyuuKensuuMax());
 			g.PushFont(10);
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               text, 
-			                               VIEW_X, cy, VIEW_W-10, mc-2, 
-			                               fonc, 1, 36); // 文字
+			                               VIEW_X, buttonY, VIEW_W-10, buttonH-2, 
+			                               countColor, 1, 36); // 文字
 
 			g.PopFont();
 			if (feedInOutAlpha_ != 255) {
@@ -1892,12 +1889,12 @@ public partial class SubForm: MyFormBase {
 			int allLinesHeight = lines * 40-2;
 
 			// 購入合計金額
-			int haveNumTotal=0;
+			int totalPrice=0;
 			// The running purchase total sums quantity × price over every listed item. list1_
 			// holds the chosen quantity for each item, index by index.
 			for ( int i=0; i<((java.util.Vector)ary1_).Size(); ++i) {
 				data.ItemData itemData=(data.ItemData)((java.util.Vector)ary1_).ElementAt(i);
-				haveNumTotal+=list1_[i]*itemData.GetPrice();
+				totalPrice+=list1_[i]*itemData.GetPrice();
 			}
 
 			// スクロールバー
@@ -1939,7 +1936,7 @@ public partial class SubForm: MyFormBase {
 					int add=list1_[i];
 					// Remaining capacity is the carry maximum minus stock minus the quantity
 					// already queued. At 0 or below, the "max" badge blinks.
-					int stock=itemData.haveMax_-add-itemData.GetStock();
+					int room=itemData.haveMax_-add-itemData.GetStock();
 
 					// アイテム画像を表示
 					g.ClipRect(panelUVWH[0]+1, panelUVWH[1]+1, panelUVWH[2]-2, panelUVWH[3]-2, true);
@@ -1958,7 +1955,7 @@ public partial class SubForm: MyFormBase {
 					apdat_.DrawNumImage(g, 22, main.AppData.NUM_MUL, itemData.GetStock()+list1_[i], "", panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1, 0, 68);
 
 					// 持てる上限
-					if ( stock<=0) {
+					if ( room<=0) {
 						if ( (update_/10)%2==0) {
 							apdat_.resCom_.seb[121].DrawFrame(g, panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1]+panelUVWH[3]-1-7, 
 							                                  apdat_.resCom_.img, 2, -1);
@@ -1974,13 +1971,13 @@ public partial class SubForm: MyFormBase {
 					                               main.AppData.COLOR_BLACK, 0, 33);
 					g.PopFont();
 					// 値段
-					int fontColor=20;
+					int priceFont=20;
 					// An item's price turns red when adding it to the current total would exceed
 					// the player's money.
-					if ( apdat_.GetMoney()<haveNumTotal+itemData.GetPrice()) {
-						fontColor=21;
+					if ( apdat_.GetMoney()<totalPrice+itemData.GetPrice()) {
+						priceFont=21;
 					}
-					apdat_.DrawNumMoneyImage(g, fontColor ,"", itemData.GetPrice(), "",
+					apdat_.DrawNumMoneyImage(g, priceFont ,"", itemData.GetPrice(), "",
 					                       	 gUVWH[0] + 4, gUVWH[1]+22, 0, 1);
 					if ( value2_==0) {
 						AddScrollListTouch(g, zX, zY, 206, 38, listY1, scrollY, i, 5,131072);
@@ -2010,9 +2007,9 @@ public partial class SubForm: MyFormBase {
 			// 説明文
 			int descH=37;
 			int descW=220;
-			int cx=(VIEW_W-descW)/2;
-			int cy=VIEW_H-40-descH-1;
-			int[] descUVWH=apdat_.DrawBox2UVWH(g, cx, cy, descW, descH, 0);
+			int descX=(VIEW_W-descW)/2;
+			int descY=VIEW_H-40-descH-1;
+			int[] descUVWH=apdat_.DrawBox2UVWH(g, descX, descY, descW, descH, 0);
 			g.SetColor(main.AppData.COLOR_WHITE);
 
 			g.FillRect(descUVWH[0]+2, descUVWH[1]+14, descUVWH[2]-4, descUVWH[3]-14-3);
@@ -2042,12 +2039,12 @@ public partial class SubForm: MyFormBase {
 				int buttonY=VIEW_H-buttonH-1;
 				apdat_.resInterface_.seb[12].DrawFrame(g, buttonX, buttonY, 
 				                                       apdat_.resInterface_.img, 5);
-				int bc=20;
-				if ( apdat_.GetMoney()<haveNumTotal) {
-					bc=21;
+				int totalFont=20;
+				if ( apdat_.GetMoney()<totalPrice) {
+					totalFont=21;
 				}
-				apdat_.DrawNumMoneyImage(g, bc ,"", 
-				                         haveNumTotal, "", buttonX + buttonW/2, buttonY+7, 0, 2);
+				apdat_.DrawNumMoneyImage(g, totalFont ,"", 
+				                         totalPrice, "", buttonX + buttonW/2, buttonY+7, 0, 2);
 				g.SetColor(main.AppData.COLOR_BLACK);
 				g.DrawString("購入する", buttonX + buttonW/2, buttonY+24, 2);
 				if ( value2_==0) {
@@ -2066,10 +2063,7 @@ public partial class SubForm: MyFormBase {
 					apdat_.resInterface_.seb[126].DrawFrame(g, (VIEW_W-buhinUVWH[4])/2, y+(VIEW_H-buhinUVWH[5])/2,
 					                                        apdat_.resInterface_.img, 0, -1);
 					g.SetColor(198, 231, 255);//メッセージ処理
-					string[] ar3=new string[]{"お買い上げありがとうございました。"};
-					string text;
-					
-					text = ar3[0];					
+					string text = "お買い上げありがとうございました。";
 					g.PushFont(10);
 					g.DrawString(text,  (VIEW_W-buhinUVWH[4])/2+buhinUVWH[4]/2, y+(VIEW_H-buhinUVWH[5])/2+buhinUVWH[5]/2, 
 					             34);
@@ -2194,25 +2188,25 @@ public partial class SubForm: MyFormBase {
 
 				// チケット
 
-				int fontColor;
+				int priceFont;
 					// An item may cost tickets, hearts or both. Each price is drawn right-aligned
 					// in the same place, and it turns red when the player cannot afford it.
 					int priceMedal=itemData.GetPriceTicket();
 					int priceResearchPoint=itemData.GetPriceResearchPoint();
 					if ( priceMedal>0) {
-						fontColor=22;
+						priceFont=22;
 						if ( apdat_.GetMedal()<priceMedal) {
-							fontColor=21;
+							priceFont=21;
 						}
-						apdat_.DrawNumTicketImage(g, fontColor,
+						apdat_.DrawNumTicketImage(g, priceFont,
 						                       "", priceMedal, "", gUVWH[0] + gUVWH[2]-4, gUVWH[1]+gUVWH[3]/2, 0,36);
 					}
 					if ( priceResearchPoint>0) {
-						fontColor=20;
+						priceFont=20;
 						if ( apdat_.GetResearchPoint()<priceResearchPoint) {
-							fontColor=21;
+							priceFont=21;
 						}
-						apdat_.DrawNumResearchPointImage2(g, fontColor, 
+						apdat_.DrawNumResearchPointImage2(g, priceFont, 
 					        "", priceResearchPoint, "", gUVWH[0] + gUVWH[2]-4, gUVWH[1]+gUVWH[3]/2, 0,36);
 					}
 				if ( value2_==0) {
@@ -2224,9 +2218,9 @@ public partial class SubForm: MyFormBase {
 			// 説明文
 			int descH=37;
 			int descW=220;
-			int cx=(VIEW_W-descW)/2;
-			int cy=VIEW_H-40-descH-1;
-			int[] descUVWH=apdat_.DrawBox2UVWH(g, cx, cy, descW, descH, 0);
+			int descX=(VIEW_W-descW)/2;
+			int descY=VIEW_H-40-descH-1;
+			int[] descUVWH=apdat_.DrawBox2UVWH(g, descX, descY, descW, descH, 0);
 			g.SetColor(main.AppData.COLOR_WHITE);
 
 			g.FillRect(descUVWH[0]+2, descUVWH[1]+14, descUVWH[2]-4, descUVWH[3]-14-3);
@@ -2263,10 +2257,7 @@ public partial class SubForm: MyFormBase {
 				apdat_.resInterface_.seb[126].DrawFrame(g, (VIEW_W-buhinUVWH[4])/2, y+(VIEW_H-buhinUVWH[5])/2,
 				                                        apdat_.resInterface_.img, 0, -1);
 				g.SetColor(198, 231, 255);//メッセージ処理
-				string[] ar3=new string[]{"お買い上げありがとうございました。"};
-				string text;
-				
-				text = ar3[0];					
+				string text = "お買い上げありがとうございました。";
 				g.PushFont(10);
 				g.DrawString(text,(VIEW_W-buhinUVWH[4])/2+buhinUVWH[4]/2, y+(VIEW_H-buhinUVWH[5])/2+buhinUVWH[5]/2, 
 				             34);
@@ -2384,11 +2375,11 @@ public partial class SubForm: MyFormBase {
 				}
 
 
-				int fontColor=20;
+				int priceFont=20;
 				if ( apdat_.GetMoney()<equipData.GetPrice()) {
-					fontColor=21;
+					priceFont=21;
 				}
-				apdat_.DrawNumMoneyImage(g, fontColor,"",  
+				apdat_.DrawNumMoneyImage(g, priceFont,"",  
 				                         equipData.GetPrice(), "", gUVWH[0] + gUVWH[2]/2, gUVWH[1]+gUVWH[3]/2, 0,
 				                         34);
 
@@ -2427,10 +2418,7 @@ public partial class SubForm: MyFormBase {
 				apdat_.resInterface_.seb[126].DrawFrame(g, (VIEW_W-buhinUVWH[4])/2, y+(VIEW_H-buhinUVWH[5])/2,
 				                                        apdat_.resInterface_.img, 0, -1);
 				g.SetColor(198, 231, 255);//メッセージ処理
-				string[] ar3=new string[]{"お買い上げありがとうございました。"};
-				string text;
-				
-				text = ar3[0];					
+				string text = "お買い上げありがとうございました。";
 				g.PushFont(10);
 				g.DrawString(text,(VIEW_W-buhinUVWH[4])/2+buhinUVWH[4]/2, y+(VIEW_H-buhinUVWH[5])/2+buhinUVWH[5]/2, 
 				             34);
