@@ -428,7 +428,7 @@ public partial class SubForm: MyFormBase {
 			int y = kairo.unity.graph.Graph.Easing(10, 0, 10, animeParts, 60) + (VIEW_H - h) / 2;
 			int x = VIEW_W / 2;
 			if (IsFeedOut()) {
-				y += kairo.unity.graph.Graph.Easing(0, 16, 8, GetFeedOutFrame());
+				y += kairo.unity.graph.Graph.Easing(0, 16, FEED_FRAME, GetFeedOutFrame());
 			}
 
 			// バー
@@ -513,7 +513,7 @@ public partial class SubForm: MyFormBase {
 			// On fade-in the dialog eases down from +16 to 0 over 8 frames. On fade-out it first
 			// hops up 4 px for 3 frames, then eases down 16 px.
 			if ( IsFeedIn()) {
-				anY = kairo.unity.graph.Graph.Easing(16, 0, 8, GetFeedInFrame(), 50);
+				anY = kairo.unity.graph.Graph.Easing(16, 0, FEED_FRAME, GetFeedInFrame(), 50);
 			}
 			if ( IsFeedOut()) {
 				if ( GetFeedOutFrame()<3 ) {
@@ -832,9 +832,9 @@ public partial class SubForm: MyFormBase {
 				}
 				data.ZissekiData zissekiData = (data.ZissekiData)v.ElementAt(i);
 
-				// state_ 1 is drawn as still in progress, with the current value. Any other state
+				// STATE_FINDED is drawn as still in progress, with the current value. Any other state
 				// is drawn as achieved, with a check mark.
-				if ( zissekiData.state_ == 1) {
+				if ( zissekiData.state_ == data.ZissekiData.STATE_FINDED) {
 					apdat_.resInterface_.seb[19].DrawFrame(g, zX, zY, apdat_.resInterface_.img, 4);
 				} else {
 					apdat_.resInterface_.seb[19].DrawFrame(g, zX, zY, apdat_.resInterface_.img, 3);
@@ -847,7 +847,7 @@ public partial class SubForm: MyFormBase {
 				g.SetColor(main.AppData.COLOR_WHITE);
 				g.DrawString(zissekiData.GetExplainText(), zX + 30, zY + 6, 1);
 				g.DrawString(zissekiData.GetTermText(false), zX + 199 - 30, zY + 6, 4);
-				if ( zissekiData.state_ == 1) {
+				if ( zissekiData.state_ == data.ZissekiData.STATE_FINDED) {
 					g.SetColor(main.AppData.COLOR_BLACK);
 					g.DrawString("現在", zX + 30, zY + 21, 1);
 					g.DrawString(zissekiData.GetGenzaiText(), zX + 199 - 30, zY + 21, 4);
@@ -1416,7 +1416,7 @@ public partial class SubForm: MyFormBase {
 			int[] tUVWH=main.AppData.FillRect2(g, boxX, tntouY, 220, 17, kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
 			                                        kairo.unity.ui.Graphics.GetColorOfRGB(100, 134, 60));
 			int[] fUVWH=main.AppData.FillRect2(g, boxX, tntouY+16, 220, 44, kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
-			                              kairo.unity.ui.Graphics.GetColorOfRGB(255, 255, 255));
+			                              main.AppData.COLOR_WHITE);
 			kairo.unity.ui.TextLayout.Draw(g, 
 			                               "依頼内容", 
 			                               tUVWH[0]+3, tUVWH[1], tUVWH[2]-6, tUVWH[3], 
@@ -1623,7 +1623,7 @@ public partial class SubForm: MyFormBase {
 			tUVWH=main.AppData.FillRect2(g, boxX, rewardTop, 220, 17, kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
 			                                        kairo.unity.ui.Graphics.GetColorOfRGB(100, 134, 60));
 			fUVWH=main.AppData.FillRect2(g, boxX, rewardTop+16, 220, 44, kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
-			                              kairo.unity.ui.Graphics.GetColorOfRGB(255, 255, 255));
+			                              main.AppData.COLOR_WHITE);
 			// 報酬
 			g.PushFont(10);
 			kairo.unity.ui.TextLayout.Draw(g, 
@@ -1930,7 +1930,7 @@ public partial class SubForm: MyFormBase {
 					int[] panelUVWH=DrawPanel(g, zX, zY, 38,38);
 					int[] gUVWH= main.AppData.FillRect2(g, panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1], 167, 38, 
 					                                                                                    kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
-					                                                                                    kairo.unity.ui.Graphics.GetColorOfRGB(255, 255, 255));
+					                                                                                    main.AppData.COLOR_WHITE);
 					// 追加数を計算する
 
 					int add=list1_[i];
@@ -2126,7 +2126,7 @@ public partial class SubForm: MyFormBase {
 				int[] panelUVWH=DrawPanel(g, zX, zY, 38,38);
 				int[] gUVWH= main.AppData.FillRect2(g, panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1], 167, 38, 
 				                                                                                    kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
-				                                                                                    kairo.unity.ui.Graphics.GetColorOfRGB(255, 255, 255));
+				                                                                                    main.AppData.COLOR_WHITE);
 
 				// Type 2 items are placement licences and show a building icon with a +count.
 				// Items passing Check(512) show a fixed +5 bundle. Neither kind shows owned stock.
@@ -2334,7 +2334,7 @@ public partial class SubForm: MyFormBase {
 				int[] panelUVWH=DrawPanel(g, zX, zY, 38,38);
 				int[] gUVWH= main.AppData.FillRect2(g, panelUVWH[0]+panelUVWH[2]-1, panelUVWH[1], 63, 38, 
 				                                                                                    kairo.unity.ui.Graphics.GetColorOfRGB(193, 170, 142),
-				                                                                                    kairo.unity.ui.Graphics.GetColorOfRGB(255, 255, 255));
+				                                                                                    main.AppData.COLOR_WHITE);
 
 				//アイテム画像を表示
 				g.ClipRect(panelUVWH[0]+1, panelUVWH[1]+1, panelUVWH[2]-2, panelUVWH[3]-2, true);
